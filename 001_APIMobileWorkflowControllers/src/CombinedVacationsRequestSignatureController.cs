@@ -1,0 +1,124 @@
+using BLL.Workflow._IAppServices.AttendanceRequests;
+using DAL.Workflow;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Configuration;
+using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
+using SharedKernel.Global.Filters;
+using SST.ExtensionMethods.Paging;
+using SST.Integration;
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace API.MobileWorkflow.Controllers
+{
+    public class CombinedVacationsRequestSignatureController : WorkflowBaseController
+    {
+        private readonly ICombinedVacationsRequestSignatureAppService _appServiceSignatures;
+        public CombinedVacationsRequestSignatureController(ICombinedVacationsRequestSignatureAppService appServiceSignatures, IConfiguration configuration, IIntegrationManagerForCore integrationManager) : base(configuration, integrationManager)
+        {
+            _appServiceSignatures = appServiceSignatures;
+        }
+
+        [SSTAuthorizationAction]
+        [HttpGet]
+        [Route("GetSignatureById/{id}")]
+        public async Task<IActionResult> GetSignatureById(long id)
+        {
+            try
+            {
+                var item = _appServiceSignatures.GetSignatureById(id);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpGet]
+        [Route("GetCombinedVacationsRequestSignature/{unitNumber}")]
+        public async Task<IActionResult> GetCombinedVacationsRequestSignature(long unitNumber)
+        {
+            try
+            {
+                var item = await _appServiceSignatures.GetCombinedVacationsRequestSignature(ActionBy, unitNumber, true);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpPost]
+        [Route("GetRequestSignaturesByUser")]
+        public async Task<IActionResult> GetRequestSignaturesByUser([FromBody]RequestSearchDto search)
+        {
+            try
+            {
+                PagingResult<CombinedVacationRequestDto> item = _appServiceSignatures.GetVacationsRequestSignatureForWepByUser(search);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpPost]
+        [Route("GetRequestHistory")]
+        public async Task<IActionResult> GetRequestHistory([FromBody]RequestSearchDto search)
+        {
+            try
+            {
+                List<CombinedVacationRequestDto> item = _appServiceSignatures.GetRequestHistory(search);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpPost]
+        [Route("SaveSignature")]
+        public async Task<IActionResult> SaveSignature([FromBody]CombinedVacationRequestSignatureDto value)
+        {
+            try
+            {
+                _appServiceSignatures.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)SharedKernel.Enums.LogTablesEnum.CombinedVacationsAndPermissionRequests, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appServiceSignatures.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                value.UserId = ActionBy;
+                value.SignatureDate = ActionDate;
+                _appServiceSignatures.SaveSignature(value);
+                return GetOk(HttpStatusCode.OK);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [HttpGet]
+        [Route("GetVacationSignatureConfigParameter")]
+        public async Task<IActionResult> GetVacationSignatureConfigParameter()
+        {
+            try
+            {
+                VacationSignatureConfigParameterDto item = _appServiceSignatures.GetVacationSignatureConfigParameter();
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+    }
+}

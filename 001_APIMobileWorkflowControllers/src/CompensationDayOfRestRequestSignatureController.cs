@@ -1,0 +1,107 @@
+using BLL.Workflow._IAppServices.AttendanceRequests;
+using DAL.Workflow;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Configuration;
+using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
+using SharedKernel.Enums;
+using SharedKernel.Global.Filters;
+using SST.Integration;
+using System;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace API.MobileWorkflow.Controllers
+{
+    public class CompensationDayOfRestRequestSignatureController : WorkflowBaseController
+    {
+        private readonly ICompensationDayOfRequestSignatureAppService _appServiceSignatures;
+        public CompensationDayOfRestRequestSignatureController(ICompensationDayOfRequestSignatureAppService appServiceSignatures, IConfiguration configuration, IIntegrationManagerForCore integrationManager) : base(configuration, integrationManager)
+        {
+            _appServiceSignatures = appServiceSignatures;
+        }
+
+        [SSTAuthorizationAction]
+        [HttpGet]
+        [Route("GetSignatureById/{id}")]
+        public async Task<IActionResult> GetSignatureById(int id)
+        {
+            try
+            {
+                CompensationRequestForADayOfRestSignatureDto item = _appServiceSignatures.GetSignatureById(id);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpGet]
+        [Route("GetCompensationRequestsSignatures/{id}")]
+        public async Task<IActionResult> GetCompensationRequestsSignatures(int id)
+        {
+            try
+            {
+                var item = await _appServiceSignatures.GetCompensationRequestsSignatures(id);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpPost]
+        [Route("GetRequestSignaturesByUser")]
+        public async Task<IActionResult> GetRequestSignaturesByUser([FromBody]RequestSearchDto search)
+        {
+            try
+            {
+                var item = _appServiceSignatures.GetRequestSignaturesByUser(search);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [HttpPost]
+        [Route("GetRequestHistory")]
+        public async Task<IActionResult> GetRequestHistory([FromBody]RequestSearchDto search)
+        {
+            try
+            {
+                var item = _appServiceSignatures.GetRequestHistory(search);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [HttpPost]
+        [Route("SaveSignature")]
+        public async Task<IActionResult> SaveSignature([FromBody]CompensationRequestForADayOfRestSignatureDto value)
+        {
+            try
+            {
+                _appServiceSignatures.LogData = HeaderData.CreateLogData(IPAddress,
+                    ActionBy, (int)LogTablesEnum.RequestSignatures, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appServiceSignatures.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                value.UserId = ActionBy;
+                value.SignatureDate = ActionDate;
+                await _appServiceSignatures.SaveSignature(value);
+                return GetOk(HttpStatusCode.OK);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using BLL.Workflow._IAppServices.AttendanceRequests;
+using DAL.Workflow;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Configuration;
+using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
+using SharedKernel.Enums;
+using SharedKernel.Global.Filters;
+using SST.Integration;
+using System;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace API.MobileWorkflow.Controllers
+{
+    public class CompensationRequestFinalDayRestSignatureController : WorkflowBaseController
+    {
+        private readonly ICompensationDayOfRequestFinalSignatureAppService _appServiceFinalSignatures;
+        public CompensationRequestFinalDayRestSignatureController(ICompensationDayOfRequestFinalSignatureAppService appServiceFinalSignatures, IConfiguration configuration, IIntegrationManagerForCore integrationManager) : base(configuration, integrationManager)
+        {
+            _appServiceFinalSignatures = appServiceFinalSignatures;
+        }
+
+        [SSTAuthorizationAction]
+        [HttpGet]
+        [Route("GetFinalSignatureById/{id}")]
+        public async Task<IActionResult> GetFinalSignatureById(int id)
+        {
+            try
+            {
+                var item = _appServiceFinalSignatures.GetFinalSignatureById(id);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpGet]
+        [Route("GetCompensationRequestsFinalSignatures/{id}")]
+        public async Task<IActionResult> GetCompensationRequestsFinalSignatures(int id)
+        {
+            try
+            {
+                var item = await _appServiceFinalSignatures.GetCompensationRequestsFinalSignatures(id);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpPost]
+        [Route("GetRequestFinalSignaturesByUser")]
+        public async Task<IActionResult> GetRequestFinalSignaturesByUser([FromBody]RequestSearchDto search)
+        {
+            try
+            {
+                var item = _appServiceFinalSignatures.GetRequestFinalSignaturesByUser(search);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpPost]
+        [Route("SaveFinalSignature")]
+        public async Task<IActionResult> SaveFinalSignature([FromBody]CompensationRequestFinalDayRestSignatureDto value)
+        {
+            try
+            {
+                _appServiceFinalSignatures.LogData = HeaderData.CreateLogData(IPAddress,
+                    ActionBy, (int)LogTablesEnum.RequestFinalSignatures, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appServiceFinalSignatures.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                value.UserId = ActionBy;
+                value.SignatureDate = ActionDate;
+                await _appServiceFinalSignatures.SaveFinalSignature(value);
+                return GetOk(HttpStatusCode.OK);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+
+        [SSTAuthorizationAction]
+        [HttpGet]
+        [Route("GetCompensationRequestFinalSigWithDetails/{id}")]
+        public async Task<IActionResult> GetCompensationRequestFinalSigWithDetails(long id)
+        {
+            try
+            {
+                CompensationRequestFinalDayRestSignatureDto item = await _appServiceFinalSignatures.GetFinalSigWithDetails(id);
+                return GetOk(item);
+            }
+            catch (Exception ex)
+            {
+                return await GetProblem(ex);
+            }
+        }
+    }
+}
