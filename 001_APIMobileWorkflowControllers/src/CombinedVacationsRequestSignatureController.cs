@@ -5,8 +5,8 @@ using Microsoft.Extensions.Configuration;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using SharedKernel.Global.Filters;
-using SST.ExtensionMethods.Paging;
-using SST.Integration;
+using DALTATO.ExtensionMethods.Paging;
+using DALTATO.Integration;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -22,7 +22,7 @@ namespace API.MobileWorkflow.Controllers
             _appServiceSignatures = appServiceSignatures;
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetSignatureById/{id}")]
         public async Task<IActionResult> GetSignatureById(long id)
@@ -38,7 +38,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetCombinedVacationsRequestSignature/{unitNumber}")]
         public async Task<IActionResult> GetCombinedVacationsRequestSignature(long unitNumber)
@@ -54,7 +54,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("GetRequestSignaturesByUser")]
         public async Task<IActionResult> GetRequestSignaturesByUser([FromBody]RequestSearchDto search)
@@ -70,7 +70,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("GetRequestHistory")]
         public async Task<IActionResult> GetRequestHistory([FromBody]RequestSearchDto search)
@@ -86,7 +86,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("SaveSignature")]
         public async Task<IActionResult> SaveSignature([FromBody]CombinedVacationRequestSignatureDto value)

@@ -6,7 +6,7 @@ using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using SharedKernel.Enums;
 using SharedKernel.Global.Filters;
-using SST.Integration;
+using DALTATO.Integration;
 using System;
 using System.Net;
 using System.Threading.Tasks;
@@ -21,7 +21,7 @@ namespace API.MobileWorkflow.Controllers
             _appServiceSignatures = appServiceSignatures;
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetSignatureById/{id}")]
         public async Task<IActionResult> GetSignatureById(int id)
@@ -37,7 +37,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetCompensationRequestsSignatures/{id}")]
         public async Task<IActionResult> GetCompensationRequestsSignatures(int id)
@@ -53,7 +53,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("GetRequestSignaturesByUser")]
         public async Task<IActionResult> GetRequestSignaturesByUser([FromBody]RequestSearchDto search)

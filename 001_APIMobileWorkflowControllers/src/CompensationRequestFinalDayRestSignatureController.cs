@@ -6,7 +6,7 @@ using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using SharedKernel.Enums;
 using SharedKernel.Global.Filters;
-using SST.Integration;
+using DALTATO.Integration;
 using System;
 using System.Net;
 using System.Threading.Tasks;
@@ -21,7 +21,7 @@ namespace API.MobileWorkflow.Controllers
             _appServiceFinalSignatures = appServiceFinalSignatures;
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetFinalSignatureById/{id}")]
         public async Task<IActionResult> GetFinalSignatureById(int id)
@@ -37,7 +37,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetCompensationRequestsFinalSignatures/{id}")]
         public async Task<IActionResult> GetCompensationRequestsFinalSignatures(int id)
@@ -53,7 +53,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("GetRequestFinalSignaturesByUser")]
         public async Task<IActionResult> GetRequestFinalSignaturesByUser([FromBody]RequestSearchDto search)
@@ -69,7 +69,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("SaveFinalSignature")]
         public async Task<IActionResult> SaveFinalSignature([FromBody]CompensationRequestFinalDayRestSignatureDto value)
@@ -90,7 +90,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetCompensationRequestFinalSigWithDetails/{id}")]
         public async Task<IActionResult> GetCompensationRequestFinalSigWithDetails(long id)

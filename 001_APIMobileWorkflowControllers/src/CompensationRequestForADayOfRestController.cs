@@ -6,7 +6,7 @@ using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using SharedKernel.Enums;
 using SharedKernel.Global.Filters;
-using SST.Integration;
+using DALTATO.Integration;
 using System;
 using System.Net;
 using System.Threading.Tasks;
@@ -28,7 +28,7 @@ namespace API.MobileWorkflow.Controllers
             return GetOk(1);
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("SearchCompensationRequestForADayOfRest")]
         public async Task<IActionResult> SearchCompensationRequestForADayOfRest([FromBody] RequestSearchDto search)
@@ -45,7 +45,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetDetails/{id}")]
         public async Task<IActionResult> GetDetails(long id)
@@ -61,7 +61,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(long id)
         {
@@ -76,7 +76,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(long id, [FromBody] CompensationRequestForADayOfRestDto value)
         {
@@ -97,7 +97,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] CompensationRequestForADayOfRestDto value)
         {
@@ -117,7 +117,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpDelete("{id}")]
         public async Task<IActionResult> Delete(long id)
         {
@@ -135,7 +135,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("CancelRequest")]
         public async Task<IActionResult> CancelRequest(long id)
@@ -169,7 +169,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetWithOutSigById/{id}")]
         public async Task<IActionResult> GetWithOutSigById(int id)

@@ -6,7 +6,7 @@ using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using SharedKernel.Enums;
 using SharedKernel.Global.Filters;
-using SST.Integration;
+using DALTATO.Integration;
 using System;
 using System.Net;
 using System.Threading.Tasks;
@@ -21,7 +21,7 @@ namespace API.MobileWorkflow.Controllers
             _appService = appService;
         }
 
-        [SSTAuthorizationAction]
+        [DALTATOAuthorizationAction]
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] WfMasterRequestDto value)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using API.MobileWorkflow.ViewModels;
 using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
@@ -9,9 +8,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Models.Workflow;
-using SharedKernel.Global.Abstractions;
-using SharedKernel.Global.Constants;
-using SharedKernel.Global.ExtensionMethods;
 using SharedKernel.Global.Filters;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;

@@ -1,5 +1,5 @@
-using API.MobileWorkflow.Controllers.Work;
-using BLL.Workflow._IAppServices.AttendanceRrequests;
+using API.MobileWorkflow.Controllers;
+using BLL.Workflow._IAppServices.AttendanceRequests;
 using DAL.Workflow;
 using DAL.Workflow.Models;
 using Microsoft.AspNetCore.Mvc;

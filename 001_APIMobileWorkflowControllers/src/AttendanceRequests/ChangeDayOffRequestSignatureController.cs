@@ -1,5 +1,5 @@
-using API.MobileWorkflow.Controllers.Base;
-using BLL.Workflow._IAppServices.AttendanceRrequests;
+using API.MobileWorkflow.Controllers;
+using BLL.Workflow._IAppServices.AttendanceRequests;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Models.Workflow;

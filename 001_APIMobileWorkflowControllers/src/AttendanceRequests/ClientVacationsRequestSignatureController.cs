@@ -1,4 +1,4 @@
-using API.MobileWorkflow.Controllers.Base;
+using API.MobileWorkflow.Controllers;
 using BLL.Workflow._IAppServices.AttendanceRequests;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;

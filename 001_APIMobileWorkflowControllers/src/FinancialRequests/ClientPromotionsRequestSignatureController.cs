@@ -1,4 +1,4 @@
-using API.MobileWorkflow.Controllers.Work;
+using API.MobileWorkflow.Controllers;
 using BLL.Workflow._IAppServices.FinancialRequests;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;

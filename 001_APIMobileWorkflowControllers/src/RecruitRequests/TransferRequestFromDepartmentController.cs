@@ -1,4 +1,4 @@
-using API.MobileWorkflow.Controllers.Work;
+using API.MobileWorkflow.Controllers;
 using BLL.Workflow._IAppServices.RecruitRequests;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;

@@ -1,0 +1,65 @@
+using DAL.Workflow.Entities;
+using Microsoft.EntityFrameworkCore;
+using SharedKernel.Global;
+
+namespace DAL.Workflow.ApplicationContext
+{
+    /// <summary>Works on the database that the current request's headers chose (ConnectionManager).</summary>
+    public class WorkflowContext : DbContext
+    {
+        public WorkflowContext(DbContextOptions<WorkflowContext> options) : base(options) { }
+
+        public DbSet<WfRequestType> WfRequestTypes { get; set; }
+        public DbSet<UserPrivilege> UserPrivileges { get; set; }
+
+        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
+            => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
+
+        protected override void OnModelCreating(ModelBuilder modelBuilder)
+        {
+            modelBuilder.Entity<WfRequestType>().HasKey(p => p.RequestTypeCode);
+            modelBuilder.Entity<WfRequestType>().Property(p => p.RequestTypeCode).ValueGeneratedNever();
+            modelBuilder.Entity<WfRequestType>().HasData(
+                new WfRequestType { RequestTypeCode = 1, RequestTypeNameEn = "General Request", RequestTypeNameAr = "طلب عام" },
+                new WfRequestType { RequestTypeCode = 2, RequestTypeNameEn = "Permission Request", RequestTypeNameAr = "طلب استئذان" },
+                new WfRequestType { RequestTypeCode = 3, RequestTypeNameEn = "Finger Print Request", RequestTypeNameAr = "طلب بصمة" },
+                new WfRequestType { RequestTypeCode = 4, RequestTypeNameEn = "Over Time Request", RequestTypeNameAr = "طلب عمل إضافي" },
+                new WfRequestType { RequestTypeCode = 5, RequestTypeNameEn = "Penalty Request", RequestTypeNameAr = "طلب جزاء" },
+                new WfRequestType { RequestTypeCode = 6, RequestTypeNameEn = "Promotion Request", RequestTypeNameAr = "طلب ترقية" },
+                new WfRequestType { RequestTypeCode = 7, RequestTypeNameEn = "Resignation Request", RequestTypeNameAr = "طلب استقالة" },
+                new WfRequestType { RequestTypeCode = 8, RequestTypeNameEn = "Loan Request", RequestTypeNameAr = "طلب سلفة" },
+                new WfRequestType { RequestTypeCode = 9, RequestTypeNameEn = "Bonuses Request", RequestTypeNameAr = "طلب مكافأة" },
+                new WfRequestType { RequestTypeCode = 10, RequestTypeNameEn = "Air Ticket Request", RequestTypeNameAr = "طلب تذكرة طيران" },
+                new WfRequestType { RequestTypeCode = 11, RequestTypeNameEn = "Vacation Request", RequestTypeNameAr = "طلب إجازة" },
+                new WfRequestType { RequestTypeCode = 12, RequestTypeNameEn = "Back To Work Request", RequestTypeNameAr = "طلب مباشرة عمل" },
+                new WfRequestType { RequestTypeCode = 13, RequestTypeNameEn = "Introduction Letter Request", RequestTypeNameAr = "طلب خطاب تعريف" },
+                new WfRequestType { RequestTypeCode = 14, RequestTypeNameEn = "Maintenance Request", RequestTypeNameAr = "طلب صيانة" },
+                new WfRequestType { RequestTypeCode = 15, RequestTypeNameEn = "Medical Inquiry Request", RequestTypeNameAr = "طلب استفسار طبي" },
+                new WfRequestType { RequestTypeCode = 16, RequestTypeNameEn = "Medical Insurance Request", RequestTypeNameAr = "طلب تأمين طبي" },
+                new WfRequestType { RequestTypeCode = 17, RequestTypeNameEn = "Print Business Card Request", RequestTypeNameAr = "طلب طباعة بطاقة عمل" },
+                new WfRequestType { RequestTypeCode = 18, RequestTypeNameEn = "Reimbursement Request", RequestTypeNameAr = "طلب استرداد مصروفات" },
+                new WfRequestType { RequestTypeCode = 19, RequestTypeNameEn = "Residence Request", RequestTypeNameAr = "طلب إقامة" },
+                new WfRequestType { RequestTypeCode = 20, RequestTypeNameEn = "Scholarship Request", RequestTypeNameAr = "طلب بعثة دراسية" },
+                new WfRequestType { RequestTypeCode = 21, RequestTypeNameEn = "Vehicle Request", RequestTypeNameAr = "طلب سيارة" },
+                new WfRequestType { RequestTypeCode = 22, RequestTypeNameEn = "Purchases Request", RequestTypeNameAr = "طلب مشتريات" },
+                new WfRequestType { RequestTypeCode = 23, RequestTypeNameEn = "New Job Request", RequestTypeNameAr = "طلب وظيفة جديدة" },
+                new WfRequestType { RequestTypeCode = 24, RequestTypeNameEn = "Transfer Request", RequestTypeNameAr = "طلب نقل" },
+                new WfRequestType { RequestTypeCode = 25, RequestTypeNameEn = "New Employees Request", RequestTypeNameAr = "طلب تعيين موظفين" },
+                new WfRequestType { RequestTypeCode = 26, RequestTypeNameEn = "Renew Contract Request", RequestTypeNameAr = "طلب تجديد عقد" },
+                new WfRequestType { RequestTypeCode = 27, RequestTypeNameEn = "Compensation Day Of Rest Request", RequestTypeNameAr = "طلب تعويض يوم راحة" },
+                new WfRequestType { RequestTypeCode = 28, RequestTypeNameEn = "Financial Payment Request", RequestTypeNameAr = "طلب صرف مالي" },
+                new WfRequestType { RequestTypeCode = 29, RequestTypeNameEn = "Financial Payment HR Request", RequestTypeNameAr = "طلب صرف مالي للموارد البشرية" },
+                new WfRequestType { RequestTypeCode = 30, RequestTypeNameEn = "Task Force Request", RequestTypeNameAr = "طلب انتداب" },
+                new WfRequestType { RequestTypeCode = 31, RequestTypeNameEn = "Social Care Request", RequestTypeNameAr = "طلب رعاية اجتماعية" },
+                new WfRequestType { RequestTypeCode = 32, RequestTypeNameEn = "Mission Request", RequestTypeNameAr = "طلب مأمورية" },
+                new WfRequestType { RequestTypeCode = 33, RequestTypeNameEn = "Change Employee Data Request", RequestTypeNameAr = "طلب تعديل بيانات موظف" },
+                new WfRequestType { RequestTypeCode = 34, RequestTypeNameEn = "Disclaimer Request", RequestTypeNameAr = "طلب إخلاء طرف" },
+                new WfRequestType { RequestTypeCode = 35, RequestTypeNameEn = "Change Day Off Request", RequestTypeNameAr = "طلب تغيير يوم الراحة" },
+                new WfRequestType { RequestTypeCode = 36, RequestTypeNameEn = "New Section Request", RequestTypeNameAr = "طلب قسم جديد" },
+                new WfRequestType { RequestTypeCode = 37, RequestTypeNameEn = "Change Section Request", RequestTypeNameAr = "طلب تغيير قسم" },
+                new WfRequestType { RequestTypeCode = 38, RequestTypeNameEn = "Finger Area Employee Request", RequestTypeNameAr = "طلب منطقة بصمة" },
+                new WfRequestType { RequestTypeCode = 39, RequestTypeNameEn = "Employee Delegation Request", RequestTypeNameAr = "طلب تفويض" });
+            modelBuilder.Entity<UserPrivilege>().HasKey(p => new { p.UserCode, p.MenuCode });
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL.Workflow.Entities
+{
+    /// <summary>The ERP's menu privileges per user, read by DALTATOPermissionAction.</summary>
+    public class UserPrivilege
+    {
+        public int UserCode { get; set; }
+        public int MenuCode { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+using BLL.Workflow._IAppServices.Academic;
+
+namespace BLL.Workflow.AppServices.Academic
+{
+    public class AcademicResearchProfileAppService : IAcademicResearchProfileAppService { }
+}

@@ -1,0 +1,6 @@
+using BLL.Workflow._IAppServices.AttendanceRequests;
+
+namespace BLL.Workflow.AppServices.AdministrativeRequests
+{
+    public class FingerAreaEmployeeAppService : IFingerAreaEmployeeAppService { }
+}

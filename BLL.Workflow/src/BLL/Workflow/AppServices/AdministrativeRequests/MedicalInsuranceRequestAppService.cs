@@ -1,0 +1,6 @@
+using BLL.Workflow._IAppServices.AdministrativeRequests;
+
+namespace BLL.Workflow.AppServices.AdministrativeRequests
+{
+    public class MedicalInsuranceRequestAppService : IMedicalInsuranceRequestAppService { }
+}

@@ -1,0 +1,6 @@
+using BLL.Workflow._IAppServices.BasicData;
+
+namespace BLL.Workflow.AppServices.BasicData
+{
+    public class WfOtherEmployeeTrackAppService : IWfOtherEmployeeTrackAppService { }
+}

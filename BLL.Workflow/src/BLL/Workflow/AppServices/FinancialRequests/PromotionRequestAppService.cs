@@ -1,0 +1,6 @@
+using BLL.Workflow._IAppServices.FinancialRequests;
+
+namespace BLL.Workflow.AppServices.FinancialRequests
+{
+    public class PromotionRequestAppService : IPromotionRequestAppService { }
+}

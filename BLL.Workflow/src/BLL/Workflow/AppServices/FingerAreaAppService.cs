@@ -1,0 +1,6 @@
+using BLL.Workflow._IAppServices;
+
+namespace BLL.Workflow.AppServices
+{
+    public class FingerAreaAppService : IFingerAreaAppService { }
+}

@@ -1,0 +1,6 @@
+using BLL.Workflow._IAppServices.General;
+
+namespace BLL.Workflow.AppServices.General
+{
+    public class CircularsDecisionAppService : ICircularsDecisionAppService { }
+}

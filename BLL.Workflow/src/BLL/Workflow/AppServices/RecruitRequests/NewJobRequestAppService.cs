@@ -1,0 +1,6 @@
+using BLL.Workflow._IAppServices.RecruitRequests;
+
+namespace BLL.Workflow.AppServices.RecruitRequests
+{
+    public class NewJobRequestAppService : INewJobRequestAppService { }
+}

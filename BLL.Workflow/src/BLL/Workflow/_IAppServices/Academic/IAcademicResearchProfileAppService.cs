@@ -1,0 +1,4 @@
+namespace BLL.Workflow._IAppServices.Academic
+{
+    public interface IAcademicResearchProfileAppService { }
+}

@@ -1,0 +1,4 @@
+namespace BLL.Workflow._IAppServices.AdministrativeRequests
+{
+    public interface IOverTimeRequestFinalSignaturesAppService { }
+}

@@ -1,0 +1,4 @@
+namespace BLL.Workflow._IAppServices.BasicData
+{
+    public interface IMissionPlaceAppService { }
+}

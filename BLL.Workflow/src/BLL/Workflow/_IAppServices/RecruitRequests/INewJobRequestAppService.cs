@@ -1,0 +1,4 @@
+namespace BLL.Workflow._IAppServices.RecruitRequests
+{
+    public interface INewJobRequestAppService { }
+}

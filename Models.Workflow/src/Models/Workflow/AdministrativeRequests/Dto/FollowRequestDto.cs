@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.AdministrativeRequests.Dto
+{
+    public class FollowRequestDto { }
+
+    public class FollowRequestValidator : AbstractValidator<FollowRequestDto> { }
+}

@@ -1,0 +1,9 @@
+using FluentValidation;
+
+namespace Models.Workflow.AdministrativeRequests.Dto
+{
+    public class TaskForceRequestDto
+    {
+        public class TaskForceRequestValidator : AbstractValidator<TaskForceRequestDto> { }
+    }
+}

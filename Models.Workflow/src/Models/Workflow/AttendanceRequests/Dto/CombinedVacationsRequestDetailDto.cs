@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.AttendanceRequests.Dto
+{
+    public class CombinedVacationsRequestDetailDto { }
+
+    public class CombinedVacationRequestDetailValidator : AbstractValidator<CombinedVacationsRequestDetailDto> { }
+}

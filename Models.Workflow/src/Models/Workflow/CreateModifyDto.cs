@@ -1,0 +1,48 @@
+using System;
+
+namespace Models.Workflow
+{
+    /// <summary>Who acts and when, handed by the controllers to SetAuditProperties / SetEditAuditProperties.</summary>
+    public class CreateModifyDto
+    {
+        [Flags]
+        public enum FillOptions
+        {
+            None = 0,
+            Create = 1, C = Create, Add = Create, Created = Create, Creator = Create, CreateOnly = Create,
+            Modify = 2, M = Modify, Edit = Modify, Modified = Modify, Modifier = Modify, ModifyOnly = Modify, EditModify = Modify,
+            AddGregorianDate = Modify,
+            NewCreateEnableModify = Create | Modify
+        }
+
+        public int ActionBy { get; set; }
+        public DateTime ActionDate { get; set; }
+        public FillOptions Options { get; set; }
+
+        public static CreateModifyDto CreateFactory(int actionBy, DateTime actionDate, FillOptions options)
+            => new CreateModifyDto { ActionBy = actionBy, ActionDate = actionDate, Options = options };
+    }
+
+    public class AuditDto
+    {
+        public int? CreatedBy { get; set; }
+        public DateTime? CreationDate { get; set; }
+        public int? ModifiedBy { get; set; }
+        public DateTime? ModificationDate { get; set; }
+
+        /// <summary>Stamps the creator; also the modifier when enableModify is set or the options ask for it.</summary>
+        public void SetAuditProperties(CreateModifyDto audit, bool enableModify = false)
+        {
+            CreatedBy = audit.ActionBy;
+            CreationDate = audit.ActionDate;
+            if (enableModify || audit.Options.HasFlag(CreateModifyDto.FillOptions.Modify))
+                SetEditAuditProperties(audit);
+        }
+
+        public void SetEditAuditProperties(CreateModifyDto audit)
+        {
+            ModifiedBy = audit.ActionBy;
+            ModificationDate = audit.ActionDate;
+        }
+    }
+}

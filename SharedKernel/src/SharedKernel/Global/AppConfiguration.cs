@@ -1,0 +1,8 @@
+namespace SharedKernel.Global
+{
+    public static class AppConfiguration
+    {
+        public static string ErpPhysicalPath;
+        public static string ErpPublishURL;
+    }
+}
