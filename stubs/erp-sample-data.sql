@@ -1,3 +1,20 @@
 -- Sample rows of the ERP's own tables, for tries and tests (the ERP itself is not part of this program).
 -- Load it into a migrated database: see the README.
+INSERT INTO Sections (SectionCode, SectionName) VALUES (10, 'Finance'), (20, 'Human Resources');
+INSERT INTO Positions (PositionCode, PositionName) VALUES (1, 'Accountant'), (2, 'Manager'), (3, 'HR Officer');
+INSERT INTO Locations (LocationCode, LocationName) VALUES (1, 'Head Office');
+-- Users: 1001 employee, 1002 his manager, 1003 HR signer, 1004 employee of HR.
+INSERT INTO Employees (EmployeeCode, EmployeeName, UserCode, Email, SectionCode, PositionCode, LocationCode) VALUES
+  (1, 'Ahmed Salem', 1001, 'ahmed@example.com', 10, 1, 1),
+  (2, 'Mona Fathy', 1002, 'mona@example.com', 10, 2, 1),
+  (3, 'Khaled Omar', 1003, 'khaled@example.com', 20, 3, 1),
+  (4, 'Sara Nabil', 1004, 'sara@example.com', 20, 3, 1);
+-- General requests (type 1): the Finance section goes to its manager, then HR (and the director when over budget);
+-- Sara has a track of her own.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1, 1, NULL, 10, 1, 1002, 0),
+  (2, 1, NULL, 10, 2, 1003, 0),
+  (3, 1, NULL, 10, 3, 1004, 1),
+  (4, 1, 4, NULL, 1, 1003, 0);
+INSERT INTO GeneralRequestTypes (GeneralRequestTypeCode, GeneralRequestTypeName) VALUES (1, 'Salary certificate'), (2, 'Other');
 INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 197), (1002, 197), (1003, 197);

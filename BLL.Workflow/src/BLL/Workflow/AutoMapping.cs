@@ -1,6 +1,10 @@
 using AutoMapper;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Models;
+using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
+using System.Linq;
 
 namespace BLL.Workflow
 {
@@ -9,6 +13,21 @@ namespace BLL.Workflow
         public AutoMapping()
         {
             CreateMap<WfRequestType, WfRequestTypeModel>();
+            CreateMap<RequestSearchDto, RequestSearchModel>();
+            CreateMap<EmailNotificationLog, EmailNotificationLogDto>();
+            CreateMap<WfMasterRequestsSignature, WfMasterRequestsSignatureDto>();
+            CreateMap<WfMasterRequest, WfMasterRequestDto>()
+                .ForMember(d => d.EmployeeName, o => o.MapFrom(s => s.EmployeeCodeNavigation.EmployeeName))
+                .ForMember(d => d.SectionName, o => o.MapFrom(s => s.EmployeeCodeNavigation.SectionCodeNavigation.SectionName))
+                .ForMember(d => d.PositionName, o => o.MapFrom(s => s.EmployeeCodeNavigation.PositionCodeNavigation.PositionName))
+                .ForMember(d => d.LocationName, o => o.MapFrom(s => s.EmployeeCodeNavigation.LocationCodeNavigation.LocationName))
+                .ForMember(d => d.WfMasterRequestsSignatures, o => o.MapFrom(s => s.WfMasterRequestsSignatures.OrderBy(p => p.StepNumber)));
+            CreateMap<WfMasterRequestSaveDto, WfMasterRequest>();
+
+            CreateMap<GeneralsRequest, GeneralRequestDto>()
+                .ForMember(d => d.GeneralRequestTypeName, o => o.MapFrom(s => s.GeneralRequestTypeCodeNavigation.GeneralRequestTypeName));
+            CreateMap<GeneralRequestDto, GeneralsRequest>();
+            CreateMap<WfGeneralRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>();
         }
     }
 }

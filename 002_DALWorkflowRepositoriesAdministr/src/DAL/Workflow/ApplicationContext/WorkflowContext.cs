@@ -1,4 +1,5 @@
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using Microsoft.EntityFrameworkCore;
 using SharedKernel.Global;
 
@@ -11,6 +12,20 @@ namespace DAL.Workflow.ApplicationContext
 
         public DbSet<WfRequestType> WfRequestTypes { get; set; }
         public DbSet<UserPrivilege> UserPrivileges { get; set; }
+        public DbSet<WfMasterRequest> WfMasterRequests { get; set; }
+        public DbSet<WfMasterRequestsSignature> WfMasterRequestsSignatures { get; set; }
+        public DbSet<WfEmpTrack> WfEmpTracks { get; set; }
+        public DbSet<Employee> Employees { get; set; }
+        public DbSet<Section> Sections { get; set; }
+        public DbSet<Position> Positions { get; set; }
+        public DbSet<Location> Locations { get; set; }
+        public DbSet<EmailNotificationLog> EmailNotificationLogs { get; set; }
+        public DbSet<GeneralsRequest> GeneralsRequests { get; set; }
+        public DbSet<GeneralRequestType> GeneralRequestTypes { get; set; }
+        public DbSet<EmployeeDelegationRequest> EmployeeDelegationRequests { get; set; }
+        public DbSet<FollowRequest> FollowRequests { get; set; }
+        public DbSet<FollowVacationRequest> FollowVacationRequest { get; set; }
+        public DbSet<FollowResignationRequest> FollowResignationRequest { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -60,6 +75,45 @@ namespace DAL.Workflow.ApplicationContext
                 new WfRequestType { RequestTypeCode = 38, RequestTypeNameEn = "Finger Area Employee Request", RequestTypeNameAr = "طلب منطقة بصمة" },
                 new WfRequestType { RequestTypeCode = 39, RequestTypeNameEn = "Employee Delegation Request", RequestTypeNameAr = "طلب تفويض" });
             modelBuilder.Entity<UserPrivilege>().HasKey(p => new { p.UserCode, p.MenuCode });
+            modelBuilder.Entity<WfEmpTrack>().HasKey(p => p.TrackCode);
+            modelBuilder.Entity<Section>().HasKey(p => p.SectionCode);
+            modelBuilder.Entity<Position>().HasKey(p => p.PositionCode);
+            modelBuilder.Entity<Location>().HasKey(p => p.LocationCode);
+            modelBuilder.Entity<EmailNotificationLog>().HasKey(p => p.LogCode);
+            modelBuilder.Entity<GeneralRequestType>().HasKey(p => p.GeneralRequestTypeCode);
+            modelBuilder.Entity<Employee>(e =>
+            {
+                e.HasKey(p => p.EmployeeCode);
+                e.HasOne(p => p.SectionCodeNavigation).WithMany().HasForeignKey(p => p.SectionCode);
+                e.HasOne(p => p.PositionCodeNavigation).WithMany().HasForeignKey(p => p.PositionCode);
+                e.HasOne(p => p.LocationCodeNavigation).WithMany().HasForeignKey(p => p.LocationCode);
+            });
+            modelBuilder.Entity<WfMasterRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasOne(p => p.RequestTypeCodeNavigation).WithMany().HasForeignKey(p => p.RequestTypeCode);
+                e.HasOne(p => p.EmployeeCodeNavigation).WithMany().HasForeignKey(p => p.EmployeeCode);
+                e.HasOne(p => p.ParentRequestNavigation).WithMany().HasForeignKey(p => p.ParentRequestCode);
+                e.HasMany(p => p.WfMasterRequestsSignatures).WithOne(p => p.MasterRequestCodeNavigation).HasForeignKey(p => p.MasterRequestCode);
+                e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
+            });
+            modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
+            modelBuilder.Entity<GeneralsRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasOne(p => p.GeneralRequestTypeCodeNavigation).WithMany().HasForeignKey(p => p.GeneralRequestTypeCode);
+            });
+            modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
+            modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
+            modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
+            modelBuilder.Entity<FollowRequest>(e =>
+            {
+                e.HasKey(p => p.FollowRequestCode);
+                e.HasOne(p => p.RequestTypeNavigation).WithMany().HasForeignKey(p => p.RequestTypeCode);
+                e.HasOne(p => p.FollowVacationRequests).WithOne().HasForeignKey<FollowVacationRequest>(p => p.FollowRequestCode);
+                e.HasOne(p => p.FollowResignationRequests).WithOne().HasForeignKey<FollowResignationRequest>(p => p.FollowRequestCode);
+            });
         }
     }
 }

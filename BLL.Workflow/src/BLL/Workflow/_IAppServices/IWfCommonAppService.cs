@@ -1,4 +1,10 @@
+using Models.Workflow;
+using System.Collections.Generic;
+
 namespace BLL.Workflow._IAppServices
 {
-    public interface IWfCommonAppService { }
+    public interface IWfCommonAppService
+    {
+        List<EmailNotificationLogDto> GetGetEmailNotificationLog();
+    }
 }

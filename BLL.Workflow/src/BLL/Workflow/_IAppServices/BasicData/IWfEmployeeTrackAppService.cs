@@ -1,4 +1,9 @@
+using Models.Workflow.BasicData.Dto;
+
 namespace BLL.Workflow._IAppServices.BasicData
 {
-    public interface IWfEmployeeTrackAppService { }
+    public interface IWfEmployeeTrackAppService
+    {
+        WfEmpTrackGetCustomDto GetEmployeeTrack(int employeeCode, int requestTypeCode, bool isOverloadBudget);
+    }
 }

@@ -1,0 +1,73 @@
+using AutoMapper;
+using BLL.Workflow._IAppServices;
+using DAL.Workflow;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Models;
+using DALTATO.ExtensionMethods.Paging;
+using Models.Workflow;
+using SharedKernel.Global;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BLL.Workflow.AppServices
+{
+    /// <summary>What the request and signature services share: data access, searching, tracks and mail records.</summary>
+    public abstract class WorkflowAppService : ILogData, ISendMailData
+    {
+        protected readonly IUnitOfWork UnitOfWork;
+        protected readonly IMapper Mapper;
+
+        protected WorkflowAppService(IUnitOfWork unitOfWork, IMapper mapper)
+        {
+            UnitOfWork = unitOfWork;
+            Mapper = mapper;
+        }
+
+        public LogData LogData { get; set; }
+        public SendMailData SendMailData { get; set; }
+
+        /// <summary>The search for the user it names, or for the caller when it names none.</summary>
+        protected RequestSearchModel SearchModel(RequestSearchDto search)
+        {
+            var model = Mapper.Map<RequestSearchModel>(search);
+            if (model.SrchUserId == 0)
+                model.SrchUserId = ConnectionManager.ActionBy;
+            return model;
+        }
+
+        protected PagingResult<WfMasterRequestDto> Page(IQueryable<WfMasterRequest> query, RequestSearchDto search)
+            => query.ToPagingResult(search.PagingRequest, Mapper.Map<List<WfMasterRequestDto>>);
+
+        /// <summary>The employee's own track for the request type, else the track of the employee's section.</summary>
+        protected List<WfEmpTrack> GetTrackSteps(int employeeCode, int requestTypeCode, bool isOverloadBudget)
+        {
+            var employee = UnitOfWork.Query<Employee>().FirstOrDefault(p => p.EmployeeCode == employeeCode)
+                ?? throw new BusinessException("The employee was not found.");
+            var tracks = UnitOfWork.Query<WfEmpTrack>()
+                .Where(p => p.RequestTypeCode == requestTypeCode && (isOverloadBudget || !p.IsOverloadBudget))
+                .OrderBy(p => p.StepNumber);
+            var steps = tracks.Where(p => p.EmployeeCode == employeeCode).ToList();
+            if (steps.Count == 0)
+                steps = tracks.Where(p => p.EmployeeCode == null && p.SectionCode == employee.SectionCode).ToList();
+            if (steps.Count == 0)
+                throw new BusinessException("No approval track is defined for this employee and request type.");
+            return steps;
+        }
+
+        /// <summary>Records the mail owed to a user who must act on the request, when the caller asked for mail.</summary>
+        protected void Notify(WfMasterRequest request, int? userCode, string subject)
+        {
+            if (SendMailData?.IsSendMail != true || userCode == null)
+                return;
+            UnitOfWork.Add(new EmailNotificationLog
+            {
+                MasterRequestCode = request.MasterRequestCode,
+                UserCode = userCode.Value,
+                Email = UnitOfWork.Query<Employee>().Where(p => p.UserCode == userCode).Select(p => p.Email).FirstOrDefault(),
+                Subject = subject,
+                CreationDate = DateTime.Now
+            });
+        }
+    }
+}
