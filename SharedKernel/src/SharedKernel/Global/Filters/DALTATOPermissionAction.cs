@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.EntityFrameworkCore;
@@ -24,7 +25,7 @@ namespace SharedKernel.Global.Filters
                 .SqlQuery<int>($"SELECT COUNT(*) AS Value FROM UserPrivileges WHERE UserCode = {userCode} AND MenuCode = {menuCode}")
                 .AsEnumerable().First() > 0);
             if (!granted)
-                context.Result = new ForbidResult();
+                context.Result = new StatusCodeResult(StatusCodes.Status403Forbidden);
         }
     }
 }
