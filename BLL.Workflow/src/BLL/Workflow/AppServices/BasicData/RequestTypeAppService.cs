@@ -8,18 +8,11 @@ using System.Linq;
 
 namespace BLL.Workflow.AppServices.BasicData
 {
-    public class RequestTypeAppService : IRequestTypeAppService
+    public class RequestTypeAppService : WorkflowAppService, IRequestTypeAppService
     {
-        private readonly IUnitOfWork _unitOfWork;
-        private readonly IMapper _mapper;
-
-        public RequestTypeAppService(IUnitOfWork unitOfWork, IMapper mapper)
-        {
-            _unitOfWork = unitOfWork;
-            _mapper = mapper;
-        }
+        public RequestTypeAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
 
         public List<WfRequestTypeModel> GetRequestTypes()
-            => _mapper.Map<List<WfRequestTypeModel>>(_unitOfWork.Query<WfRequestType>().OrderBy(p => p.RequestTypeCode).ToList());
+            => Mapper.Map<List<WfRequestTypeModel>>(UnitOfWork.Query<WfRequestType>().OrderBy(p => p.RequestTypeCode).ToList());
     }
 }
