@@ -18,3 +18,12 @@ INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, 
   (4, 1, 4, NULL, 1, 1003, 0);
 INSERT INTO GeneralRequestTypes (GeneralRequestTypeCode, GeneralRequestTypeName) VALUES (1, 'Salary certificate'), (2, 'Other');
 INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 197), (1002, 197), (1003, 197);
+-- Permission requests (type 2): the Finance section goes to its manager, then HR (and the director past the monthly allowance).
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (5, 2, NULL, 10, 1, 1002, 0),
+  (6, 2, NULL, 10, 2, 1003, 0),
+  (7, 2, NULL, 10, 3, 1004, 1);
+INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Official');
+INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
+INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
+INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Threading.Tasks;
-using API.MobileWorkflow.ViewModels;
 using AutoMapper;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AttendanceRequests;
@@ -12,9 +11,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
-using SharedKernel.Global.Abstractions;
-using SharedKernel.Global.Constants;
-using SharedKernel.Global.ExtensionMethods;
 using SharedKernel.Global.Filters;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;

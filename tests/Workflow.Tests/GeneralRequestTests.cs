@@ -1,12 +1,9 @@
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.BasicData;
-using Microsoft.Extensions.DependencyInjection;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -21,15 +18,8 @@ namespace Workflow.Tests
 
         public GeneralRequestTests(WorkflowHost host) => _host = host;
 
-        private async Task<(HttpStatusCode Status, JToken Body)> Send(int userCode, HttpMethod method, string url, object body = null)
-        {
-            var request = new HttpRequestMessage(method, "workflow/" + url);
-            if (body != null)
-                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
-            var response = await _host.ClientFor(userCode).SendAsync(request);
-            var text = await response.Content.ReadAsStringAsync();
-            return (response.StatusCode, text.Length == 0 ? null : JToken.Parse(text));
-        }
+        private Task<(HttpStatusCode Status, JToken Body)> Send(int userCode, HttpMethod method, string url, object body = null)
+            => _host.Send(userCode, method, url, body);
 
         private static object Request(string details, int code = 0)
             => new { masterRequestCode = code, employeeCode = 1, requestDate = "2026-12-14", generalsRequestNavigations = new { generalRequestTypeCode = 1, requestDetails = details } };
@@ -45,8 +35,7 @@ namespace Workflow.Tests
 
         private async Task<int> Status(int id) => (int)(await Send(1001, HttpMethod.Get, "GeneralRequest/" + id)).Body["requestStatus"];
 
-        private async Task<bool> Lists(int userCode, string url, int id)
-            => (await Send(userCode, HttpMethod.Post, url, new { })).Body["items"].Any(p => (int)p["masterRequestCode"] == id);
+        private Task<bool> Lists(int userCode, string url, int id) => _host.Lists(userCode, url, id);
 
         [Fact]
         public async Task FiledRequestIsSearchableWithItsTrackCopiedIntoSignatures()
@@ -79,7 +68,7 @@ namespace Workflow.Tests
             Assert.Equal(Approve, await Status(id));
             Assert.True(await Lists(1003, "MasterRequestsSignatures/GetRequestHistory", id));
             Assert.False(await Lists(1003, "MasterRequestsSignatures/GetRequestSignaturesByUser", id));
-            var mails = _host.Services.CreateScope().ServiceProvider.GetRequiredService<IWfCommonAppService>().GetGetEmailNotificationLog()
+            var mails = _host.Service<IWfCommonAppService>().GetGetEmailNotificationLog()
                 .Where(p => p.MasterRequestCode == id).Select(p => p.UserCode);
             Assert.Equal(new[] { 1002, 1003, 1001 }, mails);
         }
@@ -151,14 +140,13 @@ namespace Workflow.Tests
         [Fact]
         public void TrackIsTheEmployeesOwnElseTheSections()
         {
-            var services = _host.Services.CreateScope().ServiceProvider;
-            var tracks = services.GetRequiredService<IWfEmployeeTrackAppService>();
+            var tracks = _host.Service<IWfEmployeeTrackAppService>();
             Assert.Equal(new[] { 1003 }, tracks.GetEmployeeTrack(4, 1, false).Steps.Select(p => p.SignerUserCode));
             var section = tracks.GetEmployeeTrack(1, 1, false).Steps;
             Assert.Equal(new[] { 1002, 1003 }, section.Select(p => p.SignerUserCode));
             Assert.Equal("Mona Fathy", section[0].SignerName);
             Assert.Equal(3, tracks.GetEmployeeTrack(1, 1, true).Steps.Count);
-            var other = services.GetRequiredService<IWfOtherEmployeeTrackAppService>().GetOtherEmployeeTrack(1, 1, 4, false);
+            var other = _host.Service<IWfOtherEmployeeTrackAppService>().GetOtherEmployeeTrack(1, 1, 4, false);
             Assert.Equal(1, other.EmployeeCode);
             Assert.Equal(new[] { 1003 }, other.Steps.Select(p => p.SignerUserCode));
         }

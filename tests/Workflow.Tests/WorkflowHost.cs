@@ -6,15 +6,20 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using SharedKernel.Global;
 using SharedKernel.Global.Middleware;
 using System;
 using System.IO;
+using System.Linq;
+using System.Net;
 using System.IdentityModel.Tokens.Jwt;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Claims;
 using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Workflow.Tests
@@ -50,6 +55,24 @@ namespace Workflow.Tests
             client.DefaultRequestHeaders.Add("actionBy", userCode.ToString());
             return client;
         }
+
+        /// <summary>Sends body as JSON to workflow/url as userCode and returns the status and the parsed answer.</summary>
+        public async Task<(HttpStatusCode Status, JToken Body)> Send(int userCode, HttpMethod method, string url, object body = null)
+        {
+            var request = new HttpRequestMessage(method, "workflow/" + url);
+            if (body != null)
+                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+            var response = await ClientFor(userCode).SendAsync(request);
+            var text = await response.Content.ReadAsStringAsync();
+            return (response.StatusCode, text.Length == 0 ? null : JToken.Parse(text));
+        }
+
+        /// <summary>Whether the paged list that url answers holds the request id.</summary>
+        public async Task<bool> Lists(int userCode, string url, int id)
+            => (await Send(userCode, HttpMethod.Post, url, new { })).Body["items"].Any(p => (int)p["masterRequestCode"] == id);
+
+        /// <summary>A service as a controller would get it.</summary>
+        public T Service<T>() => Services.CreateScope().ServiceProvider.GetRequiredService<T>();
 
         private static string FindRoot()
         {

@@ -25,7 +25,8 @@ namespace DAL.Workflow
 
         private static readonly Dictionary<int, int> SystemMenuCodes = new Dictionary<int, int>
         {
-            [RequestTypes.GeneralRequest] = 197
+            [RequestTypes.GeneralRequest] = 197,
+            [RequestTypes.PermissionRequest] = 36,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

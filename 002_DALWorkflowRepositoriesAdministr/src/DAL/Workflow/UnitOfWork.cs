@@ -2,8 +2,11 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 using DAL.Workflow.Repositories;
 using DAL.Workflow.Repositories.AdministrativeRequests;
+using DAL.Workflow.Entities;
 using Microsoft.EntityFrameworkCore;
+using System;
 using System.Linq;
+using System.Linq.Expressions;
 
 namespace DAL.Workflow
 {
@@ -21,11 +24,15 @@ namespace DAL.Workflow
         public MasterRequestRepo MasterRequests { get; }
         public IGeneralRequestRepo GeneralRequests { get; }
 
+        public RequestRepo Requests(params Expression<Func<WfMasterRequest, object>>[] details) => new RequestRepo(_context, details);
+
         public IQueryable<T> Query<T>() where T : class => _context.Set<T>().AsNoTracking();
 
         public void Add<T>(T entity) where T : class => _context.Add(entity);
 
         public void Remove<T>(T entity) where T : class => _context.Remove(entity);
+
+        public void Update<T>(T stored, T changed) where T : class => _context.Entry(stored).CurrentValues.SetValues(changed);
 
         public int Save() => _context.SaveChanges();
     }

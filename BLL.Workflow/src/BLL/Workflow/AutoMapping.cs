@@ -1,9 +1,11 @@
 using AutoMapper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
+using Models.Workflow.AttendanceRequests.Dto;
 using System.Linq;
 
 namespace BLL.Workflow
@@ -23,11 +25,21 @@ namespace BLL.Workflow
                 .ForMember(d => d.LocationName, o => o.MapFrom(s => s.EmployeeCodeNavigation.LocationCodeNavigation.LocationName))
                 .ForMember(d => d.WfMasterRequestsSignatures, o => o.MapFrom(s => s.WfMasterRequestsSignatures.OrderBy(p => p.StepNumber)));
             CreateMap<WfMasterRequestSaveDto, WfMasterRequest>();
+            CreateMap<WfMasterRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>()
+                .ForMember(d => d.WfMasterRequestsSignatures, o => o.Ignore());
 
             CreateMap<GeneralsRequest, GeneralRequestDto>()
                 .ForMember(d => d.GeneralRequestTypeName, o => o.MapFrom(s => s.GeneralRequestTypeCodeNavigation.GeneralRequestTypeName));
             CreateMap<GeneralRequestDto, GeneralsRequest>();
             CreateMap<WfGeneralRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>();
+
+            CreateMap<WfMasterRequest, PermissionRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.PermissionRequestNavigations);
+            CreateMap<WfMasterRequest, PermissionRequestSignatureGridDto>().IncludeBase<WfMasterRequest, PermissionRequestDto>();
+            CreateMap<PermissionRequest, PermissionRequestDto>(MemberList.None);
+            CreateMap<PermissionRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<PermissionRequestDto, PermissionRequest>();
+            CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
         }
     }
 }

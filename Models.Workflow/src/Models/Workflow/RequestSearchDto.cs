@@ -6,6 +6,7 @@ namespace Models.Workflow
     public class RequestSearchDto
     {
         public int SrchUserId { get; set; }
+        public bool IsMobile { get; set; }
         public int? SrchEmployeeId { get; set; }
         public int? SrchRequestType { get; set; }
         public int? SrchStatus { get; set; }

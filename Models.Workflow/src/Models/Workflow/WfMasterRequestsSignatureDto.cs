@@ -7,6 +7,7 @@ namespace Models.Workflow
         public int SignatureCode { get; set; }
         public int MasterRequestCode { get; set; }
         public int UserCode { get; set; }
+        public int UserId { get => UserCode; set => UserCode = value; }
         public int StepNumber { get; set; }
         public int? SignatureStatus { get; set; }
         public DateTime? SignatureDate { get; set; }

@@ -1,5 +1,6 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.AttendanceRequests;
 using Microsoft.EntityFrameworkCore;
 using SharedKernel.Global;
 
@@ -26,6 +27,11 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<FollowRequest> FollowRequests { get; set; }
         public DbSet<FollowVacationRequest> FollowVacationRequest { get; set; }
         public DbSet<FollowResignationRequest> FollowResignationRequest { get; set; }
+        public DbSet<PermissionRequest> PermissionRequests { get; set; }
+        public DbSet<TimePermissionsKind> TimePermissionsKinds { get; set; }
+        public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
+        public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
+        public DbSet<PartShift> PartShifts { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -97,6 +103,7 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasMany(p => p.WfMasterRequestsSignatures).WithOne(p => p.MasterRequestCodeNavigation).HasForeignKey(p => p.MasterRequestCode);
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -105,6 +112,7 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralRequestTypeCodeNavigation).WithMany().HasForeignKey(p => p.GeneralRequestTypeCode);
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
+            modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

@@ -1,4 +1,5 @@
 using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.AttendanceRequests;
 using System;
 using System.Collections.Generic;
 
@@ -28,6 +29,7 @@ namespace DAL.Workflow.Entities
         public List<WfMasterRequestsSignature> WfMasterRequestsSignatures { get; set; } = new List<WfMasterRequestsSignature>();
         public GeneralsRequest GeneralsRequestNavigations { get; set; }
         public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
+        public PermissionRequest PermissionRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

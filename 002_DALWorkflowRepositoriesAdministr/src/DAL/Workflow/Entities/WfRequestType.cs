@@ -11,5 +11,6 @@ namespace DAL.Workflow.Entities
     public static class RequestTypes
     {
         public const int GeneralRequest = 1;
+        public const int PermissionRequest = 2;
     }
 }

@@ -14,6 +14,9 @@ namespace DAL.Workflow.Repositories
 
         public MasterRequestRepo(WorkflowContext context) => _context = context;
 
+        /// <summary>The master requests every read starts from.</summary>
+        protected virtual IQueryable<WfMasterRequest> Requests => _context.WfMasterRequests;
+
         /// <summary>The requests the searching user filed, is the employee of, or signs, filtered by the search fields.</summary>
         public IQueryable<WfMasterRequest> GetAll(RequestSearchModel search)
             => Search(search).Where(p => p.CreatedBy == search.SrchUserId
@@ -34,7 +37,7 @@ namespace DAL.Workflow.Repositories
             => GetMasterRequestWithOutSigById(id).Include(p => p.WfMasterRequestsSignatures);
 
         public IQueryable<WfMasterRequest> GetMasterRequestWithOutSigById(int id)
-            => _context.WfMasterRequests.Include(p => p.EmployeeCodeNavigation).Where(p => p.MasterRequestCode == id);
+            => Requests.Include(p => p.EmployeeCodeNavigation).Where(p => p.MasterRequestCode == id);
 
         public IQueryable<WfMasterRequest> GetDetails(int id)
             => GetMasterRequestById(id)
@@ -44,10 +47,10 @@ namespace DAL.Workflow.Repositories
                 .Include(p => p.EmployeeCodeNavigation).ThenInclude(p => p.LocationCodeNavigation);
 
         public IQueryable<WfMasterRequest> GetMasterRequestByRequestType(int requestTypeCode)
-            => _context.WfMasterRequests.Include(p => p.WfMasterRequestsSignatures).Where(p => p.RequestTypeCode == requestTypeCode);
+            => Requests.Include(p => p.WfMasterRequestsSignatures).Where(p => p.RequestTypeCode == requestTypeCode);
 
         private IQueryable<WfMasterRequest> Search(RequestSearchModel search)
-            => _context.WfMasterRequests
+            => Requests
                 .Include(p => p.EmployeeCodeNavigation)
                 .Include(p => p.WfMasterRequestsSignatures)
                 .WhereIf(search.SrchRequestType.HasValue, p => p.RequestTypeCode == search.SrchRequestType)

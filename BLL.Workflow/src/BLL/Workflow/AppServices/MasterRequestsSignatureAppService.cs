@@ -2,6 +2,8 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Models;
+using DAL.Workflow.Repositories;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using SharedKernel.Global;
@@ -17,31 +19,44 @@ namespace BLL.Workflow.AppServices
     {
         public MasterRequestsSignatureAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
 
-        public WfMasterRequestsSignatureDto GetSignatureById(int id)
-            => Mapper.Map<WfMasterRequestsSignatureDto>(UnitOfWork.Query<WfMasterRequestsSignature>().FirstOrDefault(p => p.SignatureCode == id));
+        /// <summary>The request type whose requests a type's signature service lists; none lists every type.</summary>
+        protected virtual int? RequestTypeCode => null;
+
+        /// <summary>Where the listed requests are read, with the type's detail loaded.</summary>
+        protected virtual MasterRequestRepo Requests => UnitOfWork.MasterRequests;
+
+        public WfMasterRequestsSignatureDto GetSignatureById(long id) => GetSignatureById<WfMasterRequestsSignatureDto>(id);
+
+        protected T GetSignatureById<T>(long id)
+            => Mapper.Map<T>(UnitOfWork.Query<WfMasterRequestsSignature>().FirstOrDefault(p => p.SignatureCode == id));
 
         /// <summary>The request's steps in order; without includeAllSteps only those reached so far.</summary>
-        public Task<List<WfMasterRequestsSignatureDto>> GetMasterRequestsSignatures(int masterRequestCode, bool includeAllSteps)
+        public Task<List<WfMasterRequestsSignatureDto>> GetMasterRequestsSignatures(long masterRequestCode, bool includeAllSteps)
             => Task.FromResult(Mapper.Map<List<WfMasterRequestsSignatureDto>>(UnitOfWork.Query<WfMasterRequestsSignature>()
                 .Where(p => p.MasterRequestCode == masterRequestCode)
                 .WhereIf(!includeAllSteps, p => p.SignatureStatus != null)
                 .OrderBy(p => p.StepNumber).ToList()));
 
-        public PagingResult<WfMasterRequestDto> GetRequestSignaturesByUser(RequestSearchDto search)
-            => Page(UnitOfWork.MasterRequests.GetWaitingForSigner(SearchModel(search)), search);
+        public PagingResult<WfMasterRequestDto> GetRequestSignaturesByUser(RequestSearchDto search) => WaitingFor<WfMasterRequestDto>(search);
 
-        public PagingResult<WfMasterRequestDto> GetRequestHistory(RequestSearchDto search)
-            => Page(UnitOfWork.MasterRequests.GetSignedBy(SearchModel(search)), search);
+        public PagingResult<WfMasterRequestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<WfMasterRequestDto>(search);
+
+        protected PagingResult<T> WaitingFor<T>(RequestSearchDto search) => Page<T>(Requests.GetWaitingForSigner(TypeSearch(search)), search);
+
+        protected PagingResult<T> SignedBy<T>(RequestSearchDto search) => Page<T>(Requests.GetSignedBy(TypeSearch(search)), search);
+
+        private RequestSearchModel TypeSearch(RequestSearchDto search)
+        {
+            var model = SearchModel(search);
+            model.SrchRequestType = RequestTypeCode ?? model.SrchRequestType;
+            return model;
+        }
 
         /// <summary>Cancels a request still in progress; employees are the signers it had reached.</summary>
         public void CancelRequest(WfMasterRequestDto value, out List<int> employees)
         {
-            var request = Find(value.MasterRequestCode);
-            request.RequestStatus = WorkflowStatus.Cancelled;
-            request.CancelledBy = value.ModifiedBy;
-            request.CancelDate = value.ModificationDate;
+            var request = Cancel(value.MasterRequestCode, value.ModifiedBy, value.ModificationDate);
             employees = request.WfMasterRequestsSignatures.Where(p => p.SignatureStatus != null).Select(p => p.UserCode).Distinct().ToList();
-            UnitOfWork.Save();
         }
 
         /// <summary>
@@ -50,7 +65,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public Task SaveSignature(WfMasterRequestsSignatureDto value)
         {
-            var request = Find(value.MasterRequestCode);
+            var request = FindOpen(value.MasterRequestCode);
             var steps = request.WfMasterRequestsSignatures.OrderBy(p => p.StepNumber).ToList();
             var current = steps.FirstOrDefault(p => p.SignatureStatus == WorkflowStatus.Waiting);
             if (current == null || current.UserCode != value.UserCode)
@@ -76,15 +91,6 @@ namespace BLL.Workflow.AppServices
             }
             UnitOfWork.Save();
             return Task.CompletedTask;
-        }
-
-        private WfMasterRequest Find(int masterRequestCode)
-        {
-            var request = UnitOfWork.MasterRequests.GetMasterRequestById(masterRequestCode).FirstOrDefault()
-                ?? throw new BusinessException("The request was not found.");
-            if (request.RequestStatus != WorkflowStatus.Waiting)
-                throw new BusinessException("The request is already closed.");
-            return request;
         }
     }
 }

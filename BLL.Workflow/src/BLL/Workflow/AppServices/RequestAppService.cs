@@ -1,18 +1,21 @@
 using AutoMapper;
-using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using SharedKernel.Global;
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices
 {
-    /// <summary>The shared life of a request: filed with its track copied into signature rows, changed only while untouched.</summary>
-    public abstract class RequestAppService<TSaveDto> : WorkflowAppService, IRequestAppService<TSaveDto>
+    /// <summary>
+    /// The shared life of a request: filed with its track copied into signature rows, changed only while untouched.
+    /// Each type's service exposes the reads in the shapes its controller calls through the generic helpers here.
+    /// </summary>
+    public abstract class RequestAppService<TSaveDto> : WorkflowAppService
         where TSaveDto : WfMasterRequestSaveDto
     {
         protected RequestAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
@@ -20,28 +23,40 @@ namespace BLL.Workflow.AppServices
         protected abstract int RequestTypeCode { get; }
         protected abstract IRequestRepo Repo { get; }
 
-        /// <summary>Writes the edited detail row of the request onto the stored one.</summary>
-        protected abstract void EditDetail(WfMasterRequest changed);
+        /// <summary>Writes the edited detail of the request onto the stored one.</summary>
+        protected abstract void EditDetail(WfMasterRequest stored, WfMasterRequest changed);
 
-        public PagingResult<WfMasterRequestDto> GetAll(RequestSearchDto search)
+        /// <summary>Whether the request goes past what the employee is allowed, which adds the track's over-budget steps.</summary>
+        protected virtual bool IsOverloadBudget(TSaveDto dto) => false;
+
+        protected PagingResult<T> Search<T>(RequestSearchDto search)
         {
             var model = SearchModel(search);
             model.SrchRequestType = RequestTypeCode;
-            return Page(Repo.GetAll(model), search);
+            return Page<T>(Repo.GetAll(model), search);
         }
 
-        public Task<WfMasterRequestDto> GetDetails(int id) => Task.FromResult(Mapper.Map<WfMasterRequestDto>(Repo.GetDetails(id)));
+        protected T Find<T>(long id) => Mapper.Map<T>(Repo.GetById((int)id));
 
-        public WfMasterRequestDto GetWithOutSigById(int id) => Mapper.Map<WfMasterRequestDto>(Repo.GetWithOutSigById(id));
+        protected T FindDetails<T>(long id) => Mapper.Map<T>(Repo.GetDetails((int)id));
 
-        public Task<WfMasterRequestDto> GetById(int id) => Task.FromResult(Mapper.Map<WfMasterRequestDto>(Repo.GetById(id)));
+        protected T FindWithOutSig<T>(long id) => Mapper.Map<T>(Repo.GetWithOutSigById((int)id));
+
+        /// <summary>Files the request when id is 0, else edits the request with that id.</summary>
+        public Task Save(TSaveDto dto, long id)
+        {
+            if (id == 0)
+                return Add(dto);
+            dto.MasterRequestCode = (int)id;
+            return Edit(dto);
+        }
 
         public Task Add(TSaveDto dto)
         {
             var request = Mapper.Map<WfMasterRequest>(dto);
             request.RequestTypeCode = RequestTypeCode;
             request.RequestStatus = WorkflowStatus.Waiting;
-            request.WfMasterRequestsSignatures = GetTrackSteps(request.EmployeeCode, RequestTypeCode, false)
+            request.WfMasterRequestsSignatures = GetTrackSteps(request.EmployeeCode, RequestTypeCode, IsOverloadBudget(dto))
                 .Select((step, index) => new WfMasterRequestsSignature
                 {
                     UserCode = step.SignerUserCode,
@@ -64,19 +79,21 @@ namespace BLL.Workflow.AppServices
             request.IsFromMobile = changed.IsFromMobile;
             request.ModifiedBy = changed.ModifiedBy;
             request.ModificationDate = changed.ModificationDate;
-            EditDetail(changed);
+            EditDetail(request, changed);
             UnitOfWork.Save();
             return Task.CompletedTask;
         }
 
-        public Task Remove(int id, int actionBy)
+        public Task Remove(long id, int actionBy)
         {
-            var request = Untouched(Repo.GetById(id));
+            var request = Untouched(Repo.GetById((int)id));
             Repo.Remove(request);
             UnitOfWork.Remove(request);
             UnitOfWork.Save();
             return Task.CompletedTask;
         }
+
+        public void CancelRequest(long id, int actionBy, DateTime actionDate) => Cancel((int)id, actionBy, actionDate);
 
         private static WfMasterRequest Untouched(WfMasterRequest request)
         {

@@ -36,8 +36,29 @@ namespace BLL.Workflow.AppServices
             return model;
         }
 
-        protected PagingResult<WfMasterRequestDto> Page(IQueryable<WfMasterRequest> query, RequestSearchDto search)
-            => query.ToPagingResult(search.PagingRequest, Mapper.Map<List<WfMasterRequestDto>>);
+        protected PagingResult<T> Page<T>(IQueryable<WfMasterRequest> query, RequestSearchDto search)
+            => query.ToPagingResult(search.PagingRequest, Mapper.Map<List<T>>);
+
+        /// <summary>Marks a request still in progress cancelled, with who and when.</summary>
+        protected WfMasterRequest Cancel(int masterRequestCode, int? cancelledBy, DateTime? cancelDate)
+        {
+            var request = FindOpen(masterRequestCode);
+            request.RequestStatus = WorkflowStatus.Cancelled;
+            request.CancelledBy = cancelledBy;
+            request.CancelDate = cancelDate;
+            UnitOfWork.Save();
+            return request;
+        }
+
+        /// <summary>The request with its signatures, while it is still in progress.</summary>
+        protected WfMasterRequest FindOpen(int masterRequestCode)
+        {
+            var request = UnitOfWork.MasterRequests.GetMasterRequestById(masterRequestCode).FirstOrDefault()
+                ?? throw new BusinessException("The request was not found.");
+            if (request.RequestStatus != WorkflowStatus.Waiting)
+                throw new BusinessException("The request is already closed.");
+            return request;
+        }
 
         /// <summary>The employee's own track for the request type, else the track of the employee's section.</summary>
         protected List<WfEmpTrack> GetTrackSteps(int employeeCode, int requestTypeCode, bool isOverloadBudget)

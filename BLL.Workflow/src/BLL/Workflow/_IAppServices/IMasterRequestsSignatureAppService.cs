@@ -7,8 +7,8 @@ namespace BLL.Workflow._IAppServices
 {
     public interface IMasterRequestsSignatureAppService : ILogData, ISendMailData
     {
-        WfMasterRequestsSignatureDto GetSignatureById(int id);
-        Task<List<WfMasterRequestsSignatureDto>> GetMasterRequestsSignatures(int masterRequestCode, bool includeAllSteps);
+        WfMasterRequestsSignatureDto GetSignatureById(long id);
+        Task<List<WfMasterRequestsSignatureDto>> GetMasterRequestsSignatures(long masterRequestCode, bool includeAllSteps);
         PagingResult<WfMasterRequestDto> GetRequestSignaturesByUser(RequestSearchDto search);
         PagingResult<WfMasterRequestDto> GetRequestHistory(RequestSearchDto search);
         void CancelRequest(WfMasterRequestDto value, out List<int> employees);

@@ -13,6 +13,6 @@ namespace BLL.Workflow._IAppServices
         Task<WfMasterRequestDto> GetById(int id);
         Task Add(TSaveDto dto);
         Task Edit(TSaveDto dto);
-        Task Remove(int id, int actionBy);
+        Task Remove(long id, int actionBy);
     }
 }

@@ -1,4 +1,5 @@
 using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
 using System.Collections.Generic;
 
 namespace BLL.Workflow._IAppServices
@@ -6,5 +7,10 @@ namespace BLL.Workflow._IAppServices
     public interface IWfCommonAppService
     {
         List<EmailNotificationLogDto> GetGetEmailNotificationLog();
+        PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int userCode);
+        List<TimePermissionsKindDto> GetTimePermissionsKind();
+        List<TimePermissionsTypeDto> GetTimePermissionsType();
+        List<InsteadOFTimeSignDto> GetInsteadTimeSign();
+        List<PartShiftDto> GetPartShift();
     }
 }
