@@ -27,6 +27,7 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<FollowRequest> FollowRequests { get; set; }
         public DbSet<FollowVacationRequest> FollowVacationRequest { get; set; }
         public DbSet<FollowResignationRequest> FollowResignationRequest { get; set; }
+        public DbSet<TimeCheckPure> TimeCheckPures { get; set; }
         public DbSet<PermissionRequest> PermissionRequests { get; set; }
         public DbSet<TimePermissionsKind> TimePermissionsKinds { get; set; }
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
