@@ -22,9 +22,6 @@ namespace BLL.Workflow.AppServices
             => UnitOfWork.Query<Employee>().Where(p => p.UserCode == userCode)
                 .Select(p => new T { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).FirstOrDefault() ?? new T();
 
-        private List<TDto> Lookup<TEntity, TDto>() where TEntity : Lookup where TDto : LookupDto, new()
-            => UnitOfWork.Query<TEntity>().OrderBy(p => p.Id).Select(p => new TDto { Id = p.Id, Name = p.Name }).ToList();
-
         public PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int userCode)
         {
             var common = AllCommon<PermissionRequestAllCommonDto>(userCode);

@@ -76,6 +76,10 @@ namespace BLL.Workflow.AppServices
             return steps;
         }
 
+        /// <summary>A lookup list, in the order of its ids.</summary>
+        protected List<TDto> Lookup<TEntity, TDto>() where TEntity : Lookup where TDto : LookupDto, new()
+            => UnitOfWork.Query<TEntity>().OrderBy(p => p.Id).Select(p => new TDto { Id = p.Id, Name = p.Name }).ToList();
+
         /// <summary>Records the mail owed to a user who must act on the request, when the caller asked for mail.</summary>
         protected void Notify(WfMasterRequest request, int? userCode, string subject)
         {
