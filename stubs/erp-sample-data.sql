@@ -27,3 +27,11 @@ INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Officia
 INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
 INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
 INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');
+-- Circulars and decisions (menu 1431), closed payroll months and the app's captions.
+INSERT INTO CircularsDecisionTypes (Id, Name) VALUES (1, 'Circular'), (2, 'Decision');
+INSERT INTO CircularsDecisions (CircularsDecisionCode, CircularsDecisionTypeCode, Title, Details, PublishDate) VALUES
+  (1, 1, 'Working hours in winter', 'Work starts at 08:30 from December.', '2026-11-25 00:00:00'),
+  (2, 2, 'Annual bonus', 'Every employee gets a bonus of one salary.', '2026-12-01 00:00:00');
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 1431), (1003, 1431);
+INSERT INTO PayrollClosings (Year, Month) VALUES (2026, 9), (2026, 10), (2025, 12);
+INSERT INTO LabelsNames (Id, Name) VALUES (1, 'Request date'), (2, 'Notes');

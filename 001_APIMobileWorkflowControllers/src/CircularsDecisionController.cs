@@ -1,7 +1,6 @@
 using BLL.Workflow._IAppServices.General;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
-using Models.CircularsDecision;
 using Models.Workflow.General;
 using SharedKernel.Global.Dto;
 using SharedKernel.Global.Filters;

@@ -2,10 +2,12 @@ using AutoMapper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.General;
 using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.General;
 using System.Linq;
 
 namespace BLL.Workflow
@@ -17,6 +19,7 @@ namespace BLL.Workflow
             CreateMap<WfRequestType, WfRequestTypeModel>();
             CreateMap<RequestSearchDto, RequestSearchModel>();
             CreateMap<EmailNotificationLog, EmailNotificationLogDto>();
+            CreateMap<CircularsDecision, CircularsDecisionDto>();
             CreateMap<WfMasterRequestsSignature, WfMasterRequestsSignatureDto>();
             CreateMap<WfMasterRequest, WfMasterRequestDto>()
                 .ForMember(d => d.EmployeeName, o => o.MapFrom(s => s.EmployeeCodeNavigation.EmployeeName))

@@ -1,6 +1,7 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.General;
 using Microsoft.EntityFrameworkCore;
 using SharedKernel.Global;
 
@@ -28,6 +29,11 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<FollowVacationRequest> FollowVacationRequest { get; set; }
         public DbSet<FollowResignationRequest> FollowResignationRequest { get; set; }
         public DbSet<TimeCheckPure> TimeCheckPures { get; set; }
+        public DbSet<CircularsDecision> CircularsDecisions { get; set; }
+        public DbSet<PayrollClosing> PayrollClosings { get; set; }
+        public DbSet<LabelsName> LabelsNames { get; set; }
+        public DbSet<CircularsDecisionType> CircularsDecisionTypes { get; set; }
+        public DbSet<CircularsDecisionRead> CircularsDecisionReads { get; set; }
         public DbSet<PermissionRequest> PermissionRequests { get; set; }
         public DbSet<TimePermissionsKind> TimePermissionsKinds { get; set; }
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
@@ -114,6 +120,9 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<CircularsDecision>().HasKey(p => p.CircularsDecisionCode);
+            modelBuilder.Entity<PayrollClosing>().HasKey(p => new { p.Year, p.Month });
+            modelBuilder.Entity<CircularsDecisionRead>().HasKey(p => new { p.CircularsDecisionCode, p.UserCode });
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

@@ -3,10 +3,18 @@ using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.General;
+using DAL.Workflow.Models;
+using SharedKernel.Global;
+using SST.ExtensionMethods;
+using System;
+using System.Globalization;
+using System.IO;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices
 {
@@ -21,6 +29,82 @@ namespace BLL.Workflow.AppServices
         private T AllCommon<T>(int userCode) where T : RequestsAllCommonDto, new()
             => UnitOfWork.Query<Employee>().Where(p => p.UserCode == userCode)
                 .Select(p => new T { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).FirstOrDefault() ?? new T();
+
+        /// <summary>The employee with that code, or when the code is 0 the employee the user signs in as.</summary>
+        public EmployeeInfo GetEmployeeInfo(int employeeCode, int userCode)
+            => UnitOfWork.Query<Employee>()
+                .Where(p => employeeCode == 0 ? p.UserCode == userCode : p.EmployeeCode == employeeCode)
+                .Select(p => new EmployeeInfo
+                {
+                    EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName, UserCode = p.UserCode, Email = p.Email,
+                    SectionCode = p.SectionCode, SectionName = p.SectionCodeNavigation.SectionName,
+                    PositionCode = p.PositionCode, PositionName = p.PositionCodeNavigation.PositionName,
+                    LocationCode = p.LocationCode, LocationName = p.LocationCodeNavigation.LocationName
+                }).FirstOrDefault();
+
+        public EmployeeInfo GetAllCommonProfile(int userCode) => GetEmployeeInfo(0, userCode);
+
+        /// <summary>The employees, or the one with the code when one is given.</summary>
+        public List<EmployeeLookupDto> GetEmployees(int employeeCode)
+            => UnitOfWork.Query<Employee>().WhereIf(employeeCode != 0, p => p.EmployeeCode == employeeCode).OrderBy(p => p.EmployeeCode)
+                .Select(p => new EmployeeLookupDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).ToList();
+
+        /// <summary>The years the payroll has periods in.</summary>
+        public List<LookupDto> GetYears()
+            => UnitOfWork.Query<PayrollClosing>().Select(p => p.Year).Distinct().OrderBy(p => p).ToList().Select(Year).ToList();
+
+        /// <summary>Last year, this year and next year.</summary>
+        public List<LookupDto> GetDefaultYears() => Enumerable.Range(DateTime.Today.Year - 1, 3).Select(Year).ToList();
+
+        public List<LookupDto> GetMonths()
+            => Enumerable.Range(1, 12).Select(p => new LookupDto { Id = p, Name = CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(p) }).ToList();
+
+        /// <summary>The months still open after the last closed payroll month.</summary>
+        public List<LookupDto> GetMonthsAfterClosingMonth() => GetMonths().Where(p => p.Id > GetClosingMonth()).ToList();
+
+        public int GetClosingYear() => LastClosing()?.Year ?? 0;
+
+        public int GetClosingMonth() => LastClosing()?.Month ?? 0;
+
+        public List<WfRequestTypeModel> GetRequestTypes()
+            => Mapper.Map<List<WfRequestTypeModel>>(UnitOfWork.Query<WfRequestType>().OrderBy(p => p.RequestTypeCode).ToList());
+
+        /// <summary>The menu codes the signed-in user holds.</summary>
+        public List<int> GetWorkFlowPrivilage()
+            => UnitOfWork.Query<UserPrivilege>().Where(p => p.UserCode == ConnectionManager.ActionBy).Select(p => p.MenuCode).OrderBy(p => p).ToList();
+
+        public WorkFlowNotificationDto GetWorkFlowNotifications(int userCode, bool countCircularsDecisions)
+            => new WorkFlowNotificationDto
+            {
+                WaitingSignatures = UnitOfWork.MasterRequests.GetWaitingForSigner(new RequestSearchModel { SrchUserId = userCode }).Count(),
+                UnreadCircularsDecisions = countCircularsDecisions
+                    ? UnitOfWork.Query<CircularsDecision>().Count(p => p.PublishDate <= DateTime.Now
+                        && !UnitOfWork.Query<CircularsDecisionRead>().Any(r => r.CircularsDecisionCode == p.CircularsDecisionCode && r.UserCode == userCode))
+                    : 0
+            };
+
+        public List<LabelsNameDto> GetLabelsName() => Lookup<LabelsName, LabelsNameDto>();
+
+        /// <summary>A file attached to a request (at a signature step, or 0 for the request itself), as base64.</summary>
+        public Task<string> GetRequstFile(double requstCode, string fileName, int requestTypeCode, int stepNumber)
+            => Task.FromResult(ReadFile("Requests", requestTypeCode.ToString(), requstCode.ToString(CultureInfo.InvariantCulture), stepNumber.ToString(), fileName));
+
+        /// <summary>A file attached to a record of a menu, as base64.</summary>
+        public string GetAttachmentFile(int fileCode, string fileName, int systemMenuCode)
+            => ReadFile("Attachments", systemMenuCode.ToString(), fileCode.ToString(), fileName);
+
+        private static string ReadFile(params string[] path)
+        {
+            var file = Path.Combine(new[] { AppConfiguration.ErpPhysicalPath }.Concat(path).ToArray());
+            if (!File.Exists(file))
+                throw new BusinessException("The file was not found.");
+            return Convert.ToBase64String(File.ReadAllBytes(file));
+        }
+
+        private PayrollClosing LastClosing()
+            => UnitOfWork.Query<PayrollClosing>().OrderByDescending(p => p.Year).ThenByDescending(p => p.Month).FirstOrDefault();
+
+        private static LookupDto Year(int year) => new LookupDto { Id = year, Name = year.ToString() };
 
         public PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int userCode)
         {

@@ -1,12 +1,29 @@
+using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow._IAppServices
 {
     public interface IWfCommonAppService
     {
         List<EmailNotificationLogDto> GetGetEmailNotificationLog();
+        EmployeeInfo GetEmployeeInfo(int employeeCode, int userCode);
+        EmployeeInfo GetAllCommonProfile(int userCode);
+        List<EmployeeLookupDto> GetEmployees(int employeeCode);
+        List<LookupDto> GetYears();
+        List<LookupDto> GetDefaultYears();
+        List<LookupDto> GetMonths();
+        List<LookupDto> GetMonthsAfterClosingMonth();
+        int GetClosingYear();
+        int GetClosingMonth();
+        List<WfRequestTypeModel> GetRequestTypes();
+        List<int> GetWorkFlowPrivilage();
+        WorkFlowNotificationDto GetWorkFlowNotifications(int userCode, bool countCircularsDecisions);
+        List<LabelsNameDto> GetLabelsName();
+        Task<string> GetRequstFile(double requstCode, string fileName, int requestTypeCode, int stepNumber);
+        string GetAttachmentFile(int fileCode, string fileName, int systemMenuCode);
         PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int userCode);
         List<TimePermissionsKindDto> GetTimePermissionsKind();
         List<TimePermissionsTypeDto> GetTimePermissionsType();

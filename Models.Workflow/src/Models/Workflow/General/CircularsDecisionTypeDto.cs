@@ -2,7 +2,7 @@ using FluentValidation;
 
 namespace Models.Workflow.General
 {
-    public class CircularsDecisionTypeDto { }
+    public class CircularsDecisionTypeDto : LookupDto { }
 
     public class CircularsDecisionTypeValidator : AbstractValidator<CircularsDecisionTypeDto> { }
 }
