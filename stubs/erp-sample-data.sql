@@ -27,3 +27,24 @@ INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Officia
 INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
 INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
 INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');
+-- Resignations (7) with their clearance (disclaimer, 34), back to work (12) and change of employee data (33): the Finance section
+-- goes to its manager, then HR; clearance is given by Finance (1002) and HR (1003); data changes go to HR alone.
+-- Sara resigns to HR directly and has no clearance track.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1100, 7, NULL, 10, 1, 1002, 0),
+  (1101, 7, NULL, 10, 2, 1003, 0),
+  (1102, 34, NULL, 10, 1, 1002, 0),
+  (1103, 34, NULL, 10, 2, 1003, 0),
+  (1104, 12, NULL, 10, 1, 1002, 0),
+  (1105, 12, NULL, 10, 2, 1003, 0),
+  (1106, 33, NULL, 10, 1, 1003, 0),
+  (1107, 7, 4, NULL, 1, 1003, 0);
+INSERT INTO ResignationReasons (Id, Name) VALUES (1, 'Better offer'), (2, 'Personal reasons'), (3, 'Relocation');
+INSERT INTO HRStatuses (Id, Name) VALUES (1, 'Single'), (2, 'Married'), (3, 'Divorced'), (4, 'Widowed');
+INSERT INTO EmployeeRequestData (EmployeeCode, MobileNumber, Address, HRStatusId, ChildrenCount) VALUES
+  (1, '0501234567', '12 Olaya Street', 2, 1),
+  (2, '0507654321', '5 King Road', 1, 0);
+INSERT INTO EmployeeVacationBalances (EmployeeCode, Year, OpeningBalance, YearlyEntitlement, TakenDays) VALUES
+  (1, 2026, 5, 30, 10),
+  (1, 2031, 4, 36.5, 6);
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 146), (1001, 151), (1001, 492), (1002, 147), (1002, 148), (1003, 147), (1003, 148);

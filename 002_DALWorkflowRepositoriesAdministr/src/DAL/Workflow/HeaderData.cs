@@ -27,6 +27,10 @@ namespace DAL.Workflow
         {
             [RequestTypes.GeneralRequest] = 197,
             [RequestTypes.PermissionRequest] = 36,
+            [RequestTypes.ResignationRequest] = (int)Enums.Menu.ResignationRequest,
+            [RequestTypes.BackToWorkRequest] = (int)Enums.Menu.BackToWorkRequest,
+            [RequestTypes.ChangeEmployeeDataRequest] = (int)Enums.Menu.ChangeEmployeeDataRequest,
+            [RequestTypes.DisclaimerRequest] = (int)Enums.Menu.DisclaimerRequestSignature,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

@@ -40,6 +40,25 @@ namespace BLL.Workflow
                 .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
+
+            CreateMap<WfMasterRequest, ResignationRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.ResignationRequestNavigations);
+            CreateMap<WfMasterRequest, ResignationRequestGridDto>().IncludeBase<WfMasterRequest, ResignationRequestDto>();
+            CreateMap<WfMasterRequest, ResignationRequestSignatureGridDto>().IncludeBase<WfMasterRequest, ResignationRequestDto>();
+            CreateMap<ResignationRequest, ResignationRequestDto>(MemberList.None)
+                .ForMember(d => d.ResignationReasonName, o => o.MapFrom(s => s.ResignationReasonNavigation.Name));
+            CreateMap<ResignationRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.ResignationRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<ResignationRequestDto, ResignationRequest>();
+            CreateMap<WfMasterRequestsSignatureDto, ResignationRequestSignatureDto>();
+            CreateMap<WfMasterRequestsSignature, ResignationRequestSignatureDto>();
+            CreateMap<WfMasterRequestsSignatureDto, DisclaimerSignatureDto>();
+            CreateMap<WfMasterRequestsSignature, DisclaimerSignatureDto>();
+
+            CreateMap<WfMasterRequest, WfBackToWorkRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfBackToWorkRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>();
+            CreateMap<BackToWorkRequest, BackToWorkRequestDto>().ReverseMap();
+
+            CreateMap<ChangeEmployeeDataRequest, ChangeEmployeeDataRequestDto>().ReverseMap();
         }
     }
 }

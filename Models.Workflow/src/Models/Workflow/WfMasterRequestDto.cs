@@ -17,13 +17,15 @@ namespace Models.Workflow
         public DateTime? CancelDate { get; set; }
         public List<WfMasterRequestsSignatureDto> WfMasterRequestsSignatures { get; set; }
         public GeneralRequestDto GeneralsRequestNavigations { get; set; }
+        public ChangeEmployeeDataRequestDto ChangeEmployeeDataRequestNavigations { get; set; }
     }
 
     public class WfMasterRequestValidator : AbstractValidator<WfMasterRequestDto>
     {
         public WfMasterRequestValidator()
         {
-            RuleFor(p => p.MasterRequestCode).GreaterThan(0);
+            RuleFor(p => p.MasterRequestCode).GreaterThan(0).When(p => p.EmployeeCode == 0);
+            RuleFor(p => p.ChangeEmployeeDataRequestNavigations).SetValidator(new ChangeEmployeeDataRequestValidator());
         }
     }
 }

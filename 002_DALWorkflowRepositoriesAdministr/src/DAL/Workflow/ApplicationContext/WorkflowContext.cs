@@ -33,6 +33,13 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
         public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
         public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<ResignationRequest> ResignationRequests { get; set; }
+        public DbSet<ResignationReason> ResignationReasons { get; set; }
+        public DbSet<BackToWorkRequest> BackToWorkRequests { get; set; }
+        public DbSet<ChangeEmployeeDataRequest> ChangeEmployeeDataRequests { get; set; }
+        public DbSet<EmployeeRequestData> EmployeeRequestData { get; set; }
+        public DbSet<HRStatus> HRStatuses { get; set; }
+        public DbSet<EmployeeVacationBalance> EmployeeVacationBalances { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -105,6 +112,9 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.ResignationRequestNavigations).WithOne().HasForeignKey<ResignationRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.BackToWorkRequestNavigations).WithOne().HasForeignKey<BackToWorkRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.ChangeEmployeeDataRequestNavigations).WithOne().HasForeignKey<ChangeEmployeeDataRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -114,6 +124,19 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<ResignationRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasOne(p => p.ResignationReasonNavigation).WithMany().HasForeignKey(p => p.ResignationReasonId);
+            });
+            modelBuilder.Entity<BackToWorkRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<ChangeEmployeeDataRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<EmployeeRequestData>(e =>
+            {
+                e.HasKey(p => p.EmployeeCode);
+                e.HasOne(p => p.HRStatusNavigation).WithMany().HasForeignKey(p => p.HRStatusId);
+            });
+            modelBuilder.Entity<EmployeeVacationBalance>().HasKey(p => new { p.EmployeeCode, p.Year });
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

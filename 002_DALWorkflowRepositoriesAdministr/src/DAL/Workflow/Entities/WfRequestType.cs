@@ -12,5 +12,9 @@ namespace DAL.Workflow.Entities
     {
         public const int GeneralRequest = 1;
         public const int PermissionRequest = 2;
+        public const int ResignationRequest = 7;
+        public const int BackToWorkRequest = 12;
+        public const int ChangeEmployeeDataRequest = 33;
+        public const int DisclaimerRequest = 34;
     }
 }

@@ -1,5 +1,7 @@
 using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using System;
 using System.Collections.Generic;
 
 namespace BLL.Workflow._IAppServices
@@ -12,5 +14,10 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        ResignationRequestAllCommonDto GetAllCommonResignationRequest(int userCode, DateTime requestDate);
+        decimal GetEmployeeVacationBalanceForResignation(int employeeCode, DateTime requestDate);
+        ChangeEmployeeDataRequestAllCommonDto GetAllCommonChangeEmployeeDataRequest(int userCode);
+        EmployeeRequestDataDto GetEmployeeOldData(int employeeCode);
+        List<HRStatusDto> GetHRStatus();
     }
 }

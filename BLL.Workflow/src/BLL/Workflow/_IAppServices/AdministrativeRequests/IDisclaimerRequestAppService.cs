@@ -1,4 +1,11 @@
+using Models.Workflow;
+using System.Threading.Tasks;
+
 namespace BLL.Workflow._IAppServices.AdministrativeRequests
 {
-    public interface IDisclaimerRequestAppService { }
+    /// <summary>Starts the disclaimer request of an approved resignation.</summary>
+    public interface IDisclaimerRequestAppService : ILogData, ISendMailData
+    {
+        Task Add(WfMasterRequestSaveDto dto);
+    }
 }
