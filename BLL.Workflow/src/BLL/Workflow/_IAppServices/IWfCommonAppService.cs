@@ -1,6 +1,8 @@
 using DAL.Workflow.Models;
 using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
@@ -29,5 +31,10 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        ResignationRequestAllCommonDto GetAllCommonResignationRequest(int userCode, DateTime requestDate);
+        decimal GetEmployeeVacationBalanceForResignation(int employeeCode, DateTime requestDate);
+        ChangeEmployeeDataRequestAllCommonDto GetAllCommonChangeEmployeeDataRequest(int userCode);
+        EmployeeRequestDataDto GetEmployeeOldData(int employeeCode);
+        List<HRStatusDto> GetHRStatus();
     }
 }
