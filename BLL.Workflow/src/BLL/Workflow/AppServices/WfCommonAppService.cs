@@ -14,7 +14,6 @@ using System.IO;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
