@@ -27,3 +27,13 @@ INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Officia
 INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
 INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
 INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');
+-- Introduction letters (13), maintenance (14), business cards (17), vehicles (21) and task forces (30):
+-- the Finance section goes to its manager, then HR.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1200, 13, NULL, 10, 1, 1002, 0), (1201, 13, NULL, 10, 2, 1003, 0),
+  (1202, 14, NULL, 10, 1, 1002, 0), (1203, 14, NULL, 10, 2, 1003, 0),
+  (1204, 17, NULL, 10, 1, 1002, 0), (1205, 17, NULL, 10, 2, 1003, 0),
+  (1206, 21, NULL, 10, 1, 1002, 0), (1207, 21, NULL, 10, 2, 1003, 0),
+  (1208, 30, NULL, 10, 1, 1002, 0), (1209, 30, NULL, 10, 2, 1003, 0);
+INSERT INTO MaintenanceTypes (Id, Name) VALUES (1, 'Electrical'), (2, 'Plumbing'), (3, 'Air conditioning');
+INSERT INTO CardNos (Id, Name) VALUES (1, '100 cards'), (2, '200 cards'), (3, '500 cards');

@@ -27,6 +27,11 @@ namespace DAL.Workflow
         {
             [RequestTypes.GeneralRequest] = 197,
             [RequestTypes.PermissionRequest] = 36,
+            [RequestTypes.IntroductionLetterRequest] = 522,
+            [RequestTypes.MaintenanceRequest] = 113,
+            [RequestTypes.PrintBusinessCardRequest] = 517,
+            [RequestTypes.VehicleRequest] = 146,
+            [RequestTypes.TaskForceRequest] = 555,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

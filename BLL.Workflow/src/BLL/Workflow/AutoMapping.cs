@@ -6,6 +6,7 @@ using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using System;
 using System.Linq;
 
 namespace BLL.Workflow
@@ -40,6 +41,28 @@ namespace BLL.Workflow
                 .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
+
+            MapRequest<WfIntroductionletterRequestSaveDto, IntroductionletterRequest, IntroductionletterRequestDto>();
+            CreateMap<WfMasterRequest, WfIntroductionletterRequestOutPutDto>().IncludeBase<WfMasterRequest, WfIntroductionletterRequestSaveDto>();
+            MapRequest<WfPrintBusinessCardRequestSaveDto, PrintBusinessCardRequest, PrintBusinessCardRequestDto>();
+            CreateMap<WfMasterRequest, WfPrintBusinessCardRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfPrintBusinessCardRequestSaveDto>();
+            MapRequest<WfMaintenancesRequestSaveDto, MaintenancesRequest, MaintenancesRequestDto>();
+            MapRequest<WfVehiclesRequestSaveDto, VehiclesRequest, VehiclesRequestDto>();
+            MapRequest<WfTaskForceRequestSaveDto, TaskForceRequest, TaskForceRequestDto>(
+                read => read.ForMember(d => d.EmployeeCodes, o => o.MapFrom(s => s.Employees.Select(p => p.EmployeeCode))),
+                save => save.ForMember(d => d.Employees, o => o.MapFrom(s => s.EmployeeCodes.Select(p => new TaskForceRequestEmployee { EmployeeCode = p }))));
+        }
+
+        /// <summary>A request whose save DTO carries the detail under the master request's navigation of the same name.</summary>
+        private void MapRequest<TSaveDto, TDetail, TDetailDto>(Action<IMappingExpression<TDetail, TDetailDto>> read = null, Action<IMappingExpression<TDetailDto, TDetail>> save = null)
+            where TSaveDto : WfMasterRequestDto
+        {
+            CreateMap<WfMasterRequest, TSaveDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<TSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
+            var readMap = CreateMap<TDetail, TDetailDto>();
+            var saveMap = CreateMap<TDetailDto, TDetail>();
+            read?.Invoke(readMap);
+            save?.Invoke(saveMap);
         }
     }
 }

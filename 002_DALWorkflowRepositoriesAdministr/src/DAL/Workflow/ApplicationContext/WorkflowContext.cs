@@ -33,6 +33,14 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
         public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
         public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<IntroductionletterRequest> IntroductionletterRequests { get; set; }
+        public DbSet<PrintBusinessCardRequest> PrintBusinessCardRequests { get; set; }
+        public DbSet<CardNo> CardNos { get; set; }
+        public DbSet<MaintenancesRequest> MaintenancesRequests { get; set; }
+        public DbSet<MaintenanceType> MaintenanceTypes { get; set; }
+        public DbSet<VehiclesRequest> VehiclesRequests { get; set; }
+        public DbSet<TaskForceRequest> TaskForceRequests { get; set; }
+        public DbSet<TaskForceRequestEmployee> TaskForceRequestEmployees { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -105,6 +113,11 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.IntroductionletterRequestNavigations).WithOne().HasForeignKey<IntroductionletterRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.PrintBusinessCardRequestNavigations).WithOne().HasForeignKey<PrintBusinessCardRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.MaintenancesRequestNavigations).WithOne().HasForeignKey<MaintenancesRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.VehiclesRequestNavigations).WithOne().HasForeignKey<VehiclesRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.TaskForceRequestNavigations).WithOne().HasForeignKey<TaskForceRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -114,6 +127,15 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<IntroductionletterRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<PrintBusinessCardRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<MaintenancesRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<VehiclesRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<TaskForceRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.Employees).WithOne().HasForeignKey(p => p.MasterRequestCode);
+            });
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

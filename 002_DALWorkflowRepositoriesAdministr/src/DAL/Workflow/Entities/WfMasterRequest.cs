@@ -30,6 +30,11 @@ namespace DAL.Workflow.Entities
         public GeneralsRequest GeneralsRequestNavigations { get; set; }
         public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
         public PermissionRequest PermissionRequestNavigations { get; set; }
+        public IntroductionletterRequest IntroductionletterRequestNavigations { get; set; }
+        public PrintBusinessCardRequest PrintBusinessCardRequestNavigations { get; set; }
+        public MaintenancesRequest MaintenancesRequestNavigations { get; set; }
+        public VehiclesRequest VehiclesRequestNavigations { get; set; }
+        public TaskForceRequest TaskForceRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -12,5 +12,10 @@ namespace DAL.Workflow.Entities
     {
         public const int GeneralRequest = 1;
         public const int PermissionRequest = 2;
+        public const int IntroductionLetterRequest = 13;
+        public const int MaintenanceRequest = 14;
+        public const int PrintBusinessCardRequest = 17;
+        public const int VehicleRequest = 21;
+        public const int TaskForceRequest = 30;
     }
 }

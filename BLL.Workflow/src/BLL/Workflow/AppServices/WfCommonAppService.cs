@@ -2,8 +2,10 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
 using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,5 +41,29 @@ namespace BLL.Workflow.AppServices
         public List<InsteadOFTimeSignDto> GetInsteadTimeSign() => Lookup<InsteadOFTimeSign, InsteadOFTimeSignDto>();
 
         public List<PartShiftDto> GetPartShift() => Lookup<PartShift, PartShiftDto>();
+
+        public IntroductionLetterRequestAllCommonDto GetAllIntroductionLetterRequestAllCommon(int userCode) => AllCommon<IntroductionLetterRequestAllCommonDto>(userCode);
+
+        public List<MaintenanceTypeDto> GetMaintenanceType() => Lookup<MaintenanceType, MaintenanceTypeDto>();
+
+        public CardRequestAllCommonDto GetAllCardRequestAllCommon(int userCode)
+        {
+            var common = AllCommon<CardRequestAllCommonDto>(userCode);
+            common.CardNos = Lookup<CardNo, CardNoDto>();
+            return common;
+        }
+
+        public VehicleRequestAllCommonDto GetAllVehicleRequestAllCommon(int userCode) => AllCommon<VehicleRequestAllCommonDto>(userCode);
+
+        public GeneralRequestAllCommonDto GetAllCommonGeneralRequest(int userCode)
+        {
+            var common = AllCommon<GeneralRequestAllCommonDto>(userCode);
+            common.GeneralTypes = GetGeneralType();
+            return common;
+        }
+
+        public List<GeneralTypeDto> GetGeneralType()
+            => UnitOfWork.Query<GeneralRequestType>().OrderBy(p => p.GeneralRequestTypeCode)
+                .Select(p => new GeneralTypeDto { Id = p.GeneralRequestTypeCode, Name = p.GeneralRequestTypeName }).ToList();
     }
 }

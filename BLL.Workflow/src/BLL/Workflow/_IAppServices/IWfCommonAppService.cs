@@ -1,4 +1,5 @@
 using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using System.Collections.Generic;
 
@@ -12,5 +13,11 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        IntroductionLetterRequestAllCommonDto GetAllIntroductionLetterRequestAllCommon(int userCode);
+        List<MaintenanceTypeDto> GetMaintenanceType();
+        CardRequestAllCommonDto GetAllCardRequestAllCommon(int userCode);
+        VehicleRequestAllCommonDto GetAllVehicleRequestAllCommon(int userCode);
+        GeneralRequestAllCommonDto GetAllCommonGeneralRequest(int userCode);
+        List<GeneralTypeDto> GetGeneralType();
     }
 }

@@ -1,4 +1,6 @@
+using Models.Workflow.AdministrativeRequests.Dto;
+
 namespace BLL.Workflow._IAppServices.AdministrativeRequests
 {
-    public interface IMaintenanceRequestAppService { }
+    public interface IMaintenanceRequestAppService : IDetailRequestAppService<WfMaintenancesRequestSaveDto, WfMaintenancesRequestSaveDto> { }
 }

@@ -1,4 +1,6 @@
+using Models.Workflow.AdministrativeRequests.Dto;
+
 namespace BLL.Workflow._IAppServices.AdministrativeRequests
 {
-    public interface ITaskForceRequestAppService { }
+    public interface ITaskForceRequestAppService : IDetailRequestAppService<WfTaskForceRequestSaveDto, WfTaskForceRequestSaveDto> { }
 }

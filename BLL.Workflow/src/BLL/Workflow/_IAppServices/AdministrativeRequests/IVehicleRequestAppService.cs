@@ -1,4 +1,6 @@
+using Models.Workflow.AdministrativeRequests.Dto;
+
 namespace BLL.Workflow._IAppServices.AdministrativeRequests
 {
-    public interface IVehicleRequestAppService { }
+    public interface IVehicleRequestAppService : IDetailRequestAppService<WfVehiclesRequestSaveDto, WfVehiclesRequestSaveDto> { }
 }

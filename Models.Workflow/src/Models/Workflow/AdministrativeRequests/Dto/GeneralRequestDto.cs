@@ -1,4 +1,5 @@
 using FluentValidation;
+using System.Collections.Generic;
 
 namespace Models.Workflow.AdministrativeRequests.Dto
 {
@@ -8,6 +9,13 @@ namespace Models.Workflow.AdministrativeRequests.Dto
         public int GeneralRequestTypeCode { get; set; }
         public string GeneralRequestTypeName { get; set; }
         public string RequestDetails { get; set; }
+    }
+
+    public class GeneralTypeDto : LookupDto { }
+
+    public class GeneralRequestAllCommonDto : RequestsAllCommonDto
+    {
+        public List<GeneralTypeDto> GeneralTypes { get; set; }
     }
 
     public class GeneralRequestValidator : AbstractValidator<GeneralRequestDto>
