@@ -56,3 +56,13 @@ INSERT INTO EmployeeVacationBalances (EmployeeCode, Year, OpeningBalance, Yearly
   (1, 2026, 5, 30, 10),
   (1, 2031, 4, 36.5, 6);
 INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 146), (1001, 151), (1001, 492), (1002, 147), (1002, 148), (1003, 147), (1003, 148);
+-- Introduction letters (13), maintenance (14), business cards (17), vehicles (21) and task forces (30):
+-- the Finance section goes to its manager, then HR.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1200, 13, NULL, 10, 1, 1002, 0), (1201, 13, NULL, 10, 2, 1003, 0),
+  (1202, 14, NULL, 10, 1, 1002, 0), (1203, 14, NULL, 10, 2, 1003, 0),
+  (1204, 17, NULL, 10, 1, 1002, 0), (1205, 17, NULL, 10, 2, 1003, 0),
+  (1206, 21, NULL, 10, 1, 1002, 0), (1207, 21, NULL, 10, 2, 1003, 0),
+  (1208, 30, NULL, 10, 1, 1002, 0), (1209, 30, NULL, 10, 2, 1003, 0);
+INSERT INTO MaintenanceTypes (Id, Name) VALUES (1, 'Electrical'), (2, 'Plumbing'), (3, 'Air conditioning');
+INSERT INTO CardNos (Id, Name) VALUES (1, '100 cards'), (2, '200 cards'), (3, '500 cards');

@@ -31,6 +31,11 @@ namespace DAL.Workflow
             [RequestTypes.BackToWorkRequest] = (int)Enums.Menu.BackToWorkRequest,
             [RequestTypes.ChangeEmployeeDataRequest] = (int)Enums.Menu.ChangeEmployeeDataRequest,
             [RequestTypes.DisclaimerRequest] = (int)Enums.Menu.DisclaimerRequestSignature,
+            [RequestTypes.IntroductionLetterRequest] = 522,
+            [RequestTypes.MaintenanceRequest] = 113,
+            [RequestTypes.PrintBusinessCardRequest] = 517,
+            [RequestTypes.VehicleRequest] = 146,
+            [RequestTypes.TaskForceRequest] = 555,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

@@ -46,6 +46,14 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<EmployeeRequestData> EmployeeRequestData { get; set; }
         public DbSet<HRStatus> HRStatuses { get; set; }
         public DbSet<EmployeeVacationBalance> EmployeeVacationBalances { get; set; }
+        public DbSet<IntroductionletterRequest> IntroductionletterRequests { get; set; }
+        public DbSet<PrintBusinessCardRequest> PrintBusinessCardRequests { get; set; }
+        public DbSet<CardNo> CardNos { get; set; }
+        public DbSet<MaintenancesRequest> MaintenancesRequests { get; set; }
+        public DbSet<MaintenanceType> MaintenanceTypes { get; set; }
+        public DbSet<VehiclesRequest> VehiclesRequests { get; set; }
+        public DbSet<TaskForceRequest> TaskForceRequests { get; set; }
+        public DbSet<TaskForceRequestEmployee> TaskForceRequestEmployees { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -121,6 +129,11 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.ResignationRequestNavigations).WithOne().HasForeignKey<ResignationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.BackToWorkRequestNavigations).WithOne().HasForeignKey<BackToWorkRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.ChangeEmployeeDataRequestNavigations).WithOne().HasForeignKey<ChangeEmployeeDataRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.IntroductionletterRequestNavigations).WithOne().HasForeignKey<IntroductionletterRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.PrintBusinessCardRequestNavigations).WithOne().HasForeignKey<PrintBusinessCardRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.MaintenancesRequestNavigations).WithOne().HasForeignKey<MaintenancesRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.VehiclesRequestNavigations).WithOne().HasForeignKey<VehiclesRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.TaskForceRequestNavigations).WithOne().HasForeignKey<TaskForceRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -146,6 +159,15 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.HRStatusNavigation).WithMany().HasForeignKey(p => p.HRStatusId);
             });
             modelBuilder.Entity<EmployeeVacationBalance>().HasKey(p => new { p.EmployeeCode, p.Year });
+            modelBuilder.Entity<IntroductionletterRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<PrintBusinessCardRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<MaintenancesRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<VehiclesRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<TaskForceRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.Employees).WithOne().HasForeignKey(p => p.MasterRequestCode);
+            });
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

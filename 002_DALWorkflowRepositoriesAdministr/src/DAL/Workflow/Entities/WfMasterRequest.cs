@@ -33,6 +33,11 @@ namespace DAL.Workflow.Entities
         public ResignationRequest ResignationRequestNavigations { get; set; }
         public BackToWorkRequest BackToWorkRequestNavigations { get; set; }
         public ChangeEmployeeDataRequest ChangeEmployeeDataRequestNavigations { get; set; }
+        public IntroductionletterRequest IntroductionletterRequestNavigations { get; set; }
+        public PrintBusinessCardRequest PrintBusinessCardRequestNavigations { get; set; }
+        public MaintenancesRequest MaintenancesRequestNavigations { get; set; }
+        public VehiclesRequest VehiclesRequestNavigations { get; set; }
+        public TaskForceRequest TaskForceRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -16,5 +16,10 @@ namespace DAL.Workflow.Entities
         public const int BackToWorkRequest = 12;
         public const int ChangeEmployeeDataRequest = 33;
         public const int DisclaimerRequest = 34;
+        public const int IntroductionLetterRequest = 13;
+        public const int MaintenanceRequest = 14;
+        public const int PrintBusinessCardRequest = 17;
+        public const int VehicleRequest = 21;
+        public const int TaskForceRequest = 30;
     }
 }

@@ -169,5 +169,28 @@ namespace BLL.Workflow.AppServices
                 }).FirstOrDefault();
 
         public List<HRStatusDto> GetHRStatus() => Lookup<HRStatus, HRStatusDto>();
+        public IntroductionLetterRequestAllCommonDto GetAllIntroductionLetterRequestAllCommon(int userCode) => AllCommon<IntroductionLetterRequestAllCommonDto>(userCode);
+
+        public List<MaintenanceTypeDto> GetMaintenanceType() => Lookup<MaintenanceType, MaintenanceTypeDto>();
+
+        public CardRequestAllCommonDto GetAllCardRequestAllCommon(int userCode)
+        {
+            var common = AllCommon<CardRequestAllCommonDto>(userCode);
+            common.CardNos = Lookup<CardNo, CardNoDto>();
+            return common;
+        }
+
+        public VehicleRequestAllCommonDto GetAllVehicleRequestAllCommon(int userCode) => AllCommon<VehicleRequestAllCommonDto>(userCode);
+
+        public GeneralRequestAllCommonDto GetAllCommonGeneralRequest(int userCode)
+        {
+            var common = AllCommon<GeneralRequestAllCommonDto>(userCode);
+            common.GeneralTypes = GetGeneralType();
+            return common;
+        }
+
+        public List<GeneralTypeDto> GetGeneralType()
+            => UnitOfWork.Query<GeneralRequestType>().OrderBy(p => p.GeneralRequestTypeCode)
+                .Select(p => new GeneralTypeDto { Id = p.GeneralRequestTypeCode, Name = p.GeneralRequestTypeName }).ToList();
     }
 }

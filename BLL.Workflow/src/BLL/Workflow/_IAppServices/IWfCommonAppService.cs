@@ -36,5 +36,11 @@ namespace BLL.Workflow._IAppServices
         ChangeEmployeeDataRequestAllCommonDto GetAllCommonChangeEmployeeDataRequest(int userCode);
         EmployeeRequestDataDto GetEmployeeOldData(int employeeCode);
         List<HRStatusDto> GetHRStatus();
+        IntroductionLetterRequestAllCommonDto GetAllIntroductionLetterRequestAllCommon(int userCode);
+        List<MaintenanceTypeDto> GetMaintenanceType();
+        CardRequestAllCommonDto GetAllCardRequestAllCommon(int userCode);
+        VehicleRequestAllCommonDto GetAllVehicleRequestAllCommon(int userCode);
+        GeneralRequestAllCommonDto GetAllCommonGeneralRequest(int userCode);
+        List<GeneralTypeDto> GetGeneralType();
     }
 }
