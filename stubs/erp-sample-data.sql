@@ -27,3 +27,28 @@ INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Officia
 INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
 INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
 INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');
+-- Vacation requests (type 11): the Finance section goes to its manager, then HR. Yousef works at the Jeddah branch
+-- of a client, whose user 1702 signs before HR. Missions are filed as vacations (type 11) or permissions (type 2).
+INSERT INTO Employees (EmployeeCode, EmployeeName, UserCode, Email, SectionCode, PositionCode, LocationCode) VALUES
+  (701, 'Yousef Hamdan', 1701, 'yousef@example.com', 10, 1, 1);
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (700, 11, NULL, 10, 1, 1002, 0),
+  (701, 11, NULL, 10, 2, 1003, 0),
+  (702, 11, 701, NULL, 1, 1702, 0),
+  (703, 11, 701, NULL, 2, 1003, 0);
+INSERT INTO ClientBranches (Id, Name, ClientUserCode) VALUES (701, 'Client A - Jeddah', 1702), (702, 'Client A - Dammam', 1702);
+INSERT INTO ClientBranchEmployees (EmployeeCode, BranchId) VALUES (701, 701);
+INSERT INTO VacationTypes (Id, Name, YearlyDays, IsByTime) VALUES
+  (1, 'Annual', 30, 0), (2, 'Sick', 15, 0), (3, 'Emergency', 5, 0), (4, 'Mission', 60, 0), (5, 'Hourly leave', 0, 1);
+INSERT INTO VacationConfigs (Id, MaxLines, ReplacementRequired, RejectionNotesRequired, MissionVacationTypeId, MissionPermissionKindId, MissionPermissionTypeId) VALUES
+  (1, 5, 0, 1, 4, 2, 3);
+-- Weekly rest days (0 Sunday .. 6 Saturday) and the holiday list.
+INSERT INTO EmployeeDayOffs (Id, EmployeeCode, WeekDay) VALUES (1, 1, 5), (2, 1, 6), (3, 2, 5), (4, 2, 6), (5, 701, 5);
+INSERT INTO Holidays (Id, Name, FromDate, ToDate) VALUES
+  (1, 'Founding Day', '2027-02-22 00:00:00', '2027-02-22 00:00:00'),
+  (2, 'Eid al-Fitr', '2027-03-09 00:00:00', '2027-03-11 00:00:00');
+INSERT INTO MissionPlaces (Id, Name, RequestTypeId, PositionCode) VALUES
+  (1, 'Jeddah client site', 11, NULL), (2, 'Ministry office', 2, NULL), (3, 'Overseas conference', 11, 2);
+INSERT INTO TimeCheckPures (TimeCheckPureId, EmployeeCode, CheckDate, CheckTime, CheckType) VALUES
+  (701, 1, '2027-04-05 00:00:00', '07:58:00', 1), (702, 1, '2027-04-05 00:00:00', '16:02:00', 2);
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 15569), (1001, 15571), (1001, 15575);

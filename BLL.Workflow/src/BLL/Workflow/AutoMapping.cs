@@ -40,6 +40,29 @@ namespace BLL.Workflow
                 .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
+
+            CreateMap<WfMasterRequest, CombinedVacationRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.CombinedVacationRequestNavigations);
+            CreateMap<CombinedVacationRequest, CombinedVacationRequestDto>(MemberList.None);
+            CreateMap<CombinedVacationRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.CombinedVacationRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<CombinedVacationRequestDto, CombinedVacationRequest>();
+            CreateMap<CombinedVacationsRequestDetail, CombinedVacationsRequestDetailDto>().ReverseMap();
+            CreateMap<WfMasterRequestsSignature, CombinedVacationRequestSignatureDto>();
+            CreateMap<VacationConfig, CombinedVacationRequestConfigParameterDto>();
+            CreateMap<VacationConfig, VacationSignatureConfigParameterDto>();
+            CreateMap<VacationType, VacationTypeDto>();
+            CreateMap<MissionPlace, MissionPlaceDto>();
+            CreateMap<MissionRequestDto, CombinedVacationRequestDto>();
+            CreateMap<MissionRequestDto, PermissionRequestDto>().ForMember(d => d.PermissionDate, o => o.MapFrom(s => s.FromDate));
+            CreateMap<WfMasterRequest, MissionRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
+                .ForMember(d => d.MissionPlaceId, o => o.MapFrom(s => s.CombinedVacationRequestNavigations != null
+                    ? s.CombinedVacationRequestNavigations.MissionPlaceId : s.PermissionRequestNavigations.MissionPlaceId))
+                .ForMember(d => d.FromDate, o => o.MapFrom(s => s.CombinedVacationRequestNavigations != null
+                    ? s.CombinedVacationRequestNavigations.CombinedVacationsRequestDetails.Min(p => p.FromDate) : s.PermissionRequestNavigations.PermissionDate))
+                .ForMember(d => d.ToDate, o => o.MapFrom(s => s.CombinedVacationRequestNavigations != null
+                    ? s.CombinedVacationRequestNavigations.CombinedVacationsRequestDetails.Max(p => p.ToDate) : s.PermissionRequestNavigations.PermissionDate))
+                .ForMember(d => d.FromTime, o => o.MapFrom(s => s.PermissionRequestNavigations.FromTime))
+                .ForMember(d => d.ToTime, o => o.MapFrom(s => s.PermissionRequestNavigations.ToTime));
         }
     }
 }

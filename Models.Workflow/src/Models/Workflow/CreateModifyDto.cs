@@ -15,6 +15,12 @@ namespace Models.Workflow
             NewCreateEnableModify = Create | Modify
         }
 
+        /// <summary>Menu codes the controllers log their actions under.</summary>
+        public static class MenuProcess
+        {
+            public const int Vacation_Request_Signature = 92;
+        }
+
         public int ActionBy { get; set; }
         public DateTime ActionDate { get; set; }
         public FillOptions Options { get; set; }

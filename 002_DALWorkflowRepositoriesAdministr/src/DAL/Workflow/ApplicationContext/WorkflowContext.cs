@@ -33,6 +33,15 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
         public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
         public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<CombinedVacationRequest> CombinedVacationRequests { get; set; }
+        public DbSet<CombinedVacationsRequestDetail> CombinedVacationsRequestDetails { get; set; }
+        public DbSet<VacationType> VacationTypes { get; set; }
+        public DbSet<Holiday> Holidays { get; set; }
+        public DbSet<EmployeeDayOff> EmployeeDayOffs { get; set; }
+        public DbSet<VacationConfig> VacationConfigs { get; set; }
+        public DbSet<ClientBranch> ClientBranches { get; set; }
+        public DbSet<ClientBranchEmployee> ClientBranchEmployees { get; set; }
+        public DbSet<MissionPlace> MissionPlaces { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -105,6 +114,7 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.CombinedVacationRequestNavigations).WithOne().HasForeignKey<CombinedVacationRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -114,6 +124,13 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<CombinedVacationRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.CombinedVacationsRequestDetails).WithOne().HasForeignKey(p => p.MasterRequestCode);
+            });
+            modelBuilder.Entity<CombinedVacationsRequestDetail>().HasKey(p => p.DetailId);
+            modelBuilder.Entity<ClientBranchEmployee>().HasKey(p => p.EmployeeCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

@@ -12,5 +12,13 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        CombinedVacationRequestAllCommonDto GetAllCommonCombinedVacationRequest(int userCode);
+        List<VacationTypeDto> GetVacationType();
+        List<VacationTypeDto> GetVacationTypesByTime();
+        VacationTypeDto GetVacationTypeInfo(int id);
+        List<EmployeeReplacementDto> GetEmployeesReplacement(int? employeeCode, int replacementEmployeeCode);
+        List<EmployeeReplacementDto> GetEmployeesReplacement(int? employeeCode, byte? locationCode);
+        List<MissionPlaceDto> GetMissionPlace();
+        List<MissionPlaceDto> GetMissionPlaceByLevel(int employeeCode);
     }
 }

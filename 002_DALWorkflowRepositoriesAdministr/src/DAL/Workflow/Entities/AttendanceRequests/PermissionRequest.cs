@@ -13,6 +13,8 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public int TimePermissionsTypeId { get; set; }
         public int? InsteadOFTimeSignId { get; set; }
         public int? PartShiftId { get; set; }
+        /// <summary>Set when the permission was filed as a mission.</summary>
+        public int? MissionPlaceId { get; set; }
     }
 
     public class TimePermissionsKind : Lookup { }

@@ -1,6 +1,73 @@
+using AutoMapper;
 using BLL.Workflow._IAppServices.AttendanceRequests;
+using DAL.Workflow;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Models;
+using DALTATO.ExtensionMethods.Paging;
+using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
+using SharedKernel.Global;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices.AttendanceRequests
 {
-    public class ClientVacationsRequestSignatureAppService : IClientVacationsRequestSignatureAppService { }
+    /// <summary>Vacation signatures by a client's users, for the employees working at the client's branches.</summary>
+    public class ClientVacationsRequestSignatureAppService : CombinedVacationsRequestSignatureAppService, IClientVacationsRequestSignatureAppService
+    {
+        public ClientVacationsRequestSignatureAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
+
+        public PagingResult<CombinedVacationRequestDto> GetCombinedVacationsRequestSignatureByClientUser(RequestSearchDto search)
+            => AtClientBranches(search, Requests.GetWaitingForSigner);
+
+        public new List<CombinedVacationRequestDto> GetRequestHistory(RequestSearchDto search) => AtClientBranches(search, Requests.GetSignedBy).Items;
+
+        public List<WfMasterRequestsSignatureDto> GetCombinedVacationsRequestSignature(int userCode, long unitNumber, int branchId, bool includeAllSteps)
+        {
+            CheckAtBranch(unitNumber, userCode, branchId);
+            return GetMasterRequestsSignatures(unitNumber, includeAllSteps).Result;
+        }
+
+        public CombinedVacationRequestSignatureDto GetSignatureById(long signatureId, int branchId)
+        {
+            var signature = GetSignatureById(signatureId) ?? throw new BusinessException("The signature was not found.");
+            CheckAtBranch(signature.MasterRequestCode, ConnectionManager.ActionBy, branchId);
+            return signature;
+        }
+
+        /// <summary>The request's waiting step at the branch, with the vacation it signs.</summary>
+        public Task<CombinedVacationRequestSignatureDto> PrepareVacationRequestSignature(long signID, double unitNumber, int branchId)
+        {
+            var signature = GetSignatureById(signID, branchId);
+            if (signature.MasterRequestCode != (long)unitNumber || signature.SignatureStatus != WorkflowStatus.Waiting)
+                throw new BusinessException("The signature is not the waiting step of this request.");
+            signature.CombinedVacationRequest = Mapper.Map<CombinedVacationRequestDto>(Requests.GetDetails(signature.MasterRequestCode).FirstOrDefault());
+            return Task.FromResult(signature);
+        }
+
+        private PagingResult<CombinedVacationRequestDto> AtClientBranches(RequestSearchDto search, Func<RequestSearchModel, IQueryable<WfMasterRequest>> list)
+        {
+            var model = SearchModel(search);
+            model.SrchRequestType = RequestTypeCode;
+            var employees = BranchEmployees(model.SrchUserId, null);
+            return Page<CombinedVacationRequestDto>(list(model).Where(p => employees.Contains(p.EmployeeCode)), search);
+        }
+
+        private void CheckAtBranch(long unitNumber, int userCode, int branchId)
+        {
+            var employees = BranchEmployees(userCode, branchId);
+            if (!UnitOfWork.Query<WfMasterRequest>().Any(p => p.MasterRequestCode == unitNumber && employees.Contains(p.EmployeeCode)))
+                throw new BusinessException("The request is not of an employee at this client branch.");
+        }
+
+        /// <summary>The employees working at the branches the client user signs for (only branchId, when given).</summary>
+        private IQueryable<int> BranchEmployees(int userCode, int? branchId)
+        {
+            var branches = UnitOfWork.Query<ClientBranch>().Where(p => p.ClientUserCode == userCode && (branchId == null || p.Id == branchId)).Select(p => p.Id);
+            return UnitOfWork.Query<ClientBranchEmployee>().Where(p => branches.Contains(p.BranchId)).Select(p => p.EmployeeCode);
+        }
+    }
 }

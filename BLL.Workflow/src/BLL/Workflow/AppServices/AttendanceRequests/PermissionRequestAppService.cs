@@ -33,6 +33,16 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
         public Task SavePermissionRequest(PermissionRequestDto value, long id) => Save(value, id);
 
+        /// <summary>Files the mission as a permission of the mission kind and type over its hours of FromDate.</summary>
+        public Task SavePermissionRequestFromMission(MissionRequestDto value)
+        {
+            var config = UnitOfWork.Query<VacationConfig>().First();
+            var permission = Mapper.Map<PermissionRequestDto>(value);
+            permission.TimePermissionsKindId = config.MissionPermissionKindId;
+            permission.TimePermissionsTypeId = config.MissionPermissionTypeId;
+            return Save(permission, value.MasterRequestCode);
+        }
+
         /// <summary>Whether the employee's open and approved permissions of this type in the month, with this one, pass the type's monthly allowance.</summary>
         public bool CheckPermissionRequestIsOverloadBudget(PermissionRequestDto value)
         {

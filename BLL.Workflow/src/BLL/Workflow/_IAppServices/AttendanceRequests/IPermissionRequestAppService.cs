@@ -12,6 +12,7 @@ namespace BLL.Workflow._IAppServices.AttendanceRequests
         Task<PermissionRequestDto> GetDetails(long id);
         Task<PermissionRequestDto> GetById(long id);
         Task SavePermissionRequest(PermissionRequestDto value, long id);
+        Task SavePermissionRequestFromMission(MissionRequestDto value);
         Task Remove(long id, int actionBy);
         void CancelRequest(long id, int actionBy, DateTime actionDate);
         bool CheckPermissionRequestIsOverloadBudget(PermissionRequestDto value);

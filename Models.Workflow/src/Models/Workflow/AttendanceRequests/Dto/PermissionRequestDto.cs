@@ -14,6 +14,7 @@ namespace Models.Workflow.AttendanceRequests.Dto
         public int TimePermissionsTypeId { get; set; }
         public int? InsteadOFTimeSignId { get; set; }
         public int? PartShiftId { get; set; }
+        public int? MissionPlaceId { get; set; }
     }
 
     public class PermissionRequestSignatureGridDto : PermissionRequestDto { }
