@@ -36,6 +36,7 @@ namespace DAL.Workflow
             [RequestTypes.PrintBusinessCardRequest] = 517,
             [RequestTypes.VehicleRequest] = 146,
             [RequestTypes.TaskForceRequest] = 555,
+            [RequestTypes.VacationRequest] = 91,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

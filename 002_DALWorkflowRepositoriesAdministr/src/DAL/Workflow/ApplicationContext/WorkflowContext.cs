@@ -54,6 +54,15 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<VehiclesRequest> VehiclesRequests { get; set; }
         public DbSet<TaskForceRequest> TaskForceRequests { get; set; }
         public DbSet<TaskForceRequestEmployee> TaskForceRequestEmployees { get; set; }
+        public DbSet<CombinedVacationRequest> CombinedVacationRequests { get; set; }
+        public DbSet<CombinedVacationsRequestDetail> CombinedVacationsRequestDetails { get; set; }
+        public DbSet<VacationType> VacationTypes { get; set; }
+        public DbSet<Holiday> Holidays { get; set; }
+        public DbSet<EmployeeDayOff> EmployeeDayOffs { get; set; }
+        public DbSet<VacationConfig> VacationConfigs { get; set; }
+        public DbSet<ClientBranch> ClientBranches { get; set; }
+        public DbSet<ClientBranchEmployee> ClientBranchEmployees { get; set; }
+        public DbSet<MissionPlace> MissionPlaces { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -134,6 +143,7 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.MaintenancesRequestNavigations).WithOne().HasForeignKey<MaintenancesRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.VehiclesRequestNavigations).WithOne().HasForeignKey<VehiclesRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.TaskForceRequestNavigations).WithOne().HasForeignKey<TaskForceRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.CombinedVacationRequestNavigations).WithOne().HasForeignKey<CombinedVacationRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -168,6 +178,13 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasKey(p => p.MasterRequestCode);
                 e.HasMany(p => p.Employees).WithOne().HasForeignKey(p => p.MasterRequestCode);
             });
+            modelBuilder.Entity<CombinedVacationRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.CombinedVacationsRequestDetails).WithOne().HasForeignKey(p => p.MasterRequestCode);
+            });
+            modelBuilder.Entity<CombinedVacationsRequestDetail>().HasKey(p => p.DetailId);
+            modelBuilder.Entity<ClientBranchEmployee>().HasKey(p => p.EmployeeCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

@@ -38,6 +38,7 @@ namespace DAL.Workflow.Entities
         public MaintenancesRequest MaintenancesRequestNavigations { get; set; }
         public VehiclesRequest VehiclesRequestNavigations { get; set; }
         public TaskForceRequest TaskForceRequestNavigations { get; set; }
+        public CombinedVacationRequest CombinedVacationRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

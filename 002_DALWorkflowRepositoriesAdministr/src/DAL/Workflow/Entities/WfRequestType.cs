@@ -21,5 +21,6 @@ namespace DAL.Workflow.Entities
         public const int PrintBusinessCardRequest = 17;
         public const int VehicleRequest = 21;
         public const int TaskForceRequest = 30;
+        public const int VacationRequest = 11;
     }
 }

@@ -42,5 +42,13 @@ namespace BLL.Workflow._IAppServices
         VehicleRequestAllCommonDto GetAllVehicleRequestAllCommon(int userCode);
         GeneralRequestAllCommonDto GetAllCommonGeneralRequest(int userCode);
         List<GeneralTypeDto> GetGeneralType();
+        CombinedVacationRequestAllCommonDto GetAllCommonCombinedVacationRequest(int userCode);
+        List<VacationTypeDto> GetVacationType();
+        List<VacationTypeDto> GetVacationTypesByTime();
+        VacationTypeDto GetVacationTypeInfo(int id);
+        List<EmployeeReplacementDto> GetEmployeesReplacement(int? employeeCode, int replacementEmployeeCode);
+        List<EmployeeReplacementDto> GetEmployeesReplacement(int? employeeCode, byte? locationCode);
+        List<MissionPlaceDto> GetMissionPlace();
+        List<MissionPlaceDto> GetMissionPlaceByLevel(int employeeCode);
     }
 }
