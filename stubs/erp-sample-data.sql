@@ -27,3 +27,17 @@ INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Officia
 INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
 INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
 INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');
+-- Loans (type 8), bonuses (9) and social care (31): the Finance section goes to its manager, then HR (and the director for a loan past what its type allows).
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1400, 8, NULL, 10, 1, 1002, 0),
+  (1401, 8, NULL, 10, 2, 1003, 0),
+  (1402, 8, NULL, 10, 3, 1004, 1),
+  (1403, 9, NULL, 10, 1, 1002, 0),
+  (1404, 9, NULL, 10, 2, 1003, 0),
+  (1405, 31, NULL, 10, 1, 1002, 0),
+  (1406, 31, NULL, 10, 2, 1003, 0);
+INSERT INTO LoanTypes (Id, Name, SalaryMultiple, MaxInstallments, IncludesAllowances) VALUES (1, 'Personal loan', 2, 12, 1), (2, 'Salary advance', 1, 3, 0);
+INSERT INTO EmployeeSalaries (EmployeeCode, BasicSalary, Allowances) VALUES (1, 5000, 2000), (2, 9000, 3000), (3, 7000, 2500), (4, 6000, 1500);
+INSERT INTO BonusTypes (Id, Name) VALUES (1, 'Performance'), (2, 'Project completion');
+INSERT INTO SocialCareTypes (Id, Name, YearlyAllowedAmount) VALUES (1, 'Marriage', 10000), (2, 'Childbirth', 5000), (3, 'Bereavement', 3000);
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 84), (1002, 84), (1003, 84), (1001, 144), (1002, 144), (1003, 144);

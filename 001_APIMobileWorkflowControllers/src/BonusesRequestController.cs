@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Threading.Tasks;
-using API.MobileWorkflow.ViewModels;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.FinancialRequests;
 using DAL.Workflow;
@@ -11,8 +10,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Models.Workflow;
 using Models.Workflow.FinancialRequests.Dto;
-using SharedKernel.Global.Abstractions;
-using SharedKernel.Global.ExtensionMethods;
 using SharedKernel.Global.Filters;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;

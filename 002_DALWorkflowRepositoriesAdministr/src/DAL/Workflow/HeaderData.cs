@@ -27,6 +27,8 @@ namespace DAL.Workflow
         {
             [RequestTypes.GeneralRequest] = 197,
             [RequestTypes.PermissionRequest] = 36,
+            [RequestTypes.LoanRequest] = 84,
+            [RequestTypes.BonusesRequest] = 144,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

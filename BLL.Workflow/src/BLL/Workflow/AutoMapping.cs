@@ -2,11 +2,15 @@ using AutoMapper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.FinancialRequests.Dto;
+using System;
 using System.Linq;
+using System.Linq.Expressions;
 
 namespace BLL.Workflow
 {
@@ -40,6 +44,30 @@ namespace BLL.Workflow
                 .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
+
+            FlatRequest<LoanRequestDto, LoanRequest>(p => p.LoanRequestNavigations);
+            CreateMap<LoanType, LoanTypeWithCustomDetialsDto>();
+            NavigationRequest<WfBonusesRequestSaveDto, BonusesRequest, BonusesRequestDto>();
+            CreateMap<WfMasterRequest, BonusesRequestGridDto>().IncludeBase<WfMasterRequest, WfBonusesRequestSaveDto>();
+            NavigationRequest<WfSocialCareRequestSaveDto, SocialCareRequest, SocialCareRequestDto>();
+        }
+
+        /// <summary>A request type whose DTO carries its detail fields flat beside the master's.</summary>
+        private void FlatRequest<TDto, TDetail>(Expression<Func<WfMasterRequest, TDetail>> detail) where TDto : WfMasterRequestDto where TDetail : class
+        {
+            CreateMap<WfMasterRequest, TDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
+                .IncludeMembers(Expression.Lambda<Func<WfMasterRequest, object>>(detail.Body, detail.Parameters));
+            CreateMap<TDetail, TDto>(MemberList.None);
+            CreateMap<TDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>().ForMember(detail, o => o.MapFrom(s => s));
+            CreateMap<TDto, TDetail>();
+        }
+
+        /// <summary>A request type whose DTO carries its detail (a row or lines) in the navigation named as the master's.</summary>
+        private void NavigationRequest<TDto, TDetail, TDetailDto>() where TDto : WfMasterRequestDto
+        {
+            CreateMap<WfMasterRequest, TDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<TDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
+            CreateMap<TDetail, TDetailDto>().ReverseMap();
         }
     }
 }

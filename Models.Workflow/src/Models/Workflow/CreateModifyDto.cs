@@ -19,7 +19,7 @@ namespace Models.Workflow
         public DateTime ActionDate { get; set; }
         public FillOptions Options { get; set; }
 
-        public static CreateModifyDto CreateFactory(int actionBy, DateTime actionDate, FillOptions options)
+        public static CreateModifyDto CreateFactory(int actionBy, DateTime actionDate, FillOptions options = FillOptions.Create)
             => new CreateModifyDto { ActionBy = actionBy, ActionDate = actionDate, Options = options };
     }
 
@@ -30,12 +30,12 @@ namespace Models.Workflow
         public int? ModifiedBy { get; set; }
         public DateTime? ModificationDate { get; set; }
 
-        /// <summary>Stamps the creator; also the modifier when enableModify is set or the options ask for it.</summary>
-        public void SetAuditProperties(CreateModifyDto audit, bool enableModify = false)
+        /// <summary>Stamps the creator; also the modifier when controlStamps is set or the options ask for it.</summary>
+        public void SetAuditProperties(CreateModifyDto audit, bool controlStamps = false)
         {
             CreatedBy = audit.ActionBy;
             CreationDate = audit.ActionDate;
-            if (enableModify || audit.Options.HasFlag(CreateModifyDto.FillOptions.Modify))
+            if (controlStamps || audit.Options.HasFlag(CreateModifyDto.FillOptions.Modify))
                 SetEditAuditProperties(audit);
         }
 

@@ -25,6 +25,7 @@ namespace DALTATO.ApiCoreBase
         public int ActionBy => Convert.ToInt32(Header("actionBy") ?? "0");
         public DateTime ActionDate => GetClientDateTime(DateTime.UtcNow);
         public int MenuCode => Convert.ToInt32(Header("MenuCode") ?? "0");
+        public int CountryCode => Convert.ToInt32(Header("CountryCode") ?? "0");
         public string WinUserName => Header("WinUserName");
         public string IPAddress => HttpContext.Connection.RemoteIpAddress?.ToString();
         public bool IsAuditingDataEnabled => Configuration.GetValue<bool>("IsAuditingDataEnabled");

@@ -1,6 +1,7 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using Microsoft.EntityFrameworkCore;
 using SharedKernel.Global;
 
@@ -33,6 +34,13 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
         public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
         public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<LoanRequest> LoanRequests { get; set; }
+        public DbSet<LoanType> LoanTypes { get; set; }
+        public DbSet<EmployeeSalary> EmployeeSalaries { get; set; }
+        public DbSet<BonusesRequest> BonusesRequests { get; set; }
+        public DbSet<BonusType> BonusTypes { get; set; }
+        public DbSet<SocialCareRequest> SocialCareRequests { get; set; }
+        public DbSet<SocialCareType> SocialCareTypes { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -105,6 +113,9 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.LoanRequestNavigations).WithOne().HasForeignKey<LoanRequest>(p => p.MasterRequestCode);
+                e.HasMany(p => p.BonusesRequestNavigations).WithOne().HasForeignKey(p => p.MasterRequestCode);
+                e.HasOne(p => p.SocialCareRequestNavigations).WithOne().HasForeignKey<SocialCareRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -114,6 +125,9 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<LoanRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<EmployeeSalary>().HasKey(p => p.EmployeeCode);
+            modelBuilder.Entity<SocialCareRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

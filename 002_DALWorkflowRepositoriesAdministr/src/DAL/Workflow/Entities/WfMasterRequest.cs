@@ -1,5 +1,6 @@
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using System;
 using System.Collections.Generic;
 
@@ -30,6 +31,9 @@ namespace DAL.Workflow.Entities
         public GeneralsRequest GeneralsRequestNavigations { get; set; }
         public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
         public PermissionRequest PermissionRequestNavigations { get; set; }
+        public LoanRequest LoanRequestNavigations { get; set; }
+        public List<BonusesRequest> BonusesRequestNavigations { get; set; } = new List<BonusesRequest>();
+        public SocialCareRequest SocialCareRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -12,5 +12,8 @@ namespace DAL.Workflow.Entities
     {
         public const int GeneralRequest = 1;
         public const int PermissionRequest = 2;
+        public const int LoanRequest = 8;
+        public const int BonusesRequest = 9;
+        public const int SocialCareRequest = 31;
     }
 }

@@ -3,8 +3,12 @@ using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.BasicData.Dto;
+using Models.Workflow.FinancialRequests.Dto;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -21,6 +25,14 @@ namespace BLL.Workflow.AppServices
         private T AllCommon<T>(int userCode) where T : RequestsAllCommonDto, new()
             => UnitOfWork.Query<Employee>().Where(p => p.UserCode == userCode)
                 .Select(p => new T { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).FirstOrDefault() ?? new T();
+
+        /// <summary>A form's defaults for the user with the form's lists filled in.</summary>
+        private T AllCommon<T>(int userCode, Action<T> fillLists) where T : RequestsAllCommonDto, new()
+        {
+            var common = AllCommon<T>(userCode);
+            fillLists(common);
+            return common;
+        }
 
         public PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int userCode)
         {
@@ -39,5 +51,22 @@ namespace BLL.Workflow.AppServices
         public List<InsteadOFTimeSignDto> GetInsteadTimeSign() => Lookup<InsteadOFTimeSign, InsteadOFTimeSignDto>();
 
         public List<PartShiftDto> GetPartShift() => Lookup<PartShift, PartShiftDto>();
+
+        public LoanTypeWithCustomDetialsDto GetLoanTypeDetails(int loanTypeCode)
+            => Mapper.Map<LoanTypeWithCustomDetialsDto>(UnitOfWork.Query<LoanType>().FirstOrDefault(p => p.Id == loanTypeCode));
+
+        public LoanRequestAllCommonDto GetAllCommonLoanRequest(int userCode)
+            => AllCommon<LoanRequestAllCommonDto>(userCode, p => p.LoanTypes = Lookup<LoanType, LoanTypeDto>());
+
+        /// <summary>The employees who may stand guarantor for the employee: the others at the location (any location for 0).</summary>
+        public List<EmployeeLookupDto> GetEmployeesGuarantor(int employeeCode, byte locationCode)
+            => UnitOfWork.Query<Employee>().Where(p => p.EmployeeCode != employeeCode && (locationCode == 0 || p.LocationCode == locationCode))
+                .OrderBy(p => p.EmployeeCode).Select(p => new EmployeeLookupDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).ToList();
+
+        public BonusesRequestAllCommonDto GetAllCommonBonusesRequest(int userCode)
+            => AllCommon<BonusesRequestAllCommonDto>(userCode, p => p.BonusTypes = Lookup<BonusType, BonusTypeDto>());
+
+        public SocialCareRequestAllCommonDto GetAllCommonSocialCareRequest(int userCode)
+            => AllCommon<SocialCareRequestAllCommonDto>(userCode, p => p.SocialCareTypes = Lookup<SocialCareType, SocialCareTypeDto>());
     }
 }

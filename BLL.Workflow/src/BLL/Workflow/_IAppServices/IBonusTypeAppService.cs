@@ -1,4 +1,11 @@
+using Models.Workflow.FinancialRequests.Dto;
+using System.Collections.Generic;
+
 namespace BLL.Workflow._IAppServices
 {
-    public interface IBonusTypeAppService { }
+    public interface IBonusTypeAppService
+    {
+        List<BonusTypeDto> GetBonusTypes();
+        BonusTypeDto GetBonusTypeByCode(int id);
+    }
 }

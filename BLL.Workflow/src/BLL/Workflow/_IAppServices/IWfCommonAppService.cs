@@ -1,5 +1,7 @@
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.BasicData.Dto;
+using Models.Workflow.FinancialRequests.Dto;
 using System.Collections.Generic;
 
 namespace BLL.Workflow._IAppServices
@@ -12,5 +14,10 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        LoanTypeWithCustomDetialsDto GetLoanTypeDetails(int loanTypeCode);
+        LoanRequestAllCommonDto GetAllCommonLoanRequest(int userCode);
+        List<EmployeeLookupDto> GetEmployeesGuarantor(int employeeCode, byte locationCode);
+        BonusesRequestAllCommonDto GetAllCommonBonusesRequest(int userCode);
+        SocialCareRequestAllCommonDto GetAllCommonSocialCareRequest(int userCode);
     }
 }

@@ -16,7 +16,7 @@ namespace SharedKernel.Global.Filters
 
     /// <summary>Answers 401 when the request carries no valid token.</summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
-    public class DALTATOAuthorizationAction : Attribute, IAuthorizationFilter
+    public class DALTATOAuthorizationActionAttribute : Attribute, IAuthorizationFilter
     {
         public DALTATOAuthorizationActions ActionType { get; set; }
 

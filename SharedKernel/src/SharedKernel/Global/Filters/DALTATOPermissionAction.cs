@@ -8,7 +8,7 @@ using System.Linq;
 namespace SharedKernel.Global.Filters
 {
     /// <summary>Also needs the signed-in user to hold one of the menu codes in the ERP's UserPrivileges table.</summary>
-    public class DALTATOPermissionAction : DALTATOAuthorizationAction
+    public class DALTATOPermissionAction : DALTATOAuthorizationActionAttribute
     {
         private readonly int[] _menuCodes;
 
