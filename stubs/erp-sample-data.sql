@@ -41,3 +41,25 @@ INSERT INTO EmployeeSalaries (EmployeeCode, BasicSalary, Allowances) VALUES (1, 
 INSERT INTO BonusTypes (Id, Name) VALUES (1, 'Performance'), (2, 'Project completion');
 INSERT INTO SocialCareTypes (Id, Name, YearlyAllowedAmount) VALUES (1, 'Marriage', 10000), (2, 'Childbirth', 5000), (3, 'Bereavement', 3000);
 INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 84), (1002, 84), (1003, 84), (1001, 144), (1002, 144), (1003, 144);
+-- Recruitment: new jobs (23), transfers (24), new employees (25) and contract renewals (26) go from Finance to its manager, then HR.
+-- Sections stand at locations and positions in sections; a user's section privileges say which sections he may choose
+-- (a location code is a byte, so the North Branch is 17).
+UPDATE Sections SET LocationCode = 1 WHERE SectionCode IN (10, 20);
+UPDATE Positions SET SectionCode = 10 WHERE PositionCode IN (1, 2);
+UPDATE Positions SET SectionCode = 20 WHERE PositionCode = 3;
+INSERT INTO Locations (LocationCode, LocationName) VALUES (17, 'North Branch');
+INSERT INTO Sections (SectionCode, SectionName, LocationCode) VALUES (1700, 'Sales', 17);
+INSERT INTO Positions (PositionCode, PositionName, SectionCode) VALUES (1700, 'Sales Representative', 1700);
+INSERT INTO UserSectionPrivileges (UserCode, SectionCode) VALUES (1001, 10), (1001, 20), (1003, 10), (1003, 20), (1003, 1700);
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1700, 23, NULL, 10, 1, 1002, 0),
+  (1701, 23, NULL, 10, 2, 1003, 0),
+  (1702, 24, NULL, 10, 1, 1002, 0),
+  (1703, 24, NULL, 10, 2, 1003, 0),
+  (1704, 25, NULL, 10, 1, 1002, 0),
+  (1705, 25, NULL, 10, 2, 1003, 0),
+  (1706, 26, NULL, 10, 1, 1002, 0),
+  (1707, 26, NULL, 10, 2, 1003, 0);
+INSERT INTO RecommendationTypes (Id, Name) VALUES (1, 'Renew'), (2, 'Renew with changes'), (3, 'Do not renew');
+INSERT INTO PositionConditions (Id, PositionCode, Name) VALUES (1700, 2, 'Five years of experience'), (1701, 2, 'University degree'), (1702, 1700, 'Driving licence');
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 138), (1001, 139), (1001, 237), (1001, 335), (1002, 139), (1003, 139);

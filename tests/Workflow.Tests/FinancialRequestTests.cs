@@ -25,32 +25,16 @@ namespace Workflow.Tests
         private static object SocialCare(int type, decimal amount)
             => new { employeeCode = 1, requestDate = "2034-05-01", socialCareRequestNavigations = new { socialCareTypeCode = type, amount } };
 
-        private async Task<int> File(string controller, object request)
-        {
-            Assert.Equal(HttpStatusCode.OK, (await _host.Send(1001, HttpMethod.Post, controller, request)).Status);
-            return (int)(await _host.Send(1001, HttpMethod.Post, $"{controller}/Search{controller}", new { })).Body["items"][0]["masterRequestCode"];
-        }
-
         private async Task<int[]> Signers(int id)
             => (await _host.Send(1001, HttpMethod.Get, "LoanRequestSignature/GetLoanRequestsSignatures/" + id)).Body.Select(p => (int)p["userCode"]).ToArray();
-
-        private async Task Approve(string signatureController, int id)
-        {
-            foreach (var signer in new[] { 1002, 1003 })
-            {
-                Assert.True(await _host.Lists(signer, signatureController + "/GetRequestSignaturesByUser", id));
-                var sign = await _host.Send(signer, HttpMethod.Post, signatureController + "/SaveSignature", new { masterRequestCode = id, signatureStatus = 2 });
-                Assert.Equal(HttpStatusCode.OK, sign.Status);
-            }
-        }
 
         [Fact]
         public async Task LoanIsApprovedThroughTheLoanSignatureEndpoints()
         {
-            var id = await File("LoanRequest", Loan(10000));
+            var id = await _host.File("LoanRequest", Loan(10000));
             Assert.Equal(2, (int)(await _host.Send(1001, HttpMethod.Get, "LoanRequest/GetDetails/" + id)).Body["guarantorEmployeeCode"]);
             Assert.Equal(new[] { 1002, 1003 }, await Signers(id));
-            await Approve("LoanRequestSignature", id);
+            await _host.Approve("LoanRequestSignature", id);
             Assert.Equal(2, (int)(await _host.Send(1001, HttpMethod.Get, "LoanRequest/" + id)).Body["requestStatus"]);
             Assert.True(await _host.Lists(1003, "LoanRequestSignature/GetRequestHistory", id));
         }
@@ -69,26 +53,26 @@ namespace Workflow.Tests
             Assert.False(await Overload(Loan(14000, 12)));
             Assert.True(await Overload(Loan(14001)));
             Assert.True(await Overload(Loan(1000, 13)));
-            Assert.Equal(new[] { 1002, 1003, 1004 }, await Signers(await File("LoanRequest", Loan(20000))));
+            Assert.Equal(new[] { 1002, 1003, 1004 }, await Signers(await _host.File("LoanRequest", Loan(20000))));
         }
 
         [Fact]
         public async Task BonusesForSeveralEmployeesAreEditedAndApprovedThroughMasterRequestsSignatures()
         {
-            var id = await File("BonusesRequest", Bonuses(Bonus(1, 500), Bonus(2, 700)));
+            var id = await _host.File("BonusesRequest", Bonuses(Bonus(1, 500), Bonus(2, 700)));
             Assert.Equal(2, (await _host.Send(1001, HttpMethod.Get, "BonusesRequest/GetDetails/" + id)).Body["bonusesRequestNavigations"].Count());
             Assert.Equal(HttpStatusCode.OK, (await _host.Send(1001, HttpMethod.Put, "BonusesRequest/" + id, Bonuses(Bonus(4, 900)))).Status);
             var lines = (await _host.Send(1001, HttpMethod.Get, "BonusesRequest/" + id)).Body["bonusesRequestNavigations"];
             Assert.Equal(new[] { 4 }, lines.Select(p => (int)p["employeeCode"]));
-            await Approve("MasterRequestsSignatures", id);
+            await _host.Approve("MasterRequestsSignatures", id);
             Assert.Equal(2, (int)(await _host.Send(1001, HttpMethod.Get, "BonusesRequest/" + id)).Body["requestStatus"]);
         }
 
         [Fact]
         public async Task SocialCareIsApprovedThroughMasterRequestsSignaturesAndCountsAgainstTheYearsAllowance()
         {
-            var id = await File("SocialCareRequest", SocialCare(1, 4000));
-            await Approve("MasterRequestsSignatures", id);
+            var id = await _host.File("SocialCareRequest", SocialCare(1, 4000));
+            await _host.Approve("MasterRequestsSignatures", id);
             Assert.Equal(2, (int)(await _host.Send(1001, HttpMethod.Get, "SocialCareRequest/GetWithOutSigById/" + id)).Body["requestStatus"]);
             var data = (await _host.Send(1001, HttpMethod.Get, "SocialCareRequest/GetEmpDataBySocialCareTypeCode?employeeCode=1&socialCareTypeCode=1&year=2034")).Body;
             Assert.Equal(10000m, (decimal)data["yearlyAllowedAmount"]);
@@ -118,6 +102,28 @@ namespace Workflow.Tests
             var bonusTypes = _host.Service<IBonusTypeAppService>();
             Assert.Equal(2, bonusTypes.GetBonusTypes().Count);
             Assert.Equal("Project completion", bonusTypes.GetBonusTypeByCode(2).Name);
+        }
+    }
+
+    /// <summary>The steps the request tests of Ahmed (1001) share: filing and finding, and approval by his managers 1002 and 1003.</summary>
+    internal static class RequestSteps
+    {
+        /// <summary>Files the request through the controller and returns its id, the newest of the controller's search.</summary>
+        public static async Task<int> File(this WorkflowHost host, string controller, object request)
+        {
+            Assert.Equal(HttpStatusCode.OK, (await host.Send(1001, HttpMethod.Post, controller, request)).Status);
+            return (int)(await host.Send(1001, HttpMethod.Post, $"{controller}/Search{controller}", new { })).Body["items"][0]["masterRequestCode"];
+        }
+
+        /// <summary>Each signer finds the request waiting for him and approves it through the signature controller.</summary>
+        public static async Task Approve(this WorkflowHost host, string signatureController, int id)
+        {
+            foreach (var signer in new[] { 1002, 1003 })
+            {
+                Assert.True(await host.Lists(signer, signatureController + "/GetRequestSignaturesByUser", id));
+                var sign = await host.Send(signer, HttpMethod.Post, signatureController + "/SaveSignature", new { masterRequestCode = id, signatureStatus = 2 });
+                Assert.Equal(HttpStatusCode.OK, sign.Status);
+            }
         }
     }
 }

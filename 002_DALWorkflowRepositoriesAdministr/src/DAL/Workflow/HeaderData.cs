@@ -29,6 +29,9 @@ namespace DAL.Workflow
             [RequestTypes.PermissionRequest] = 36,
             [RequestTypes.LoanRequest] = 84,
             [RequestTypes.BonusesRequest] = 144,
+            [RequestTypes.NewJobRequest] = 237,
+            [RequestTypes.TransferRequest] = 335,
+            [RequestTypes.NewEmployeesRequest] = 138,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

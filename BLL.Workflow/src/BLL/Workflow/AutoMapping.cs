@@ -3,11 +3,14 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.BasicData.Dto;
 using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -50,6 +53,16 @@ namespace BLL.Workflow
             NavigationRequest<WfBonusesRequestSaveDto, BonusesRequest, BonusesRequestDto>();
             CreateMap<WfMasterRequest, BonusesRequestGridDto>().IncludeBase<WfMasterRequest, WfBonusesRequestSaveDto>();
             NavigationRequest<WfSocialCareRequestSaveDto, SocialCareRequest, SocialCareRequestDto>();
+
+            CreateMap<Location, LocationDto>();
+            CreateMap<Section, SectionDto>();
+            CreateMap<Position, PositionDto>();
+            FlatRequest<NewEmployeesRequestDto, NewEmployeesRequest>(p => p.NewEmployeesRequestNavigations);
+            NavigationRequest<WfNewJobRequestSaveDto, NewJobRequest, NewJobRequestDto>();
+            NavigationRequest<WfRenewContractRequestSaveDto, RenewContractRequest, RenewContractRequestDto>();
+            NavigationRequest<WfTransferRequestSaveDto, TransferRequest, TransferRequestDto>();
+            CreateMap<WfMasterRequest, WfTransferRequestOutPutDto>().IncludeBase<WfMasterRequest, WfTransferRequestSaveDto>();
+            CreateMap<WfMasterRequest, TransferRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfTransferRequestOutPutDto>();
         }
 
         /// <summary>A request type whose DTO carries its detail fields flat beside the master's.</summary>

@@ -2,6 +2,7 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Entities.RecruitRequests;
 using Microsoft.EntityFrameworkCore;
 using SharedKernel.Global;
 
@@ -41,6 +42,13 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<BonusType> BonusTypes { get; set; }
         public DbSet<SocialCareRequest> SocialCareRequests { get; set; }
         public DbSet<SocialCareType> SocialCareTypes { get; set; }
+        public DbSet<UserSectionPrivilege> UserSectionPrivileges { get; set; }
+        public DbSet<PositionCondition> PositionConditions { get; set; }
+        public DbSet<NewEmployeesRequest> NewEmployeesRequests { get; set; }
+        public DbSet<NewJobRequest> NewJobRequests { get; set; }
+        public DbSet<RenewContractRequest> RenewContractRequests { get; set; }
+        public DbSet<RecommendationType> RecommendationTypes { get; set; }
+        public DbSet<TransferRequest> TransferRequests { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -116,6 +124,10 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.LoanRequestNavigations).WithOne().HasForeignKey<LoanRequest>(p => p.MasterRequestCode);
                 e.HasMany(p => p.BonusesRequestNavigations).WithOne().HasForeignKey(p => p.MasterRequestCode);
                 e.HasOne(p => p.SocialCareRequestNavigations).WithOne().HasForeignKey<SocialCareRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.NewEmployeesRequestNavigations).WithOne().HasForeignKey<NewEmployeesRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.NewJobRequestNavigations).WithOne().HasForeignKey<NewJobRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.RenewContractRequestNavigations).WithOne().HasForeignKey<RenewContractRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.TransferRequestNavigations).WithOne().HasForeignKey<TransferRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -128,6 +140,11 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<LoanRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<EmployeeSalary>().HasKey(p => p.EmployeeCode);
             modelBuilder.Entity<SocialCareRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<UserSectionPrivilege>().HasKey(p => new { p.UserCode, p.SectionCode });
+            modelBuilder.Entity<NewEmployeesRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<NewJobRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<RenewContractRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<TransferRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

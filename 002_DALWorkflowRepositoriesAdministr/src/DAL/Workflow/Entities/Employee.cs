@@ -20,12 +20,20 @@ namespace DAL.Workflow.Entities
     {
         public int SectionCode { get; set; }
         public string SectionName { get; set; }
+        public int? LocationCode { get; set; }
     }
 
     public class Position
     {
         public int PositionCode { get; set; }
         public string PositionName { get; set; }
+        public int? SectionCode { get; set; }
+    }
+
+    /// <summary>A condition an employee must meet to hold the position.</summary>
+    public class PositionCondition : Lookup
+    {
+        public int PositionCode { get; set; }
     }
 
     public class Location

@@ -6,4 +6,11 @@ namespace DAL.Workflow.Entities
         public int UserCode { get; set; }
         public int MenuCode { get; set; }
     }
+
+    /// <summary>The ERP's sections a user's privileges cover.</summary>
+    public class UserSectionPrivilege
+    {
+        public int UserCode { get; set; }
+        public int SectionCode { get; set; }
+    }
 }

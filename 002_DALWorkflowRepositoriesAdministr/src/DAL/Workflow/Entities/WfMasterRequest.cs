@@ -1,6 +1,7 @@
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Entities.RecruitRequests;
 using System;
 using System.Collections.Generic;
 
@@ -34,6 +35,10 @@ namespace DAL.Workflow.Entities
         public LoanRequest LoanRequestNavigations { get; set; }
         public List<BonusesRequest> BonusesRequestNavigations { get; set; } = new List<BonusesRequest>();
         public SocialCareRequest SocialCareRequestNavigations { get; set; }
+        public NewEmployeesRequest NewEmployeesRequestNavigations { get; set; }
+        public NewJobRequest NewJobRequestNavigations { get; set; }
+        public RenewContractRequest RenewContractRequestNavigations { get; set; }
+        public TransferRequest TransferRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

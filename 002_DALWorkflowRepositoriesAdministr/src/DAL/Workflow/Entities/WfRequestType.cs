@@ -14,6 +14,10 @@ namespace DAL.Workflow.Entities
         public const int PermissionRequest = 2;
         public const int LoanRequest = 8;
         public const int BonusesRequest = 9;
+        public const int NewJobRequest = 23;
+        public const int TransferRequest = 24;
+        public const int NewEmployeesRequest = 25;
+        public const int RenewContractRequest = 26;
         public const int SocialCareRequest = 31;
     }
 }

@@ -4,10 +4,12 @@ using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Entities.RecruitRequests;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,5 +70,44 @@ namespace BLL.Workflow.AppServices
 
         public SocialCareRequestAllCommonDto GetAllCommonSocialCareRequest(int userCode)
             => AllCommon<SocialCareRequestAllCommonDto>(userCode, p => p.SocialCareTypes = Lookup<SocialCareType, SocialCareTypeDto>());
+
+        public NewEmployeesRequestAllCommonDto GetAllNewEmployeesRequest(int userCode)
+            => AllCommon<NewEmployeesRequestAllCommonDto>(userCode, p => p.Locations = GetLocations());
+
+        public NewJobRequestAllCommonDto GetAllCommonNewJobRequest(int userCode)
+            => AllCommon<NewJobRequestAllCommonDto>(userCode, p => p.Locations = GetLocations());
+
+        public RenewContractRequestAllCommonDto GetAllCommonRenewContractRequest(int userCode)
+            => AllCommon<RenewContractRequestAllCommonDto>(userCode, p => p.RecommendationTypes = Lookup<RecommendationType, RecommendationTypeDto>());
+
+        /// <summary>The transfer form for the employee, or for the user's own employee when none is given.</summary>
+        public TransferRequestAllCommonDto GetAllTransferRequestAllCommon(int employeeCode, int userCode)
+        {
+            var common = UnitOfWork.Query<Employee>().Where(p => employeeCode != 0 ? p.EmployeeCode == employeeCode : p.UserCode == userCode)
+                .Select(p => new TransferRequestAllCommonDto
+                {
+                    EmployeeCode = p.EmployeeCode,
+                    EmployeeName = p.EmployeeName,
+                    SectionCode = p.SectionCode,
+                    SectionName = p.SectionCodeNavigation.SectionName
+                }).FirstOrDefault() ?? new TransferRequestAllCommonDto();
+            common.Locations = GetLocations();
+            return common;
+        }
+
+        public List<LocationDto> GetLocations() => Mapper.Map<List<LocationDto>>(UnitOfWork.Query<Location>().OrderBy(p => p.LocationCode).ToList());
+
+        /// <summary>The sections at the location that the user's section privileges cover.</summary>
+        public List<SectionDto> GetUserSectionsByLocation(int userCode, byte locationCode)
+        {
+            var covered = UnitOfWork.Query<UserSectionPrivilege>().Where(p => p.UserCode == userCode).Select(p => p.SectionCode);
+            return Mapper.Map<List<SectionDto>>(UnitOfWork.Query<Section>()
+                .Where(p => p.LocationCode == locationCode && covered.Contains(p.SectionCode)).OrderBy(p => p.SectionCode).ToList());
+        }
+
+        public List<PositionDto> GetPositionsBySection(string sectionCode)
+            => int.TryParse(sectionCode, out var code)
+                ? Mapper.Map<List<PositionDto>>(UnitOfWork.Query<Position>().Where(p => p.SectionCode == code).OrderBy(p => p.PositionCode).ToList())
+                : new List<PositionDto>();
     }
 }

@@ -2,6 +2,7 @@ using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
 using System.Collections.Generic;
 
 namespace BLL.Workflow._IAppServices
@@ -19,5 +20,12 @@ namespace BLL.Workflow._IAppServices
         List<EmployeeLookupDto> GetEmployeesGuarantor(int employeeCode, byte locationCode);
         BonusesRequestAllCommonDto GetAllCommonBonusesRequest(int userCode);
         SocialCareRequestAllCommonDto GetAllCommonSocialCareRequest(int userCode);
+        NewEmployeesRequestAllCommonDto GetAllNewEmployeesRequest(int userCode);
+        NewJobRequestAllCommonDto GetAllCommonNewJobRequest(int userCode);
+        RenewContractRequestAllCommonDto GetAllCommonRenewContractRequest(int userCode);
+        TransferRequestAllCommonDto GetAllTransferRequestAllCommon(int employeeCode, int userCode);
+        List<LocationDto> GetLocations();
+        List<SectionDto> GetUserSectionsByLocation(int userCode, byte locationCode);
+        List<PositionDto> GetPositionsBySection(string sectionCode);
     }
 }
