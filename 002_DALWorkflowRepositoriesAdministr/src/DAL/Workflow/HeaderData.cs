@@ -37,6 +37,11 @@ namespace DAL.Workflow
             [RequestTypes.VehicleRequest] = 146,
             [RequestTypes.TaskForceRequest] = 555,
             [RequestTypes.VacationRequest] = 91,
+            [RequestTypes.LoanRequest] = 84,
+            [RequestTypes.BonusesRequest] = 144,
+            [RequestTypes.NewJobRequest] = 237,
+            [RequestTypes.TransferRequest] = 335,
+            [RequestTypes.NewEmployeesRequest] = 138,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

@@ -3,13 +3,19 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.General;
+using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.General;
+using Models.Workflow.BasicData.Dto;
+using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
 using System;
 using System.Linq;
+using System.Linq.Expressions;
 
 namespace BLL.Workflow
 {
@@ -106,6 +112,39 @@ namespace BLL.Workflow
                     ? s.CombinedVacationRequestNavigations.CombinedVacationsRequestDetails.Max(p => p.ToDate) : s.PermissionRequestNavigations.PermissionDate))
                 .ForMember(d => d.FromTime, o => o.MapFrom(s => s.PermissionRequestNavigations.FromTime))
                 .ForMember(d => d.ToTime, o => o.MapFrom(s => s.PermissionRequestNavigations.ToTime));
+            FlatRequest<LoanRequestDto, LoanRequest>(p => p.LoanRequestNavigations);
+            CreateMap<LoanType, LoanTypeWithCustomDetialsDto>();
+            NavigationRequest<WfBonusesRequestSaveDto, BonusesRequest, BonusesRequestDto>();
+            CreateMap<WfMasterRequest, BonusesRequestGridDto>().IncludeBase<WfMasterRequest, WfBonusesRequestSaveDto>();
+            NavigationRequest<WfSocialCareRequestSaveDto, SocialCareRequest, SocialCareRequestDto>();
+
+            CreateMap<Location, LocationDto>();
+            CreateMap<Section, SectionDto>();
+            CreateMap<Position, PositionDto>();
+            FlatRequest<NewEmployeesRequestDto, NewEmployeesRequest>(p => p.NewEmployeesRequestNavigations);
+            NavigationRequest<WfNewJobRequestSaveDto, NewJobRequest, NewJobRequestDto>();
+            NavigationRequest<WfRenewContractRequestSaveDto, RenewContractRequest, RenewContractRequestDto>();
+            NavigationRequest<WfTransferRequestSaveDto, TransferRequest, TransferRequestDto>();
+            CreateMap<WfMasterRequest, WfTransferRequestOutPutDto>().IncludeBase<WfMasterRequest, WfTransferRequestSaveDto>();
+            CreateMap<WfMasterRequest, TransferRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfTransferRequestOutPutDto>();
+        }
+
+        /// <summary>A request type whose DTO carries its detail fields flat beside the master's.</summary>
+        private void FlatRequest<TDto, TDetail>(Expression<Func<WfMasterRequest, TDetail>> detail) where TDto : WfMasterRequestDto where TDetail : class
+        {
+            CreateMap<WfMasterRequest, TDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
+                .IncludeMembers(Expression.Lambda<Func<WfMasterRequest, object>>(detail.Body, detail.Parameters));
+            CreateMap<TDetail, TDto>(MemberList.None);
+            CreateMap<TDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>().ForMember(detail, o => o.MapFrom(s => s));
+            CreateMap<TDto, TDetail>();
+        }
+
+        /// <summary>A request type whose DTO carries its detail (a row or lines) in the navigation named as the master's.</summary>
+        private void NavigationRequest<TDto, TDetail, TDetailDto>() where TDto : WfMasterRequestDto
+        {
+            CreateMap<WfMasterRequest, TDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<TDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
+            CreateMap<TDetail, TDetailDto>().ReverseMap();
         }
     }
 }

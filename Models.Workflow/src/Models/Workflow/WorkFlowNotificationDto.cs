@@ -1,3 +1,4 @@
+using Models.Workflow.BasicData.Dto;
 using System.Collections.Generic;
 
 namespace Models.Workflow
@@ -17,11 +18,5 @@ namespace Models.Workflow
         public List<EmployeeLookupDto> Employees { get; set; }
         public List<LookupDto> Years { get; set; }
         public List<LookupDto> Months { get; set; }
-    }
-
-    public class EmployeeLookupDto
-    {
-        public int EmployeeCode { get; set; }
-        public string EmployeeName { get; set; }
     }
 }

@@ -22,5 +22,12 @@ namespace DAL.Workflow.Entities
         public const int VehicleRequest = 21;
         public const int TaskForceRequest = 30;
         public const int VacationRequest = 11;
+        public const int LoanRequest = 8;
+        public const int BonusesRequest = 9;
+        public const int NewJobRequest = 23;
+        public const int TransferRequest = 24;
+        public const int NewEmployeesRequest = 25;
+        public const int RenewContractRequest = 26;
+        public const int SocialCareRequest = 31;
     }
 }

@@ -11,9 +11,14 @@ using SST.ExtensionMethods;
 using System;
 using System.Globalization;
 using System.IO;
+using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Entities.RecruitRequests;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.BasicData.Dto;
+using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -108,6 +113,14 @@ namespace BLL.Workflow.AppServices
             => UnitOfWork.Query<PayrollClosing>().OrderByDescending(p => p.Year).ThenByDescending(p => p.Month).FirstOrDefault();
 
         private static LookupDto Year(int year) => new LookupDto { Id = year, Name = year.ToString() };
+
+        /// <summary>A form's defaults for the user with the form's lists filled in.</summary>
+        private T AllCommon<T>(int userCode, Action<T> fillLists) where T : RequestsAllCommonDto, new()
+        {
+            var common = AllCommon<T>(userCode);
+            fillLists(common);
+            return common;
+        }
 
         public PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int userCode)
         {
@@ -233,5 +246,60 @@ namespace BLL.Workflow.AppServices
 
         private List<TDto> LookupWhere<TEntity, TDto>(Expression<Func<TEntity, bool>> filter) where TEntity : Lookup
             => Mapper.Map<List<TDto>>(UnitOfWork.Query<TEntity>().Where(filter).OrderBy(p => p.Id).ToList());
+        public LoanTypeWithCustomDetialsDto GetLoanTypeDetails(int loanTypeCode)
+            => Mapper.Map<LoanTypeWithCustomDetialsDto>(UnitOfWork.Query<LoanType>().FirstOrDefault(p => p.Id == loanTypeCode));
+
+        public LoanRequestAllCommonDto GetAllCommonLoanRequest(int userCode)
+            => AllCommon<LoanRequestAllCommonDto>(userCode, p => p.LoanTypes = Lookup<LoanType, LoanTypeDto>());
+
+        /// <summary>The employees who may stand guarantor for the employee: the others at the location (any location for 0).</summary>
+        public List<EmployeeLookupDto> GetEmployeesGuarantor(int employeeCode, byte locationCode)
+            => UnitOfWork.Query<Employee>().Where(p => p.EmployeeCode != employeeCode && (locationCode == 0 || p.LocationCode == locationCode))
+                .OrderBy(p => p.EmployeeCode).Select(p => new EmployeeLookupDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).ToList();
+
+        public BonusesRequestAllCommonDto GetAllCommonBonusesRequest(int userCode)
+            => AllCommon<BonusesRequestAllCommonDto>(userCode, p => p.BonusTypes = Lookup<BonusType, BonusTypeDto>());
+
+        public SocialCareRequestAllCommonDto GetAllCommonSocialCareRequest(int userCode)
+            => AllCommon<SocialCareRequestAllCommonDto>(userCode, p => p.SocialCareTypes = Lookup<SocialCareType, SocialCareTypeDto>());
+
+        public NewEmployeesRequestAllCommonDto GetAllNewEmployeesRequest(int userCode)
+            => AllCommon<NewEmployeesRequestAllCommonDto>(userCode, p => p.Locations = GetLocations());
+
+        public NewJobRequestAllCommonDto GetAllCommonNewJobRequest(int userCode)
+            => AllCommon<NewJobRequestAllCommonDto>(userCode, p => p.Locations = GetLocations());
+
+        public RenewContractRequestAllCommonDto GetAllCommonRenewContractRequest(int userCode)
+            => AllCommon<RenewContractRequestAllCommonDto>(userCode, p => p.RecommendationTypes = Lookup<RecommendationType, RecommendationTypeDto>());
+
+        /// <summary>The transfer form for the employee, or for the user's own employee when none is given.</summary>
+        public TransferRequestAllCommonDto GetAllTransferRequestAllCommon(int employeeCode, int userCode)
+        {
+            var common = UnitOfWork.Query<Employee>().Where(p => employeeCode != 0 ? p.EmployeeCode == employeeCode : p.UserCode == userCode)
+                .Select(p => new TransferRequestAllCommonDto
+                {
+                    EmployeeCode = p.EmployeeCode,
+                    EmployeeName = p.EmployeeName,
+                    SectionCode = p.SectionCode,
+                    SectionName = p.SectionCodeNavigation.SectionName
+                }).FirstOrDefault() ?? new TransferRequestAllCommonDto();
+            common.Locations = GetLocations();
+            return common;
+        }
+
+        public List<LocationDto> GetLocations() => Mapper.Map<List<LocationDto>>(UnitOfWork.Query<Location>().OrderBy(p => p.LocationCode).ToList());
+
+        /// <summary>The sections at the location that the user's section privileges cover.</summary>
+        public List<SectionDto> GetUserSectionsByLocation(int userCode, byte locationCode)
+        {
+            var covered = UnitOfWork.Query<UserSectionPrivilege>().Where(p => p.UserCode == userCode).Select(p => p.SectionCode);
+            return Mapper.Map<List<SectionDto>>(UnitOfWork.Query<Section>()
+                .Where(p => p.LocationCode == locationCode && covered.Contains(p.SectionCode)).OrderBy(p => p.SectionCode).ToList());
+        }
+
+        public List<PositionDto> GetPositionsBySection(string sectionCode)
+            => int.TryParse(sectionCode, out var code)
+                ? Mapper.Map<List<PositionDto>>(UnitOfWork.Query<Position>().Where(p => p.SectionCode == code).OrderBy(p => p.PositionCode).ToList())
+                : new List<PositionDto>();
     }
 }

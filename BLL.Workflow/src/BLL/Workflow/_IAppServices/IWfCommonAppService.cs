@@ -3,6 +3,9 @@ using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using System;
+using Models.Workflow.BasicData.Dto;
+using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
@@ -50,5 +53,17 @@ namespace BLL.Workflow._IAppServices
         List<EmployeeReplacementDto> GetEmployeesReplacement(int? employeeCode, byte? locationCode);
         List<MissionPlaceDto> GetMissionPlace();
         List<MissionPlaceDto> GetMissionPlaceByLevel(int employeeCode);
+        LoanTypeWithCustomDetialsDto GetLoanTypeDetails(int loanTypeCode);
+        LoanRequestAllCommonDto GetAllCommonLoanRequest(int userCode);
+        List<EmployeeLookupDto> GetEmployeesGuarantor(int employeeCode, byte locationCode);
+        BonusesRequestAllCommonDto GetAllCommonBonusesRequest(int userCode);
+        SocialCareRequestAllCommonDto GetAllCommonSocialCareRequest(int userCode);
+        NewEmployeesRequestAllCommonDto GetAllNewEmployeesRequest(int userCode);
+        NewJobRequestAllCommonDto GetAllCommonNewJobRequest(int userCode);
+        RenewContractRequestAllCommonDto GetAllCommonRenewContractRequest(int userCode);
+        TransferRequestAllCommonDto GetAllTransferRequestAllCommon(int employeeCode, int userCode);
+        List<LocationDto> GetLocations();
+        List<SectionDto> GetUserSectionsByLocation(int userCode, byte locationCode);
+        List<PositionDto> GetPositionsBySection(string sectionCode);
     }
 }
