@@ -27,6 +27,10 @@ namespace DAL.Workflow
         {
             [RequestTypes.GeneralRequest] = 197,
             [RequestTypes.PermissionRequest] = 36,
+            [RequestTypes.AirTicketRequest] = 66,
+            [RequestTypes.MedicalInquiryRequest] = SystemForms.Medical_Inquiry_Contract_Request_Details,
+            [RequestTypes.MedicalInsuranceRequest] = SystemForms.MedicalInsuranceRequestDetails,
+            [RequestTypes.ResidenceRequest] = Enums.Menu.ResidenceRequests,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

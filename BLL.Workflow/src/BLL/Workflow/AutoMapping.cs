@@ -40,6 +40,33 @@ namespace BLL.Workflow
                 .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
+
+            CreateMap<WfMasterRequest, WfMedicalInquiryRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, WfMedicalInquiryRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfMedicalInquiryRequestOutPutDto>();
+            CreateMap<MedicalInquiryRequest, MedicalInquiryRequestDto>().ReverseMap();
+            CreateMap<WfMedicalInquiryContractRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>();
+
+            CreateMap<WfMasterRequest, WfMedicalInsuranceRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, MedicalInsuranceRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfMedicalInsuranceRequestOutPutDto>();
+            CreateMap<MedicalInsuranceRequest, MedicalInsuranceRequestDto>()
+                .ForMember(d => d.MedicalInsuranceRelationName, o => o.MapFrom(s => s.MedicalInsuranceRelationNavigation.Name));
+            CreateMap<MedicalInsuranceRequestDto, MedicalInsuranceRequest>();
+            CreateMap<WfMedicalInsuranceRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>();
+
+            CreateMap<WfMasterRequest, WfResidenceRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<ResidenceRequest, ResidenceRequestDto>()
+                .ForMember(d => d.ResidenceTypeName, o => o.MapFrom(s => s.ResidenceTypeNavigation.Name))
+                .ForMember(d => d.TypeResidencyFeeName, o => o.MapFrom(s => s.TypeResidencyFeeNavigation.Name));
+            CreateMap<ResidenceRequestDto, ResidenceRequest>();
+            CreateMap<WfResidenceRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>();
+
+            CreateMap<WfMasterRequest, AirTicketRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.AirTicketRequestNavigations);
+            CreateMap<AirTicketRequest, AirTicketRequestDto>(MemberList.None).ForMember(d => d.AirlineName, o => o.MapFrom(s => s.AirlineNavigation.Name));
+            CreateMap<AirTicketRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.AirTicketRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<AirTicketRequestDto, AirTicketRequest>();
+            CreateMap<AirTicketOffer, AirTicketOfferDto>().ForMember(d => d.AirlineName, o => o.MapFrom(s => s.AirlineNavigation.Name));
+            CreateMap<AirTicketOffer, AirTicketOfferDetailsDto>().IncludeBase<AirTicketOffer, AirTicketOfferDto>().ForMember(d => d.AirTicketRequest, o => o.Ignore());
         }
     }
 }

@@ -33,6 +33,16 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
         public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
         public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<MedicalInquiryRequest> MedicalInquiryRequests { get; set; }
+        public DbSet<MedicalInsuranceRequest> MedicalInsuranceRequests { get; set; }
+        public DbSet<MedicalInsuranceRelation> MedicalInsuranceRelations { get; set; }
+        public DbSet<ResidenceRequest> ResidenceRequests { get; set; }
+        public DbSet<ResidenceType> ResidenceTypes { get; set; }
+        public DbSet<TypeResidencyFee> TypeResidencyFees { get; set; }
+        public DbSet<EmployeeResidence> EmployeeResidences { get; set; }
+        public DbSet<AirTicketRequest> AirTicketRequests { get; set; }
+        public DbSet<AirTicketOffer> AirTicketOffers { get; set; }
+        public DbSet<Airline> Airlines { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -105,6 +115,10 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.MedicalInquiryRequestNavigations).WithOne().HasForeignKey<MedicalInquiryRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.MedicalInsuranceRequestNavigations).WithOne().HasForeignKey<MedicalInsuranceRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.ResidenceRequestNavigations).WithOne().HasForeignKey<ResidenceRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.AirTicketRequestNavigations).WithOne().HasForeignKey<AirTicketRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -114,6 +128,16 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<MedicalInquiryRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<MedicalInsuranceRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<ResidenceRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<EmployeeResidence>().HasKey(p => p.EmployeeCode);
+            modelBuilder.Entity<AirTicketRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.AirTicketOffers).WithOne().HasForeignKey(p => p.AirTicketRequestCode);
+            });
+            modelBuilder.Entity<AirTicketOffer>().HasKey(p => p.AirTicketOfferCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

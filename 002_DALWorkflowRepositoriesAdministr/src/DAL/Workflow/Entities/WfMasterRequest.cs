@@ -30,6 +30,10 @@ namespace DAL.Workflow.Entities
         public GeneralsRequest GeneralsRequestNavigations { get; set; }
         public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
         public PermissionRequest PermissionRequestNavigations { get; set; }
+        public MedicalInquiryRequest MedicalInquiryRequestNavigations { get; set; }
+        public MedicalInsuranceRequest MedicalInsuranceRequestNavigations { get; set; }
+        public ResidenceRequest ResidenceRequestNavigations { get; set; }
+        public AirTicketRequest AirTicketRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -12,5 +12,9 @@ namespace DAL.Workflow.Entities
     {
         public const int GeneralRequest = 1;
         public const int PermissionRequest = 2;
+        public const int AirTicketRequest = 10;
+        public const int MedicalInquiryRequest = 15;
+        public const int MedicalInsuranceRequest = 16;
+        public const int ResidenceRequest = 19;
     }
 }

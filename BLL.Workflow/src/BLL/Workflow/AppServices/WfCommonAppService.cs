@@ -2,9 +2,12 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
 using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -39,5 +42,35 @@ namespace BLL.Workflow.AppServices
         public List<InsteadOFTimeSignDto> GetInsteadTimeSign() => Lookup<InsteadOFTimeSign, InsteadOFTimeSignDto>();
 
         public List<PartShiftDto> GetPartShift() => Lookup<PartShift, PartShiftDto>();
+
+        public MedicalInsuranceRequestAllCommonDto GetAllCommonMedicalInsuranceRequest(int userCode)
+        {
+            var common = AllCommon<MedicalInsuranceRequestAllCommonDto>(userCode);
+            common.MedicalInsuranceRelations = Lookup<MedicalInsuranceRelation, MedicalInsuranceRelationDto>();
+            return common;
+        }
+
+        /// <summary>The residence form with the permit the user's employee holds, if any.</summary>
+        public ResidenceRequestAllCommonDto GetAllCommonResidenceRequest(int userCode)
+        {
+            var common = AllCommon<ResidenceRequestAllCommonDto>(userCode);
+            var residence = UnitOfWork.Query<EmployeeResidence>().FirstOrDefault(p => p.EmployeeCode == common.EmployeeCode);
+            common.ResidenceNumber = residence?.ResidenceNumber;
+            common.ResidenceExpiryDate = residence?.ExpiryDate;
+            common.ResidenceTypes = Lookup<ResidenceType, ResidenceTypeDto>();
+            common.TypeResidencyFees = Lookup<TypeResidencyFee, TypeResidencyFeeDto>();
+            return common;
+        }
+
+        /// <summary>The air ticket form, dated the client's today.</summary>
+        public AirTicketRequestAllCommonDto GetAllCommonAirTicketRequest(int userCode, DateTime currentDateTime)
+        {
+            var common = AllCommon<AirTicketRequestAllCommonDto>(userCode);
+            common.RequestDate = currentDateTime.Date;
+            common.Airlines = GetAirline();
+            return common;
+        }
+
+        public List<AirlineDto> GetAirline() => Lookup<Airline, AirlineDto>();
     }
 }

@@ -1,5 +1,7 @@
 using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using System;
 using System.Collections.Generic;
 
 namespace BLL.Workflow._IAppServices
@@ -12,5 +14,9 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        MedicalInsuranceRequestAllCommonDto GetAllCommonMedicalInsuranceRequest(int userCode);
+        ResidenceRequestAllCommonDto GetAllCommonResidenceRequest(int userCode);
+        AirTicketRequestAllCommonDto GetAllCommonAirTicketRequest(int userCode, DateTime currentDateTime);
+        List<AirlineDto> GetAirline();
     }
 }
