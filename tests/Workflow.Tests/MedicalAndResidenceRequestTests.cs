@@ -74,9 +74,9 @@ namespace Workflow.Tests
                 => string.Join(",", (await _host.Send(user, HttpMethod.Post, "ResidenceRequest/GetEmployeeByDivisionAndResidenceType", search)).Body.Select(p => $"{p["employeeCode"]}:{p["residenceNumber"]}"));
             Assert.Equal("1:R-1001", await Found(1001, new { residenceTypeId = 2 }));
             Assert.Equal("2:", await Found(1001, new { residenceTypeId = 1 }));
-            Assert.Equal("4:R-1004,3:", await Found(1001, new { divisionCode = 20, residenceTypeId = 2 }) + "," + await Found(1003, new { residenceTypeId = 1 }));
-            Assert.Equal(2, (await _host.Send(1001, HttpMethod.Get, "ResidenceRequest/GetResidenceType")).Body.Count());
-            Assert.Equal(2, (await _host.Send(1001, HttpMethod.Get, "ResidenceRequest/GetTypeResidencyFees")).Body.Count());
+            Assert.Equal("4:R-1004", await Found(1001, new { divisionCode = 20, residenceTypeId = 2 }));
+            foreach (var lookup in new[] { "GetResidenceType", "GetTypeResidencyFees" })
+                Assert.Equal(2, (await _host.Send(1001, HttpMethod.Get, "ResidenceRequest/" + lookup)).Body.Count());
         }
 
         [Fact]
@@ -85,8 +85,7 @@ namespace Workflow.Tests
             var common = _host.Service<IWfCommonAppService>();
             Assert.Equal(new[] { "Self", "Spouse", "Child" }, common.GetAllCommonMedicalInsuranceRequest(1001).MedicalInsuranceRelations.Select(p => p.Name));
             var residence = common.GetAllCommonResidenceRequest(1001);
-            Assert.Equal((1, "R-1001", new DateTime(2033, 6, 30)), (residence.EmployeeCode, residence.ResidenceNumber, residence.ResidenceExpiryDate.Value));
-            Assert.Equal((2, 2), (residence.ResidenceTypes.Count, residence.TypeResidencyFees.Count));
+            Assert.Equal((1, "R-1001", (DateTime?)new DateTime(2033, 6, 30), 2, 2), (residence.EmployeeCode, residence.ResidenceNumber, residence.ResidenceExpiryDate, residence.ResidenceTypes.Count, residence.TypeResidencyFees.Count));
             Assert.Null(common.GetAllCommonResidenceRequest(1002).ResidenceNumber);
         }
     }

@@ -22,8 +22,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         public AirTicketRequestSignaturesAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
 
         protected override int? RequestTypeCode => RequestTypes.AirTicketRequest;
-        protected override MasterRequestRepo Requests => UnitOfWork.Requests(p => p.AirTicketRequestNavigations,
-            p => p.AirTicketRequestNavigations.AirlineNavigation, p => p.AirTicketRequestNavigations.AirTicketOffers);
+        protected override MasterRequestRepo Requests => UnitOfWork.Requests(p => p.AirTicketRequestNavigations, p => p.AirTicketRequestNavigations.AirlineNavigation);
 
         public Task<List<WfMasterRequestsSignatureDto>> GetAirTicketRequestsSignatures(long id) => GetMasterRequestsSignatures(id, true);
 
@@ -100,7 +99,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         private AirTicketRequest OpenRequest(int airTicketRequestCode)
         {
             FindOpen(airTicketRequestCode);
-            return Requests.GetMasterRequestWithOutSigById(airTicketRequestCode).First().AirTicketRequestNavigations
+            return UnitOfWork.Requests(p => p.AirTicketRequestNavigations.AirTicketOffers).GetMasterRequestWithOutSigById(airTicketRequestCode).First().AirTicketRequestNavigations
                 ?? throw new BusinessException("The request is not an air ticket request.");
         }
 

@@ -23,10 +23,7 @@ namespace Models.Workflow.AdministrativeRequests.Dto
         public ResidenceRequestDto ResidenceRequestNavigations { get; set; }
     }
 
-    public class ResidenceTypeDto : LookupDto
-    {
-        public bool IsRenewal { get; set; }
-    }
+    public class ResidenceTypeDto : LookupDto { }
 
     public class TypeResidencyFeeDto : LookupDto { }
 
