@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
-    /// <summary>A request for a ticket for a trip; the travel office prices it in offers.</summary>
+    /// <summary>A request for a ticket for a trip; its signers price it in offers.</summary>
     public class AirTicketRequest
     {
         public int MasterRequestCode { get; set; }
