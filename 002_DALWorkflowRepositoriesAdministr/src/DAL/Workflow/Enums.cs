@@ -9,7 +9,8 @@ namespace DAL.Workflow
             ResignationRequestSignature = 147,
             DisclaimerRequestSignature = 148,
             BackToWorkRequest = 151,
-            ChangeEmployeeDataRequest = 492
+            ChangeEmployeeDataRequest = 492,
+            ResidenceRequests = 73
         }
     }
 }

@@ -42,6 +42,10 @@ namespace DAL.Workflow
             [RequestTypes.NewJobRequest] = 237,
             [RequestTypes.TransferRequest] = 335,
             [RequestTypes.NewEmployeesRequest] = 138,
+            [RequestTypes.AirTicketRequest] = 66,
+            [RequestTypes.MedicalInquiryRequest] = SystemForms.Medical_Inquiry_Contract_Request_Details,
+            [RequestTypes.MedicalInsuranceRequest] = SystemForms.MedicalInsuranceRequestDetails,
+            [RequestTypes.ResidenceRequest] = (int)Enums.Menu.ResidenceRequests,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

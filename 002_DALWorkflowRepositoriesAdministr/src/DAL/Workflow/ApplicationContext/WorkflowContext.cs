@@ -79,6 +79,16 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<RenewContractRequest> RenewContractRequests { get; set; }
         public DbSet<RecommendationType> RecommendationTypes { get; set; }
         public DbSet<TransferRequest> TransferRequests { get; set; }
+        public DbSet<MedicalInquiryRequest> MedicalInquiryRequests { get; set; }
+        public DbSet<MedicalInsuranceRequest> MedicalInsuranceRequests { get; set; }
+        public DbSet<MedicalInsuranceRelation> MedicalInsuranceRelations { get; set; }
+        public DbSet<ResidenceRequest> ResidenceRequests { get; set; }
+        public DbSet<ResidenceType> ResidenceTypes { get; set; }
+        public DbSet<TypeResidencyFee> TypeResidencyFees { get; set; }
+        public DbSet<EmployeeResidence> EmployeeResidences { get; set; }
+        public DbSet<AirTicketRequest> AirTicketRequests { get; set; }
+        public DbSet<AirTicketOffer> AirTicketOffers { get; set; }
+        public DbSet<Airline> Airlines { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -167,6 +177,10 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.NewJobRequestNavigations).WithOne().HasForeignKey<NewJobRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.RenewContractRequestNavigations).WithOne().HasForeignKey<RenewContractRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.TransferRequestNavigations).WithOne().HasForeignKey<TransferRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.MedicalInquiryRequestNavigations).WithOne().HasForeignKey<MedicalInquiryRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.MedicalInsuranceRequestNavigations).WithOne().HasForeignKey<MedicalInsuranceRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.ResidenceRequestNavigations).WithOne().HasForeignKey<ResidenceRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.AirTicketRequestNavigations).WithOne().HasForeignKey<AirTicketRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -216,6 +230,16 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<NewJobRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<RenewContractRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<TransferRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<MedicalInquiryRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<MedicalInsuranceRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<ResidenceRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<EmployeeResidence>().HasKey(p => p.EmployeeCode);
+            modelBuilder.Entity<AirTicketRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.AirTicketOffers).WithOne().HasForeignKey(p => p.AirTicketRequestCode);
+            });
+            modelBuilder.Entity<AirTicketOffer>().HasKey(p => p.AirTicketOfferCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

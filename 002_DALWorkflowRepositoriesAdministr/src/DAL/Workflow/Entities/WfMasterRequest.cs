@@ -48,6 +48,10 @@ namespace DAL.Workflow.Entities
         public NewJobRequest NewJobRequestNavigations { get; set; }
         public RenewContractRequest RenewContractRequestNavigations { get; set; }
         public TransferRequest TransferRequestNavigations { get; set; }
+        public MedicalInquiryRequest MedicalInquiryRequestNavigations { get; set; }
+        public MedicalInsuranceRequest MedicalInsuranceRequestNavigations { get; set; }
+        public ResidenceRequest ResidenceRequestNavigations { get; set; }
+        public AirTicketRequest AirTicketRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -29,5 +29,9 @@ namespace DAL.Workflow.Entities
         public const int NewEmployeesRequest = 25;
         public const int RenewContractRequest = 26;
         public const int SocialCareRequest = 31;
+        public const int AirTicketRequest = 10;
+        public const int MedicalInquiryRequest = 15;
+        public const int MedicalInsuranceRequest = 16;
+        public const int ResidenceRequest = 19;
     }
 }

@@ -301,5 +301,34 @@ namespace BLL.Workflow.AppServices
             => int.TryParse(sectionCode, out var code)
                 ? Mapper.Map<List<PositionDto>>(UnitOfWork.Query<Position>().Where(p => p.SectionCode == code).OrderBy(p => p.PositionCode).ToList())
                 : new List<PositionDto>();
+        public MedicalInsuranceRequestAllCommonDto GetAllCommonMedicalInsuranceRequest(int userCode)
+        {
+            var common = AllCommon<MedicalInsuranceRequestAllCommonDto>(userCode);
+            common.MedicalInsuranceRelations = Lookup<MedicalInsuranceRelation, MedicalInsuranceRelationDto>();
+            return common;
+        }
+
+        /// <summary>The residence form with the permit the user's employee holds, if any.</summary>
+        public ResidenceRequestAllCommonDto GetAllCommonResidenceRequest(int userCode)
+        {
+            var common = AllCommon<ResidenceRequestAllCommonDto>(userCode);
+            var residence = UnitOfWork.Query<EmployeeResidence>().FirstOrDefault(p => p.EmployeeCode == common.EmployeeCode);
+            common.ResidenceNumber = residence?.ResidenceNumber;
+            common.ResidenceExpiryDate = residence?.ExpiryDate;
+            common.ResidenceTypes = Lookup<ResidenceType, ResidenceTypeDto>();
+            common.TypeResidencyFees = Lookup<TypeResidencyFee, TypeResidencyFeeDto>();
+            return common;
+        }
+
+        /// <summary>The air ticket form, dated the client's today.</summary>
+        public AirTicketRequestAllCommonDto GetAllCommonAirTicketRequest(int userCode, DateTime currentDateTime)
+        {
+            var common = AllCommon<AirTicketRequestAllCommonDto>(userCode);
+            common.RequestDate = currentDateTime.Date;
+            common.Airlines = GetAirline();
+            return common;
+        }
+
+        public List<AirlineDto> GetAirline() => Lookup<Airline, AirlineDto>();
     }
 }

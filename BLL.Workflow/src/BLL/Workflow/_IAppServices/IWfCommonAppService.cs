@@ -65,5 +65,9 @@ namespace BLL.Workflow._IAppServices
         List<LocationDto> GetLocations();
         List<SectionDto> GetUserSectionsByLocation(int userCode, byte locationCode);
         List<PositionDto> GetPositionsBySection(string sectionCode);
+        MedicalInsuranceRequestAllCommonDto GetAllCommonMedicalInsuranceRequest(int userCode);
+        ResidenceRequestAllCommonDto GetAllCommonResidenceRequest(int userCode);
+        AirTicketRequestAllCommonDto GetAllCommonAirTicketRequest(int userCode, DateTime currentDateTime);
+        List<AirlineDto> GetAirline();
     }
 }
