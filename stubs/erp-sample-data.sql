@@ -27,3 +27,18 @@ INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Officia
 INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
 INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
 INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');
+-- Overtime (type 4) and penalty (type 5) requests: the Finance section goes to its manager, then HR
+-- (overtime past the setting's hours also to the director); rest days Friday and Saturday.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1000, 4, NULL, 10, 1, 1002, 0),
+  (1001, 4, NULL, 10, 2, 1003, 0),
+  (1002, 4, NULL, 10, 3, 1004, 1),
+  (1003, 5, NULL, 10, 1, 1002, 0),
+  (1004, 5, NULL, 10, 2, 1003, 0);
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 64), (1002, 64), (1003, 64), (1002, 124), (1003, 124);
+INSERT INTO CostCenters (Id, Name) VALUES (1, 'Head office'), (2, 'Projects');
+INSERT INTO OvertimeDependOnTypes (Id, Name) VALUES (1, 'Paid'), (2, 'Compensatory day off');
+INSERT INTO OfficialHolidays (Id, Name, FromDate, ToDate) VALUES (1, 'National Day', '2030-09-23 00:00:00', '2030-09-24 00:00:00');
+INSERT INTO WeeklyRestDays (Id, EmployeeCode, Day) VALUES (1, NULL, 5), (2, NULL, 6);
+INSERT INTO OverTimeSettings (Id, ChangeTrackHours) VALUES (1, 4);
+INSERT INTO PenaltyTypes (Id, Name, AffectsPromotion) VALUES (1, 'Warning', 0), (2, 'One day deduction', 1), (3, 'Three days deduction', 1);

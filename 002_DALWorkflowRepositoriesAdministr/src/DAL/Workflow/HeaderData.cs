@@ -27,6 +27,8 @@ namespace DAL.Workflow
         {
             [RequestTypes.GeneralRequest] = 197,
             [RequestTypes.PermissionRequest] = 36,
+            [RequestTypes.OverTimeRequest] = (int)SystemForms.Overtime_Request_Details,
+            [RequestTypes.PenaltyRequest] = 124,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

@@ -40,6 +40,27 @@ namespace BLL.Workflow
                 .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
+
+            CreateMap<WfMasterRequest, OverTimeRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.OverTimeRequestNavigations);
+            CreateMap<WfMasterRequest, OverTimeRequestSignatureGridDto>().IncludeBase<WfMasterRequest, OverTimeRequestDto>();
+            CreateMap<WfMasterRequest, OverTimeFinalSigDetailsDto>().IncludeBase<WfMasterRequest, OverTimeRequestDto>()
+                .ForMember(d => d.FinalSignatures, o => o.MapFrom(s => s.OverTimeRequestNavigations.FinalSignatures.OrderBy(p => p.StepNumber)));
+            CreateMap<OverTimeRequest, OverTimeRequestDto>(MemberList.None)
+                .ForMember(d => d.OvertimeTypeName, o => o.MapFrom(s => s.OvertimeTypeNavigation.Name))
+                .ForMember(d => d.CostCenterName, o => o.MapFrom(s => s.CostCenterNavigation.Name));
+            CreateMap<OverTimeRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.OverTimeRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<OverTimeRequestDto, OverTimeRequest>();
+            CreateMap<WfMasterRequestsSignature, OverTimeRequestSignatureDto>();
+            CreateMap<OverTimeRequestFinalSignature, OverTimeRequestFinalSignatureDto>();
+
+            CreateMap<WfMasterRequest, PenaltyRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.PenaltyRequestNavigations);
+            CreateMap<WfMasterRequest, PenaltyRequestSignatureGridDto>().IncludeBase<WfMasterRequest, PenaltyRequestDto>();
+            CreateMap<PenaltyRequest, PenaltyRequestDto>(MemberList.None).ForMember(d => d.PenaltyTypeName, o => o.MapFrom(s => s.PenaltyTypeNavigation.Name));
+            CreateMap<PenaltyRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.PenaltyRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<PenaltyRequestDto, PenaltyRequest>();
+            CreateMap<WfMasterRequestsSignature, PenaltyRequestSignatureDto>();
         }
     }
 }

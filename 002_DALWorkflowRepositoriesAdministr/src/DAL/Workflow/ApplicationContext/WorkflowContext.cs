@@ -33,6 +33,16 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
         public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
         public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<OverTimeRequest> OverTimeRequests { get; set; }
+        public DbSet<OverTimeRequestFinalSignature> OverTimeRequestFinalSignatures { get; set; }
+        public DbSet<OvertimeType> OvertimeTypes { get; set; }
+        public DbSet<CostCenter> CostCenters { get; set; }
+        public DbSet<OvertimeDependOnType> OvertimeDependOnTypes { get; set; }
+        public DbSet<OfficialHoliday> OfficialHolidays { get; set; }
+        public DbSet<WeeklyRestDay> WeeklyRestDays { get; set; }
+        public DbSet<OverTimeSetting> OverTimeSettings { get; set; }
+        public DbSet<PenaltyRequest> PenaltyRequests { get; set; }
+        public DbSet<PenaltyType> PenaltyTypes { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -105,6 +115,8 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.OverTimeRequestNavigations).WithOne().HasForeignKey<OverTimeRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.PenaltyRequestNavigations).WithOne().HasForeignKey<PenaltyRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -114,6 +126,17 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<OverTimeRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.FinalSignatures).WithOne().HasForeignKey(p => p.MasterRequestCode);
+            });
+            modelBuilder.Entity<OverTimeRequestFinalSignature>().HasKey(p => p.SignatureCode);
+            modelBuilder.Entity<OvertimeType>().HasData(
+                new OvertimeType { Id = OvertimeTypeCodes.Workday, Name = "Workday" },
+                new OvertimeType { Id = OvertimeTypeCodes.RestDay, Name = "Rest day" },
+                new OvertimeType { Id = OvertimeTypeCodes.Holiday, Name = "Holiday" });
+            modelBuilder.Entity<PenaltyRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

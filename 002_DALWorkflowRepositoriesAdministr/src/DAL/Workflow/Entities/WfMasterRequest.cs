@@ -30,6 +30,8 @@ namespace DAL.Workflow.Entities
         public GeneralsRequest GeneralsRequestNavigations { get; set; }
         public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
         public PermissionRequest PermissionRequestNavigations { get; set; }
+        public OverTimeRequest OverTimeRequestNavigations { get; set; }
+        public PenaltyRequest PenaltyRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -12,5 +12,7 @@ namespace DAL.Workflow.Entities
     {
         public const int GeneralRequest = 1;
         public const int PermissionRequest = 2;
+        public const int OverTimeRequest = 4;
+        public const int PenaltyRequest = 5;
     }
 }

@@ -2,8 +2,10 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
 using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,5 +41,24 @@ namespace BLL.Workflow.AppServices
         public List<InsteadOFTimeSignDto> GetInsteadTimeSign() => Lookup<InsteadOFTimeSign, InsteadOFTimeSignDto>();
 
         public List<PartShiftDto> GetPartShift() => Lookup<PartShift, PartShiftDto>();
+
+        public OverTimeRequestAllCommonDto GetAllCommonOverTimeRequest(int userCode)
+        {
+            var common = AllCommon<OverTimeRequestAllCommonDto>(userCode);
+            common.CostCenters = GetCostCenter();
+            common.OvertimeDependOnTypes = GetOvertimeDependOnType();
+            return common;
+        }
+
+        public List<OvertimeDependOnTypeDto> GetOvertimeDependOnType() => Lookup<OvertimeDependOnType, OvertimeDependOnTypeDto>();
+
+        public List<CostCenterDto> GetCostCenter() => Lookup<CostCenter, CostCenterDto>();
+
+        public PenaltyRequestAllCommonDto GetAllCommonPenaltyRequest(int userCode)
+        {
+            var common = AllCommon<PenaltyRequestAllCommonDto>(userCode);
+            common.PenaltyTypes = Lookup<PenaltyType, PenaltyTypeDto>();
+            return common;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using System.Collections.Generic;
 
@@ -12,5 +13,9 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        OverTimeRequestAllCommonDto GetAllCommonOverTimeRequest(int userCode);
+        List<OvertimeDependOnTypeDto> GetOvertimeDependOnType();
+        List<CostCenterDto> GetCostCenter();
+        PenaltyRequestAllCommonDto GetAllCommonPenaltyRequest(int userCode);
     }
 }

@@ -1,6 +1,50 @@
+using AutoMapper;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
+using DAL.Workflow;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Repositories;
+using DALTATO.ExtensionMethods.Paging;
+using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices.AdministrativeRequests
 {
-    public class OverTimeRequestSignaturesAppService : IOverTimeRequestSignaturesAppService { }
+    public class OverTimeRequestSignaturesAppService : MasterRequestsSignatureAppService, IOverTimeRequestSignaturesAppService
+    {
+        public OverTimeRequestSignaturesAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
+
+        protected override int? RequestTypeCode => RequestTypes.OverTimeRequest;
+        protected override MasterRequestRepo Requests => UnitOfWork.Requests(OverTimeRequestAppService.Details);
+
+        public new OverTimeRequestSignatureDto GetSignatureById(long id) => GetSignatureById<OverTimeRequestSignatureDto>(id);
+
+        public Task<List<WfMasterRequestsSignatureDto>> GetOverTimeRequestsSignatures(long id) => GetMasterRequestsSignatures(id, true);
+
+        public new PagingResult<OverTimeRequestSignatureGridDto> GetRequestSignaturesByUser(RequestSearchDto search) => WaitingFor<OverTimeRequestSignatureGridDto>(search);
+
+        public new List<OverTimeRequestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<OverTimeRequestDto>(search).Items;
+
+        /// <summary>Signs the request; once it is approved its signers, in the same order, confirm the hours actually worked.</summary>
+        public new Task SaveSignature(WfMasterRequestsSignatureDto value)
+        {
+            base.SaveSignature(value);
+            var request = Requests.GetMasterRequestById(value.MasterRequestCode).First();
+            if (request.RequestStatus != WorkflowStatus.Approved)
+                return Task.CompletedTask;
+            request.OverTimeRequestNavigations.FinalSignatures.AddRange(request.WfMasterRequestsSignatures.OrderBy(p => p.StepNumber)
+                .Select((step, index) => new OverTimeRequestFinalSignature
+                {
+                    UserCode = step.UserCode,
+                    StepNumber = step.StepNumber,
+                    SignatureStatus = index == 0 ? WorkflowStatus.Waiting : (int?)null
+                }));
+            Notify(request, request.OverTimeRequestNavigations.FinalSignatures[0].UserCode, "An overtime waits for your final signature");
+            UnitOfWork.Save();
+            return Task.CompletedTask;
+        }
+    }
 }
