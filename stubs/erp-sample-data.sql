@@ -42,3 +42,25 @@ INSERT INTO OfficialHolidays (Id, Name, FromDate, ToDate) VALUES (1, 'National D
 INSERT INTO WeeklyRestDays (Id, EmployeeCode, Day) VALUES (1, NULL, 5), (2, NULL, 6);
 INSERT INTO OverTimeSettings (Id, ChangeTrackHours) VALUES (1, 4);
 INSERT INTO PenaltyTypes (Id, Name, AffectsPromotion) VALUES (1, 'Warning', 0), (2, 'One day deduction', 1), (3, 'Three days deduction', 1);
+-- Promotion requests (type 6): Omar (1600), a technician of the Finance section at the Head Office branch (location 1),
+-- goes to the manager, then the client's branch user 1699 (no employee), then HR (and the director past the position's budget).
+INSERT INTO Positions (PositionCode, PositionName) VALUES (1600, 'Technician'), (1601, 'Supervisor');
+INSERT INTO Employees (EmployeeCode, EmployeeName, UserCode, Email, SectionCode, PositionCode, LocationCode) VALUES
+  (1600, 'Omar Hassan', 1600, 'omar@example.com', 10, 1600, 1),
+  (1601, 'Laila Adel', 1601, 'laila@example.com', 10, 1601, 1);
+INSERT INTO EmployeeSalaries (EmployeeCode, BasicSalary, Allowances) VALUES (1600, 5000, 1000), (1601, 8000, 2000);
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1600, 6, NULL, 10, 1, 1002, 0),
+  (1601, 6, NULL, 10, 2, 1699, 0),
+  (1602, 6, NULL, 10, 3, 1003, 0),
+  (1603, 6, NULL, 10, 4, 1004, 1);
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1002, 89), (1003, 89), (1002, 90), (1003, 90),
+  (1699, 15532), (1699, 15533), (1699, 15534), (1699, 15536);
+INSERT INTO PromotionReasons (Id, Name) VALUES (1, 'Performance'), (2, 'Vacant position');
+INSERT INTO FactorTypes (Id, Name) VALUES (1, 'Fixed amount'), (2, 'Percentage');
+INSERT INTO BandSalaries (Id, Name, MinSalary, MaxSalary) VALUES (1, 'Band A', 4000, 7000), (2, 'Band B', 8000, 14000);
+INSERT INTO PositionConditions (Id, Name, PositionCode) VALUES
+  (1, 'Technical diploma', 1600),
+  (2, 'Two years in the current position', 1601),
+  (3, 'No deduction penalty in the last year', 1601);
+INSERT INTO PositionBudgets (Id, PositionCode, SectionCode, Budget, BandSalaryId) VALUES (1, 1600, 10, 20000, 1), (2, 1601, 10, 25000, 2);

@@ -29,6 +29,7 @@ namespace DAL.Workflow
             [RequestTypes.PermissionRequest] = 36,
             [RequestTypes.OverTimeRequest] = (int)SystemForms.Overtime_Request_Details,
             [RequestTypes.PenaltyRequest] = 124,
+            [RequestTypes.PromotionRequest] = 89,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

@@ -2,10 +2,12 @@ using AutoMapper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.FinancialRequests.Dto;
 using System.Linq;
 
 namespace BLL.Workflow
@@ -61,6 +63,17 @@ namespace BLL.Workflow
                 .ForMember(d => d.PenaltyRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PenaltyRequestDto, PenaltyRequest>();
             CreateMap<WfMasterRequestsSignature, PenaltyRequestSignatureDto>();
+
+            CreateMap<WfMasterRequest, PromotionRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.PromotionRequestNavigations);
+            CreateMap<WfMasterRequest, PromotionRequestSignatureGridDto>().IncludeBase<WfMasterRequest, PromotionRequestDto>();
+            CreateMap<PromotionRequest, PromotionRequestDto>(MemberList.None)
+                .ForMember(d => d.NewPositionName, o => o.MapFrom(s => s.NewPositionNavigation.PositionName))
+                .ForMember(d => d.PromotionReasonName, o => o.MapFrom(s => s.PromotionReasonNavigation.Name));
+            CreateMap<PromotionRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.PromotionRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<PromotionRequestDto, PromotionRequest>();
+            CreateMap<WfMasterRequestsSignature, PromotionRequestSignatureDto>();
+            CreateMap<BandSalary, BandSalaryDto>();
         }
     }
 }

@@ -1,6 +1,7 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using Microsoft.EntityFrameworkCore;
 using SharedKernel.Global;
 
@@ -43,6 +44,13 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<OverTimeSetting> OverTimeSettings { get; set; }
         public DbSet<PenaltyRequest> PenaltyRequests { get; set; }
         public DbSet<PenaltyType> PenaltyTypes { get; set; }
+        public DbSet<PromotionRequest> PromotionRequests { get; set; }
+        public DbSet<PromotionReason> PromotionReasons { get; set; }
+        public DbSet<FactorType> FactorTypes { get; set; }
+        public DbSet<BandSalary> BandSalaries { get; set; }
+        public DbSet<PositionCondition> PositionConditions { get; set; }
+        public DbSet<PositionBudget> PositionBudgets { get; set; }
+        public DbSet<EmployeeSalary> EmployeeSalaries { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -117,6 +125,7 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.OverTimeRequestNavigations).WithOne().HasForeignKey<OverTimeRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PenaltyRequestNavigations).WithOne().HasForeignKey<PenaltyRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.PromotionRequestNavigations).WithOne().HasForeignKey<PromotionRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -137,6 +146,12 @@ namespace DAL.Workflow.ApplicationContext
                 new OvertimeType { Id = OvertimeTypeCodes.RestDay, Name = "Rest day" },
                 new OvertimeType { Id = OvertimeTypeCodes.Holiday, Name = "Holiday" });
             modelBuilder.Entity<PenaltyRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<PromotionRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasOne(p => p.NewPositionNavigation).WithMany().HasForeignKey(p => p.NewPositionCode);
+            });
+            modelBuilder.Entity<EmployeeSalary>().HasKey(p => p.EmployeeCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

@@ -1,5 +1,6 @@
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using System;
 using System.Collections.Generic;
 
@@ -32,6 +33,7 @@ namespace DAL.Workflow.Entities
         public PermissionRequest PermissionRequestNavigations { get; set; }
         public OverTimeRequest OverTimeRequestNavigations { get; set; }
         public PenaltyRequest PenaltyRequestNavigations { get; set; }
+        public PromotionRequest PromotionRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -14,5 +14,6 @@ namespace DAL.Workflow.Entities
         public const int PermissionRequest = 2;
         public const int OverTimeRequest = 4;
         public const int PenaltyRequest = 5;
+        public const int PromotionRequest = 6;
     }
 }

@@ -1,6 +1,7 @@
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.FinancialRequests.Dto;
 using System.Collections.Generic;
 
 namespace BLL.Workflow._IAppServices
@@ -17,5 +18,13 @@ namespace BLL.Workflow._IAppServices
         List<OvertimeDependOnTypeDto> GetOvertimeDependOnType();
         List<CostCenterDto> GetCostCenter();
         PenaltyRequestAllCommonDto GetAllCommonPenaltyRequest(int userCode);
+        List<PromotionReasonDto> GetPromotionResons();
+        PromotionRequestAllCommonDto GetAllPromotionRequestAllCommon(int userCode);
+        List<PositionConditionDto> GetPromotionPositionCondition(string positionCode, int? promotionRequestCode);
+        List<PenaltyRequestDto> GetPromotionPenalty(int employeeCode);
+        PromotionEmpSalaryDetailsDto GetPromotionEmpSalaryDetails(int employeeCode, int? promotionRequestCode);
+        FactorTypeAndBandSalaryDto GetFactorTypeAndBandSalaryList();
+        CheckPosotionOverloadBudgetDto CheckPositionIsOverloadBudget(string positionCode, double totalSalary);
+        BudgetDto GetPostionBudgetDetails(string positionCode, string sectionCode);
     }
 }
