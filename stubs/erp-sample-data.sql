@@ -142,3 +142,40 @@ INSERT INTO Airlines (Id, Name) VALUES (1, 'National Air'), (2, 'Gulf Wings'), (
 INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES
   (1001, 66), (1002, 66), (1003, 66), (1001, 67), (1002, 67), (1003, 67), (1001, 71), (1002, 71), (1003, 71),
   (1001, 72), (1002, 72), (1003, 72), (1001, 73), (1002, 73), (1003, 73);
+-- Overtime (type 4) and penalty (type 5) requests: the Finance section goes to its manager, then HR
+-- (overtime past the setting's hours also to the director); rest days Friday and Saturday.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1000, 4, NULL, 10, 1, 1002, 0),
+  (1001, 4, NULL, 10, 2, 1003, 0),
+  (1002, 4, NULL, 10, 3, 1004, 1),
+  (1003, 5, NULL, 10, 1, 1002, 0),
+  (1004, 5, NULL, 10, 2, 1003, 0);
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 64), (1002, 64), (1003, 64), (1002, 124), (1003, 124);
+INSERT INTO CostCenters (Id, Name) VALUES (1, 'Head office'), (2, 'Projects');
+INSERT INTO OvertimeDependOnTypes (Id, Name) VALUES (1, 'Paid'), (2, 'Compensatory day off');
+INSERT INTO OfficialHolidays (Id, Name, FromDate, ToDate) VALUES (1, 'National Day', '2030-09-23 00:00:00', '2030-09-24 00:00:00');
+INSERT INTO WeeklyRestDays (Id, EmployeeCode, Day) VALUES (1, NULL, 5), (2, NULL, 6);
+INSERT INTO OverTimeSettings (Id, ChangeTrackHours) VALUES (1, 4);
+INSERT INTO PenaltyTypes (Id, Name, AffectsPromotion) VALUES (1, 'Warning', 0), (2, 'One day deduction', 1), (3, 'Three days deduction', 1);
+-- Promotion requests (type 6): Omar (1600), a technician of the Finance section at the Head Office branch (location 1),
+-- goes to the manager, then the client's branch user 1699 (no employee), then HR (and the director past the position's budget).
+INSERT INTO Positions (PositionCode, PositionName) VALUES (1600, 'Technician'), (1601, 'Supervisor');
+INSERT INTO Employees (EmployeeCode, EmployeeName, UserCode, Email, SectionCode, PositionCode, LocationCode) VALUES
+  (1600, 'Omar Hassan', 1600, 'omar@example.com', 10, 1600, 1),
+  (1601, 'Laila Adel', 1601, 'laila@example.com', 10, 1601, 1);
+INSERT INTO EmployeeSalaries (EmployeeCode, BasicSalary, Allowances) VALUES (1600, 5000, 1000), (1601, 8000, 2000);
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1600, 6, NULL, 10, 1, 1002, 0),
+  (1601, 6, NULL, 10, 2, 1699, 0),
+  (1602, 6, NULL, 10, 3, 1003, 0),
+  (1603, 6, NULL, 10, 4, 1004, 1);
+INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1002, 89), (1003, 89), (1002, 90), (1003, 90),
+  (1699, 15532), (1699, 15533), (1699, 15534), (1699, 15536);
+INSERT INTO PromotionReasons (Id, Name) VALUES (1, 'Performance'), (2, 'Vacant position');
+INSERT INTO FactorTypes (Id, Name) VALUES (1, 'Fixed amount'), (2, 'Percentage');
+INSERT INTO BandSalaries (Id, Name, MinSalary, MaxSalary) VALUES (1, 'Band A', 4000, 7000), (2, 'Band B', 8000, 14000);
+INSERT INTO PositionConditions (Id, Name, PositionCode) VALUES
+  (1, 'Technical diploma', 1600),
+  (2, 'Two years in the current position', 1601),
+  (3, 'No deduction penalty in the last year', 1601);
+INSERT INTO PositionBudgets (Id, PositionCode, SectionCode, Budget, BandSalaryId) VALUES (1, 1600, 10, 20000, 1), (2, 1601, 10, 25000, 2);

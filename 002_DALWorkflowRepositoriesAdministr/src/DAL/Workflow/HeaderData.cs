@@ -43,9 +43,12 @@ namespace DAL.Workflow
             [RequestTypes.TransferRequest] = 335,
             [RequestTypes.NewEmployeesRequest] = 138,
             [RequestTypes.AirTicketRequest] = 66,
-            [RequestTypes.MedicalInquiryRequest] = SystemForms.Medical_Inquiry_Contract_Request_Details,
-            [RequestTypes.MedicalInsuranceRequest] = SystemForms.MedicalInsuranceRequestDetails,
+            [RequestTypes.MedicalInquiryRequest] = (int)SystemForms.Medical_Inquiry_Contract_Request_Details,
+            [RequestTypes.MedicalInsuranceRequest] = (int)SystemForms.MedicalInsuranceRequestDetails,
             [RequestTypes.ResidenceRequest] = (int)Enums.Menu.ResidenceRequests,
+            [RequestTypes.OverTimeRequest] = (int)SystemForms.Overtime_Request_Details,
+            [RequestTypes.PenaltyRequest] = 124,
+            [RequestTypes.PromotionRequest] = 89,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

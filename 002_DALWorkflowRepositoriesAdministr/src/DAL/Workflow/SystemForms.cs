@@ -2,15 +2,17 @@ using DAL.Workflow.Entities;
 
 namespace DAL.Workflow
 {
-    /// <summary>The menu codes of the request forms, as the controllers log them.</summary>
-    public static partial class SystemForms
+    /// <summary>The ERP's menu codes of the forms the controllers log against.</summary>
+    public enum SystemForms
     {
-        public const int Medical_Inquiry_Contract_Request_Details = 71;
-        public const int MedicalInsuranceRequestDetails = 72;
+        Overtime_Request_Details = 64,
+        Overtime_Request_Final_Signature_Details = 66,
+        Medical_Inquiry_Contract_Request_Details = 71,
+        MedicalInsuranceRequestDetails = 72
     }
 
     /// <summary>The request type codes under the names the controllers use.</summary>
-    public static partial class SystemCode
+    public static class SystemCode
     {
         public const int MedicalInsuranceRequest = RequestTypes.MedicalInsuranceRequest;
     }

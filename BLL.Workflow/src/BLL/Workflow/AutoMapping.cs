@@ -171,6 +171,37 @@ namespace BLL.Workflow
             CreateMap<AirTicketRequestDto, AirTicketRequest>();
             CreateMap<AirTicketOffer, AirTicketOfferDto>().ForMember(d => d.AirlineName, o => o.MapFrom(s => s.AirlineNavigation.Name));
             CreateMap<AirTicketOffer, AirTicketOfferDetailsDto>().IncludeBase<AirTicketOffer, AirTicketOfferDto>().ForMember(d => d.AirTicketRequest, o => o.Ignore());
+            CreateMap<WfMasterRequest, OverTimeRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.OverTimeRequestNavigations);
+            CreateMap<WfMasterRequest, OverTimeRequestSignatureGridDto>().IncludeBase<WfMasterRequest, OverTimeRequestDto>();
+            CreateMap<WfMasterRequest, OverTimeFinalSigDetailsDto>().IncludeBase<WfMasterRequest, OverTimeRequestDto>()
+                .ForMember(d => d.FinalSignatures, o => o.MapFrom(s => s.OverTimeRequestNavigations.FinalSignatures.OrderBy(p => p.StepNumber)));
+            CreateMap<OverTimeRequest, OverTimeRequestDto>(MemberList.None)
+                .ForMember(d => d.OvertimeTypeName, o => o.MapFrom(s => s.OvertimeTypeNavigation.Name))
+                .ForMember(d => d.CostCenterName, o => o.MapFrom(s => s.CostCenterNavigation.Name));
+            CreateMap<OverTimeRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.OverTimeRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<OverTimeRequestDto, OverTimeRequest>();
+            CreateMap<WfMasterRequestsSignature, OverTimeRequestSignatureDto>();
+            CreateMap<OverTimeRequestFinalSignature, OverTimeRequestFinalSignatureDto>();
+
+            CreateMap<WfMasterRequest, PenaltyRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.PenaltyRequestNavigations);
+            CreateMap<WfMasterRequest, PenaltyRequestSignatureGridDto>().IncludeBase<WfMasterRequest, PenaltyRequestDto>();
+            CreateMap<PenaltyRequest, PenaltyRequestDto>(MemberList.None).ForMember(d => d.PenaltyTypeName, o => o.MapFrom(s => s.PenaltyTypeNavigation.Name));
+            CreateMap<PenaltyRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.PenaltyRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<PenaltyRequestDto, PenaltyRequest>();
+            CreateMap<WfMasterRequestsSignature, PenaltyRequestSignatureDto>();
+
+            CreateMap<WfMasterRequest, PromotionRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.PromotionRequestNavigations);
+            CreateMap<WfMasterRequest, PromotionRequestSignatureGridDto>().IncludeBase<WfMasterRequest, PromotionRequestDto>();
+            CreateMap<PromotionRequest, PromotionRequestDto>(MemberList.None)
+                .ForMember(d => d.NewPositionName, o => o.MapFrom(s => s.NewPositionNavigation.PositionName))
+                .ForMember(d => d.PromotionReasonName, o => o.MapFrom(s => s.PromotionReasonNavigation.Name));
+            CreateMap<PromotionRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.PromotionRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<PromotionRequestDto, PromotionRequest>();
+            CreateMap<WfMasterRequestsSignature, PromotionRequestSignatureDto>();
+            CreateMap<BandSalary, BandSalaryDto>();
         }
     }
 }

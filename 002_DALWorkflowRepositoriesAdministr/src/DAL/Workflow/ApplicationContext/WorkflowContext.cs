@@ -89,6 +89,21 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<AirTicketRequest> AirTicketRequests { get; set; }
         public DbSet<AirTicketOffer> AirTicketOffers { get; set; }
         public DbSet<Airline> Airlines { get; set; }
+        public DbSet<OverTimeRequest> OverTimeRequests { get; set; }
+        public DbSet<OverTimeRequestFinalSignature> OverTimeRequestFinalSignatures { get; set; }
+        public DbSet<OvertimeType> OvertimeTypes { get; set; }
+        public DbSet<CostCenter> CostCenters { get; set; }
+        public DbSet<OvertimeDependOnType> OvertimeDependOnTypes { get; set; }
+        public DbSet<OfficialHoliday> OfficialHolidays { get; set; }
+        public DbSet<WeeklyRestDay> WeeklyRestDays { get; set; }
+        public DbSet<OverTimeSetting> OverTimeSettings { get; set; }
+        public DbSet<PenaltyRequest> PenaltyRequests { get; set; }
+        public DbSet<PenaltyType> PenaltyTypes { get; set; }
+        public DbSet<PromotionRequest> PromotionRequests { get; set; }
+        public DbSet<PromotionReason> PromotionReasons { get; set; }
+        public DbSet<FactorType> FactorTypes { get; set; }
+        public DbSet<BandSalary> BandSalaries { get; set; }
+        public DbSet<PositionBudget> PositionBudgets { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -181,6 +196,9 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.MedicalInsuranceRequestNavigations).WithOne().HasForeignKey<MedicalInsuranceRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.ResidenceRequestNavigations).WithOne().HasForeignKey<ResidenceRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.AirTicketRequestNavigations).WithOne().HasForeignKey<AirTicketRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.OverTimeRequestNavigations).WithOne().HasForeignKey<OverTimeRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.PenaltyRequestNavigations).WithOne().HasForeignKey<PenaltyRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.PromotionRequestNavigations).WithOne().HasForeignKey<PromotionRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -240,6 +258,22 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasMany(p => p.AirTicketOffers).WithOne().HasForeignKey(p => p.AirTicketRequestCode);
             });
             modelBuilder.Entity<AirTicketOffer>().HasKey(p => p.AirTicketOfferCode);
+            modelBuilder.Entity<OverTimeRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.FinalSignatures).WithOne().HasForeignKey(p => p.MasterRequestCode);
+            });
+            modelBuilder.Entity<OverTimeRequestFinalSignature>().HasKey(p => p.SignatureCode);
+            modelBuilder.Entity<OvertimeType>().HasData(
+                new OvertimeType { Id = OvertimeTypeCodes.Workday, Name = "Workday" },
+                new OvertimeType { Id = OvertimeTypeCodes.RestDay, Name = "Rest day" },
+                new OvertimeType { Id = OvertimeTypeCodes.Holiday, Name = "Holiday" });
+            modelBuilder.Entity<PenaltyRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<PromotionRequest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasOne(p => p.NewPositionNavigation).WithMany().HasForeignKey(p => p.NewPositionCode);
+            });
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

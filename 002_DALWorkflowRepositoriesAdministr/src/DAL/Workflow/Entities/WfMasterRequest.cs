@@ -52,6 +52,9 @@ namespace DAL.Workflow.Entities
         public MedicalInsuranceRequest MedicalInsuranceRequestNavigations { get; set; }
         public ResidenceRequest ResidenceRequestNavigations { get; set; }
         public AirTicketRequest AirTicketRequestNavigations { get; set; }
+        public OverTimeRequest OverTimeRequestNavigations { get; set; }
+        public PenaltyRequest PenaltyRequestNavigations { get; set; }
+        public PromotionRequest PromotionRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -33,5 +33,8 @@ namespace DAL.Workflow.Entities
         public const int MedicalInquiryRequest = 15;
         public const int MedicalInsuranceRequest = 16;
         public const int ResidenceRequest = 19;
+        public const int OverTimeRequest = 4;
+        public const int PenaltyRequest = 5;
+        public const int PromotionRequest = 6;
     }
 }

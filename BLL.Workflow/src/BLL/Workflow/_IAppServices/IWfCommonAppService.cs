@@ -69,5 +69,17 @@ namespace BLL.Workflow._IAppServices
         ResidenceRequestAllCommonDto GetAllCommonResidenceRequest(int userCode);
         AirTicketRequestAllCommonDto GetAllCommonAirTicketRequest(int userCode, DateTime currentDateTime);
         List<AirlineDto> GetAirline();
+        OverTimeRequestAllCommonDto GetAllCommonOverTimeRequest(int userCode);
+        List<OvertimeDependOnTypeDto> GetOvertimeDependOnType();
+        List<CostCenterDto> GetCostCenter();
+        PenaltyRequestAllCommonDto GetAllCommonPenaltyRequest(int userCode);
+        List<PromotionReasonDto> GetPromotionResons();
+        PromotionRequestAllCommonDto GetAllPromotionRequestAllCommon(int userCode);
+        List<PositionConditionDto> GetPromotionPositionCondition(string positionCode, int? promotionRequestCode);
+        List<PenaltyRequestDto> GetPromotionPenalty(int employeeCode);
+        PromotionEmpSalaryDetailsDto GetPromotionEmpSalaryDetails(int employeeCode, int? promotionRequestCode);
+        FactorTypeAndBandSalaryDto GetFactorTypeAndBandSalaryList();
+        CheckPosotionOverloadBudgetDto CheckPositionIsOverloadBudget(string positionCode, double totalSalary);
+        BudgetDto GetPostionBudgetDetails(string positionCode, string sectionCode);
     }
 }

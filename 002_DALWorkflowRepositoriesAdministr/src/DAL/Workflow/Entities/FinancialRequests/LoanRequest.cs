@@ -17,12 +17,4 @@ namespace DAL.Workflow.Entities.FinancialRequests
         public int MaxInstallments { get; set; }
         public bool IncludesAllowances { get; set; }
     }
-
-    /// <summary>The ERP's current monthly salary of an employee.</summary>
-    public class EmployeeSalary
-    {
-        public int EmployeeCode { get; set; }
-        public decimal BasicSalary { get; set; }
-        public decimal Allowances { get; set; }
-    }
 }

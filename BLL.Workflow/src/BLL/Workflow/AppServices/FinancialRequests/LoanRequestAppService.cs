@@ -41,7 +41,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             var type = LoanType(loanTypeCode);
             var salary = UnitOfWork.Query<EmployeeSalary>().FirstOrDefault(p => p.EmployeeCode == employeeCode)
                 ?? throw new BusinessException("The employee's salary was not found.");
-            return salary.BasicSalary + (type.IncludesAllowances ? salary.Allowances : 0);
+            return (decimal)(salary.BasicSalary + (type.IncludesAllowances ? salary.Allowances : 0));
         }
 
         /// <summary>Whether the loan passes what its type allows: more installments, or more than the multiple of the counted salary.</summary>
