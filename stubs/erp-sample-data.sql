@@ -27,3 +27,17 @@ INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Officia
 INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
 INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
 INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');
+-- Finger areas (issue 9): finger-area employee requests (type 38) go to the Finance manager, then HR; two punch places,
+-- a project with two units, and raw punches of Ahmed and Mona.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (900, 38, NULL, 10, 1, 1002, 0),
+  (901, 38, NULL, 10, 2, 1003, 0);
+INSERT INTO FingerAreas (Id, Name, Latitude, Longitude, RadiusMeters, WifiNetworkName) VALUES
+  (900, 'Head Office', 24.7136, 46.6753, 200, 'HQ-Staff'),
+  (901, 'Warehouse', 24.6500, 46.7100, 300, NULL);
+INSERT INTO FingerAreaProjects (Id, Name) VALUES (900, 'Tower project');
+INSERT INTO FingerAreaUnits (Id, Name, FingerAreaProjectsCode) VALUES (900, 'Block A', 900), (901, 'Block B', 900);
+INSERT INTO TimeCheckPures (TimeCheckPureId, EmployeeCode, CheckDate, CheckTime, CheckType) VALUES
+  (900, 1, '2029-03-01 00:00:00', '08:02:00', 1),
+  (901, 1, '2029-03-01 00:00:00', '16:05:00', 2),
+  (902, 2, '2029-03-01 00:00:00', '07:55:00', 1);

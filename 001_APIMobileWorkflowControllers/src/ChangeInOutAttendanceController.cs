@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using API.MobileWorkflow.ViewModels;
 using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
@@ -11,9 +10,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Models.Workflow.FinancialRequests.Dto;
-using SharedKernel.Global.Abstractions;
-using SharedKernel.Global.Constants;
-using SharedKernel.Global.ExtensionMethods;
 using SharedKernel.Global.Filters;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;

@@ -14,6 +14,8 @@ namespace DAL.Workflow
         /// <summary>The reads of a request type without a repository of its own, loading the given detail navigations.</summary>
         RequestRepo Requests(params Expression<Func<WfMasterRequest, object>>[] details);
         IQueryable<T> Query<T>() where T : class;
+        /// <summary>Rows whose changes Save writes.</summary>
+        IQueryable<T> Tracked<T>() where T : class;
         void Add<T>(T entity) where T : class;
         void Remove<T>(T entity) where T : class;
         /// <summary>Copies the values of changed onto the stored row.</summary>

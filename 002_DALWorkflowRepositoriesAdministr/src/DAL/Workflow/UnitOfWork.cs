@@ -28,6 +28,8 @@ namespace DAL.Workflow
 
         public IQueryable<T> Query<T>() where T : class => _context.Set<T>().AsNoTracking();
 
+        public IQueryable<T> Tracked<T>() where T : class => _context.Set<T>();
+
         public void Add<T>(T entity) where T : class => _context.Add(entity);
 
         public void Remove<T>(T entity) where T : class => _context.Remove(entity);

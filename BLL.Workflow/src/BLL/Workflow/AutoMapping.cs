@@ -40,6 +40,19 @@ namespace BLL.Workflow
                 .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
+
+            CreateMap<FingerAreaEmployeeRequest, FingerAreaEmployeeRequestDto>()
+                .ForMember(d => d.FingerAreaName, o => o.MapFrom(s => s.FingerAreaNavigation.Name));
+            CreateMap<FingerAreaEmployeeRequestDto, FingerAreaEmployeeRequest>();
+            CreateMap<WfMasterRequest, FingerAreaEmpDataSignatureDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<FingerAreaCheckPointLog, FingerAreaCheckPointLogDto>()
+                .ForMember(d => d.EmployeeName, o => o.MapFrom(s => s.EmployeeCodeNavigation.EmployeeName))
+                .ForMember(d => d.FingerAreaName, o => o.MapFrom(s => s.FingerAreaNavigation.Name));
+            CreateMap<FingerAreaCheckPointLogDto, FingerAreaCheckPointLog>();
+            CreateMap<FingerAreaLogInProject, FingerAreaLogInProjectDto>()
+                .ForMember(d => d.FingerAreaProjectName, o => o.MapFrom(s => s.FingerAreaProjectNavigation.Name))
+                .ForMember(d => d.FingerAreaUnitName, o => o.MapFrom(s => s.FingerAreaUnitNavigation.Name));
+            CreateMap<FingerAreaLogInProjectDto, FingerAreaLogInProject>();
         }
     }
 }

@@ -1,5 +1,6 @@
 using FluentValidation;
 using Models.Workflow.AdministrativeRequests.Dto;
+using Models.Workflow.AttendanceRequests.Dto;
 using System;
 using System.Collections.Generic;
 
@@ -17,13 +18,14 @@ namespace Models.Workflow
         public DateTime? CancelDate { get; set; }
         public List<WfMasterRequestsSignatureDto> WfMasterRequestsSignatures { get; set; }
         public GeneralRequestDto GeneralsRequestNavigations { get; set; }
+        public FingerAreaEmployeeRequestDto FingerAreaEmployeeRequestNavigations { get; set; }
     }
 
     public class WfMasterRequestValidator : AbstractValidator<WfMasterRequestDto>
     {
         public WfMasterRequestValidator()
         {
-            RuleFor(p => p.MasterRequestCode).GreaterThan(0);
+            RuleFor(p => p.MasterRequestCode).GreaterThan(0).When(p => p.EmployeeCode == 0);
         }
     }
 }

@@ -33,6 +33,12 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
         public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
         public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<FingerArea> FingerAreas { get; set; }
+        public DbSet<FingerAreaCheckPointLog> FingerAreaCheckPointLogs { get; set; }
+        public DbSet<FingerAreaProject> FingerAreaProjects { get; set; }
+        public DbSet<FingerAreaUnit> FingerAreaUnits { get; set; }
+        public DbSet<FingerAreaLogInProject> FingerAreaLogInProjects { get; set; }
+        public DbSet<FingerAreaEmployeeRequest> FingerAreaEmployeeRequests { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -105,6 +111,7 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.FingerAreaEmployeeRequestNavigations).WithOne().HasForeignKey<FingerAreaEmployeeRequest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -114,6 +121,18 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<FingerAreaEmployeeRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<FingerAreaCheckPointLog>(e =>
+            {
+                e.HasKey(p => p.FingerAreaLogId);
+                e.HasOne(p => p.EmployeeCodeNavigation).WithMany().HasForeignKey(p => p.EmployeeCode);
+            });
+            modelBuilder.Entity<FingerAreaUnit>().HasOne<FingerAreaProject>().WithMany().HasForeignKey(p => p.FingerAreaProjectsCode);
+            modelBuilder.Entity<FingerAreaLogInProject>(e =>
+            {
+                e.HasOne(p => p.FingerAreaProjectNavigation).WithMany().HasForeignKey(p => p.FingerAreaProjectsCode);
+                e.HasOne(p => p.FingerAreaUnitNavigation).WithMany().HasForeignKey(p => p.FingerAreaUnitCode);
+            });
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

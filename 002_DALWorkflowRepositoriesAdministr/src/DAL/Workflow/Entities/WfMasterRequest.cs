@@ -30,6 +30,7 @@ namespace DAL.Workflow.Entities
         public GeneralsRequest GeneralsRequestNavigations { get; set; }
         public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
         public PermissionRequest PermissionRequestNavigations { get; set; }
+        public FingerAreaEmployeeRequest FingerAreaEmployeeRequestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

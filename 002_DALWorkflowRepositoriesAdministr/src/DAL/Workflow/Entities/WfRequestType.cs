@@ -12,5 +12,6 @@ namespace DAL.Workflow.Entities
     {
         public const int GeneralRequest = 1;
         public const int PermissionRequest = 2;
+        public const int FingerAreaEmployeeRequest = 38;
     }
 }
