@@ -41,3 +41,12 @@ INSERT INTO TimeCheckPures (TimeCheckPureId, EmployeeCode, CheckDate, CheckTime,
   (900, 1, '2029-03-01 00:00:00', '08:02:00', 1),
   (901, 1, '2029-03-01 00:00:00', '16:05:00', 2),
   (902, 2, '2029-03-01 00:00:00', '07:55:00', 1);
+-- Financial payment requests (issue 15): type 28 of the Finance section goes to its manager, then HR; type 29, filed by HR,
+-- goes to HR's signer, then the Finance manager. Ahmed and Mona belong to one foundation.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1500, 28, NULL, 10, 1, 1002, 0),
+  (1501, 28, NULL, 10, 2, 1003, 0),
+  (1502, 29, NULL, 20, 1, 1003, 0),
+  (1503, 29, NULL, 20, 2, 1002, 0);
+INSERT INTO Foundations (Id, Name) VALUES (1500, 'Al Noor Establishment');
+INSERT INTO EmployeeFoundations (EmployeeCode, FoundationId) VALUES (1, 1500), (2, 1500);

@@ -1,4 +1,3 @@
-using API.MobileWorkflow.ViewModels;
 using AutoMapper;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
@@ -10,8 +9,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Models.Workflow;
 using Models.Workflow.FinancialRequests.Dto;
-using SharedKernel.Global.Abstractions;
-using SharedKernel.Global.ExtensionMethods;
 using SharedKernel.Global.Filters;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;

@@ -28,6 +28,8 @@ namespace DAL.Workflow
             [RequestTypes.GeneralRequest] = 197,
             [RequestTypes.PermissionRequest] = 36,
             [RequestTypes.FingerAreaEmployeeRequest] = 5,
+            [RequestTypes.FinancialPaymentRequest] = 396,
+            [RequestTypes.FinancialPaymentHrRequest] = 399,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

@@ -2,10 +2,12 @@ using AutoMapper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using DAL.Workflow.Models;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.FinancialRequests.Dto;
 using System.Linq;
 
 namespace BLL.Workflow
@@ -53,6 +55,19 @@ namespace BLL.Workflow
                 .ForMember(d => d.FingerAreaProjectName, o => o.MapFrom(s => s.FingerAreaProjectNavigation.Name))
                 .ForMember(d => d.FingerAreaUnitName, o => o.MapFrom(s => s.FingerAreaUnitNavigation.Name));
             CreateMap<FingerAreaLogInProjectDto, FingerAreaLogInProject>();
+
+            CreateMap<FinancialPaymentRequestItem, FinancialPaymentRequestDto>();
+            CreateMap<FinancialPaymentRequestDto, FinancialPaymentRequestItem>().ForMember(d => d.FinancialPaymentRequestItemId, o => o.Ignore());
+            CreateMap<WfMasterRequest, WfFinancialPaymentRequestSaveDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, WfFinancialPaymentRequestOutPutDto>().IncludeBase<WfMasterRequest, WfFinancialPaymentRequestSaveDto>();
+            CreateMap<WfMasterRequest, WfFinancialPaymentRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfFinancialPaymentRequestOutPutDto>();
+            CreateMap<WfFinancialPaymentRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
+
+            CreateMap<FinancialPaymentHrRequestDetail, FinancialPaymentHrRequestDetailDto>();
+            CreateMap<FinancialPaymentHrRequestDetailDto, FinancialPaymentHrRequestDetail>().ForMember(d => d.FinancialPaymentHrRequestDetailId, o => o.Ignore());
+            CreateMap<WfMasterRequest, FinancialPaymentHrRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, FinancialPaymentHrRequestOutPutGridDto>().IncludeBase<WfMasterRequest, FinancialPaymentHrRequestDto>();
+            CreateMap<WfFinancialPaymentHrRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
         }
     }
 }

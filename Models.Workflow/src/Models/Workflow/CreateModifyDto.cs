@@ -19,7 +19,7 @@ namespace Models.Workflow
         public DateTime ActionDate { get; set; }
         public FillOptions Options { get; set; }
 
-        public static CreateModifyDto CreateFactory(int actionBy, DateTime actionDate, FillOptions options)
+        public static CreateModifyDto CreateFactory(int actionBy, DateTime actionDate, FillOptions options = FillOptions.Create)
             => new CreateModifyDto { ActionBy = actionBy, ActionDate = actionDate, Options = options };
     }
 

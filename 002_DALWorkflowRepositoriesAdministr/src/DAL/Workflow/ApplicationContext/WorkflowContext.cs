@@ -1,6 +1,7 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using Microsoft.EntityFrameworkCore;
 using SharedKernel.Global;
 
@@ -39,6 +40,10 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<FingerAreaUnit> FingerAreaUnits { get; set; }
         public DbSet<FingerAreaLogInProject> FingerAreaLogInProjects { get; set; }
         public DbSet<FingerAreaEmployeeRequest> FingerAreaEmployeeRequests { get; set; }
+        public DbSet<FinancialPaymentRequestItem> FinancialPaymentRequestItems { get; set; }
+        public DbSet<FinancialPaymentHrRequestDetail> FinancialPaymentHrRequestDetails { get; set; }
+        public DbSet<Foundation> Foundations { get; set; }
+        public DbSet<EmployeeFoundation> EmployeeFoundations { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -112,6 +117,8 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.FingerAreaEmployeeRequestNavigations).WithOne().HasForeignKey<FingerAreaEmployeeRequest>(p => p.MasterRequestCode);
+                e.HasMany(p => p.FinancialPaymentRequestNavigations).WithOne().HasForeignKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.FinancialPaymentHrRequestDetailNavigations).WithOne().HasForeignKey(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -122,6 +129,8 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<FingerAreaEmployeeRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<FinancialPaymentHrRequestDetail>().HasOne<Employee>().WithMany().HasForeignKey(p => p.EmployeeCode);
+            modelBuilder.Entity<EmployeeFoundation>().HasKey(p => p.EmployeeCode);
             modelBuilder.Entity<FingerAreaCheckPointLog>(e =>
             {
                 e.HasKey(p => p.FingerAreaLogId);

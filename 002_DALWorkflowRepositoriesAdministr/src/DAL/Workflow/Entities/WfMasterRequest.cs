@@ -1,5 +1,6 @@
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.FinancialRequests;
 using System;
 using System.Collections.Generic;
 
@@ -31,6 +32,8 @@ namespace DAL.Workflow.Entities
         public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
         public PermissionRequest PermissionRequestNavigations { get; set; }
         public FingerAreaEmployeeRequest FingerAreaEmployeeRequestNavigations { get; set; }
+        public List<FinancialPaymentRequestItem> FinancialPaymentRequestNavigations { get; set; } = new List<FinancialPaymentRequestItem>();
+        public List<FinancialPaymentHrRequestDetail> FinancialPaymentHrRequestDetailNavigations { get; set; } = new List<FinancialPaymentHrRequestDetail>();
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

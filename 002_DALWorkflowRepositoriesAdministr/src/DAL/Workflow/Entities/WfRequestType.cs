@@ -12,6 +12,8 @@ namespace DAL.Workflow.Entities
     {
         public const int GeneralRequest = 1;
         public const int PermissionRequest = 2;
+        public const int FinancialPaymentRequest = 28;
+        public const int FinancialPaymentHrRequest = 29;
         public const int FingerAreaEmployeeRequest = 38;
     }
 }

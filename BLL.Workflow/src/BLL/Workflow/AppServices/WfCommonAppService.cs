@@ -5,6 +5,7 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AttendanceRequests;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.FinancialRequests.Dto;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -39,5 +40,9 @@ namespace BLL.Workflow.AppServices
         public List<InsteadOFTimeSignDto> GetInsteadTimeSign() => Lookup<InsteadOFTimeSign, InsteadOFTimeSignDto>();
 
         public List<PartShiftDto> GetPartShift() => Lookup<PartShift, PartShiftDto>();
+
+        public FinancialPaymentRequestAllCommonDto GetAllCommonFinancialPaymentRequest(int userCode) => AllCommon<FinancialPaymentRequestAllCommonDto>(userCode);
+
+        public FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int userCode) => AllCommon<FinancialPaymentHrRequestAllCommonDto>(userCode);
     }
 }

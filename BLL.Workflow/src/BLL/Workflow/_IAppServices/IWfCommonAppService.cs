@@ -1,5 +1,6 @@
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.FinancialRequests.Dto;
 using System.Collections.Generic;
 
 namespace BLL.Workflow._IAppServices
@@ -12,5 +13,7 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        FinancialPaymentRequestAllCommonDto GetAllCommonFinancialPaymentRequest(int userCode);
+        FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int userCode);
     }
 }
