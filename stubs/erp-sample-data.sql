@@ -179,3 +179,26 @@ INSERT INTO PositionConditions (Id, Name, PositionCode) VALUES
   (2, 'Two years in the current position', 1601),
   (3, 'No deduction penalty in the last year', 1601);
 INSERT INTO PositionBudgets (Id, PositionCode, SectionCode, Budget, BandSalaryId) VALUES (1, 1600, 10, 20000, 1), (2, 1601, 10, 25000, 2);
+-- Finger areas (issue 9): finger-area employee requests (type 38) go to the Finance manager, then HR; two punch places,
+-- a project with two units, and raw punches of Ahmed and Mona.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (900, 38, NULL, 10, 1, 1002, 0),
+  (901, 38, NULL, 10, 2, 1003, 0);
+INSERT INTO FingerAreas (Id, Name, Latitude, Longitude, RadiusMeters, WifiNetworkName) VALUES
+  (900, 'Head Office', 24.7136, 46.6753, 200, 'HQ-Staff'),
+  (901, 'Warehouse', 24.6500, 46.7100, 300, NULL);
+INSERT INTO FingerAreaProjects (Id, Name) VALUES (900, 'Tower project');
+INSERT INTO FingerAreaUnits (Id, Name, FingerAreaProjectsCode) VALUES (900, 'Block A', 900), (901, 'Block B', 900);
+INSERT INTO TimeCheckPures (TimeCheckPureId, EmployeeCode, CheckDate, CheckTime, CheckType) VALUES
+  (900, 1, '2029-03-01 00:00:00', '08:02:00', 1),
+  (901, 1, '2029-03-01 00:00:00', '16:05:00', 2),
+  (902, 2, '2029-03-01 00:00:00', '07:55:00', 1);
+-- Financial payment requests (issue 15): type 28 of the Finance section goes to its manager, then HR; type 29, filed by HR,
+-- goes to HR's signer, then the Finance manager. Ahmed and Mona belong to one foundation.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (1500, 28, NULL, 10, 1, 1002, 0),
+  (1501, 28, NULL, 10, 2, 1003, 0),
+  (1502, 29, NULL, 20, 1, 1003, 0),
+  (1503, 29, NULL, 20, 2, 1002, 0);
+INSERT INTO Foundations (Id, Name) VALUES (1500, 'Al Noor Establishment');
+INSERT INTO EmployeeFoundations (EmployeeCode, FoundationId) VALUES (1, 1500), (2, 1500);

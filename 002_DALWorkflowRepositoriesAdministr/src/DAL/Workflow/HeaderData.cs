@@ -49,6 +49,9 @@ namespace DAL.Workflow
             [RequestTypes.OverTimeRequest] = (int)SystemForms.Overtime_Request_Details,
             [RequestTypes.PenaltyRequest] = 124,
             [RequestTypes.PromotionRequest] = 89,
+            [RequestTypes.FingerAreaEmployeeRequest] = 5,
+            [RequestTypes.FinancialPaymentRequest] = 396,
+            [RequestTypes.FinancialPaymentHrRequest] = 399,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

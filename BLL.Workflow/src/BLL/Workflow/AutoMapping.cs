@@ -202,6 +202,31 @@ namespace BLL.Workflow
             CreateMap<PromotionRequestDto, PromotionRequest>();
             CreateMap<WfMasterRequestsSignature, PromotionRequestSignatureDto>();
             CreateMap<BandSalary, BandSalaryDto>();
+            CreateMap<FingerAreaEmployeeRequest, FingerAreaEmployeeRequestDto>()
+                .ForMember(d => d.FingerAreaName, o => o.MapFrom(s => s.FingerAreaNavigation.Name));
+            CreateMap<FingerAreaEmployeeRequestDto, FingerAreaEmployeeRequest>();
+            CreateMap<WfMasterRequest, FingerAreaEmpDataSignatureDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<FingerAreaCheckPointLog, FingerAreaCheckPointLogDto>()
+                .ForMember(d => d.EmployeeName, o => o.MapFrom(s => s.EmployeeCodeNavigation.EmployeeName))
+                .ForMember(d => d.FingerAreaName, o => o.MapFrom(s => s.FingerAreaNavigation.Name));
+            CreateMap<FingerAreaCheckPointLogDto, FingerAreaCheckPointLog>();
+            CreateMap<FingerAreaLogInProject, FingerAreaLogInProjectDto>()
+                .ForMember(d => d.FingerAreaProjectName, o => o.MapFrom(s => s.FingerAreaProjectNavigation.Name))
+                .ForMember(d => d.FingerAreaUnitName, o => o.MapFrom(s => s.FingerAreaUnitNavigation.Name));
+            CreateMap<FingerAreaLogInProjectDto, FingerAreaLogInProject>();
+
+            CreateMap<FinancialPaymentRequestItem, FinancialPaymentRequestDto>();
+            CreateMap<FinancialPaymentRequestDto, FinancialPaymentRequestItem>().ForMember(d => d.FinancialPaymentRequestItemId, o => o.Ignore());
+            CreateMap<WfMasterRequest, WfFinancialPaymentRequestSaveDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, WfFinancialPaymentRequestOutPutDto>().IncludeBase<WfMasterRequest, WfFinancialPaymentRequestSaveDto>();
+            CreateMap<WfMasterRequest, WfFinancialPaymentRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfFinancialPaymentRequestOutPutDto>();
+            CreateMap<WfFinancialPaymentRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
+
+            CreateMap<FinancialPaymentHrRequestDetail, FinancialPaymentHrRequestDetailDto>();
+            CreateMap<FinancialPaymentHrRequestDetailDto, FinancialPaymentHrRequestDetail>().ForMember(d => d.FinancialPaymentHrRequestDetailId, o => o.Ignore());
+            CreateMap<WfMasterRequest, FinancialPaymentHrRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, FinancialPaymentHrRequestOutPutGridDto>().IncludeBase<WfMasterRequest, FinancialPaymentHrRequestDto>();
+            CreateMap<WfFinancialPaymentHrRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
         }
     }
 }

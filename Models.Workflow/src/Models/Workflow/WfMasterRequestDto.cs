@@ -1,5 +1,6 @@
 using FluentValidation;
 using Models.Workflow.AdministrativeRequests.Dto;
+using Models.Workflow.AttendanceRequests.Dto;
 using System;
 using System.Collections.Generic;
 
@@ -18,6 +19,7 @@ namespace Models.Workflow
         public List<WfMasterRequestsSignatureDto> WfMasterRequestsSignatures { get; set; }
         public GeneralRequestDto GeneralsRequestNavigations { get; set; }
         public ChangeEmployeeDataRequestDto ChangeEmployeeDataRequestNavigations { get; set; }
+        public FingerAreaEmployeeRequestDto FingerAreaEmployeeRequestNavigations { get; set; }
     }
 
     public class WfMasterRequestValidator : AbstractValidator<WfMasterRequestDto>

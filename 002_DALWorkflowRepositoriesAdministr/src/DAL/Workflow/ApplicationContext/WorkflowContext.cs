@@ -104,6 +104,16 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<FactorType> FactorTypes { get; set; }
         public DbSet<BandSalary> BandSalaries { get; set; }
         public DbSet<PositionBudget> PositionBudgets { get; set; }
+        public DbSet<FingerArea> FingerAreas { get; set; }
+        public DbSet<FingerAreaCheckPointLog> FingerAreaCheckPointLogs { get; set; }
+        public DbSet<FingerAreaProject> FingerAreaProjects { get; set; }
+        public DbSet<FingerAreaUnit> FingerAreaUnits { get; set; }
+        public DbSet<FingerAreaLogInProject> FingerAreaLogInProjects { get; set; }
+        public DbSet<FingerAreaEmployeeRequest> FingerAreaEmployeeRequests { get; set; }
+        public DbSet<FinancialPaymentRequestItem> FinancialPaymentRequestItems { get; set; }
+        public DbSet<FinancialPaymentHrRequestDetail> FinancialPaymentHrRequestDetails { get; set; }
+        public DbSet<Foundation> Foundations { get; set; }
+        public DbSet<EmployeeFoundation> EmployeeFoundations { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -199,6 +209,9 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.OverTimeRequestNavigations).WithOne().HasForeignKey<OverTimeRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PenaltyRequestNavigations).WithOne().HasForeignKey<PenaltyRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PromotionRequestNavigations).WithOne().HasForeignKey<PromotionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.FingerAreaEmployeeRequestNavigations).WithOne().HasForeignKey<FingerAreaEmployeeRequest>(p => p.MasterRequestCode);
+                e.HasMany(p => p.FinancialPaymentRequestNavigations).WithOne().HasForeignKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.FinancialPaymentHrRequestDetailNavigations).WithOne().HasForeignKey(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -273,6 +286,20 @@ namespace DAL.Workflow.ApplicationContext
             {
                 e.HasKey(p => p.MasterRequestCode);
                 e.HasOne(p => p.NewPositionNavigation).WithMany().HasForeignKey(p => p.NewPositionCode);
+            });
+            modelBuilder.Entity<FingerAreaEmployeeRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<FinancialPaymentHrRequestDetail>().HasOne<Employee>().WithMany().HasForeignKey(p => p.EmployeeCode);
+            modelBuilder.Entity<EmployeeFoundation>().HasKey(p => p.EmployeeCode);
+            modelBuilder.Entity<FingerAreaCheckPointLog>(e =>
+            {
+                e.HasKey(p => p.FingerAreaLogId);
+                e.HasOne(p => p.EmployeeCodeNavigation).WithMany().HasForeignKey(p => p.EmployeeCode);
+            });
+            modelBuilder.Entity<FingerAreaUnit>().HasOne<FingerAreaProject>().WithMany().HasForeignKey(p => p.FingerAreaProjectsCode);
+            modelBuilder.Entity<FingerAreaLogInProject>(e =>
+            {
+                e.HasOne(p => p.FingerAreaProjectNavigation).WithMany().HasForeignKey(p => p.FingerAreaProjectsCode);
+                e.HasOne(p => p.FingerAreaUnitNavigation).WithMany().HasForeignKey(p => p.FingerAreaUnitCode);
             });
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);

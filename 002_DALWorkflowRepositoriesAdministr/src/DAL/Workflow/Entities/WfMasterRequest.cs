@@ -55,6 +55,9 @@ namespace DAL.Workflow.Entities
         public OverTimeRequest OverTimeRequestNavigations { get; set; }
         public PenaltyRequest PenaltyRequestNavigations { get; set; }
         public PromotionRequest PromotionRequestNavigations { get; set; }
+        public FingerAreaEmployeeRequest FingerAreaEmployeeRequestNavigations { get; set; }
+        public List<FinancialPaymentRequestItem> FinancialPaymentRequestNavigations { get; set; } = new List<FinancialPaymentRequestItem>();
+        public List<FinancialPaymentHrRequestDetail> FinancialPaymentHrRequestDetailNavigations { get; set; } = new List<FinancialPaymentHrRequestDetail>();
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -36,5 +36,8 @@ namespace DAL.Workflow.Entities
         public const int OverTimeRequest = 4;
         public const int PenaltyRequest = 5;
         public const int PromotionRequest = 6;
+        public const int FinancialPaymentRequest = 28;
+        public const int FinancialPaymentHrRequest = 29;
+        public const int FingerAreaEmployeeRequest = 38;
     }
 }

@@ -416,5 +416,8 @@ namespace BLL.Workflow.AppServices
 
         public BudgetDto GetPostionBudgetDetails(string positionCode, string sectionCode)
             => PositionBudgets.Of(UnitOfWork, PositionBudgets.Code(positionCode, true).Value, PositionBudgets.Code(sectionCode, false));
+        public FinancialPaymentRequestAllCommonDto GetAllCommonFinancialPaymentRequest(int userCode) => AllCommon<FinancialPaymentRequestAllCommonDto>(userCode);
+
+        public FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int userCode) => AllCommon<FinancialPaymentHrRequestAllCommonDto>(userCode);
     }
 }

@@ -81,5 +81,7 @@ namespace BLL.Workflow._IAppServices
         FactorTypeAndBandSalaryDto GetFactorTypeAndBandSalaryList();
         CheckPosotionOverloadBudgetDto CheckPositionIsOverloadBudget(string positionCode, double totalSalary);
         BudgetDto GetPostionBudgetDetails(string positionCode, string sectionCode);
+        FinancialPaymentRequestAllCommonDto GetAllCommonFinancialPaymentRequest(int userCode);
+        FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int userCode);
     }
 }
