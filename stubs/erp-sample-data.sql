@@ -27,3 +27,14 @@ INSERT INTO TimePermissionsKinds (Id, Name) VALUES (1, 'Personal'), (2, 'Officia
 INSERT INTO TimePermissionsTypes (Id, Name, MonthlyAllowedMinutes) VALUES (1, 'Late arrival', 240), (2, 'Early leave', 240), (3, 'During the day', 480);
 INSERT INTO InsteadOFTimeSigns (Id, Name) VALUES (1, 'Check-in'), (2, 'Check-out');
 INSERT INTO PartShifts (Id, Name) VALUES (1, 'First part'), (2, 'Second part');
+-- Fingerprint (type 3), compensation for a day of rest (27, also its final signatures) and change of day off (35) requests:
+-- the Finance section goes to its manager, then HR. Everyone rests on Friday and Saturday.
+INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
+  (800, 3, NULL, 10, 1, 1002, 0),
+  (801, 3, NULL, 10, 2, 1003, 0),
+  (802, 27, NULL, 10, 1, 1002, 0),
+  (803, 27, NULL, 10, 2, 1003, 0),
+  (804, 35, NULL, 10, 1, 1002, 0),
+  (805, 35, NULL, 10, 2, 1003, 0);
+INSERT INTO WeeklyDaysOff (EmployeeCode, WeekDay) VALUES (1, 5), (1, 6), (2, 5), (2, 6), (3, 5), (3, 6), (4, 5), (4, 6);
+INSERT INTO AllowanceTypes (Id, Name, ForRestDay) VALUES (1, 'A day''s pay', 1), (2, 'A day off in lieu', 1), (3, 'Extra hours pay', 0);

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using BLL.Workflow._IAppServices.AttendanceRequests;
-using BLL.Workflow.Jobs.SendingMails;
 using DAL.Workflow;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using BLL.Workflow._IAppServices.AttendanceRequests;
-using BLL.Workflow.Jobs.SendingMails;
 using DAL.Workflow;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
@@ -10,7 +9,6 @@ using DALTATO.Integration;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 
-using DAL.Workflow.MailsData;
 using System.Threading.Tasks;
 
 namespace API.MobileWorkflow.Controllers

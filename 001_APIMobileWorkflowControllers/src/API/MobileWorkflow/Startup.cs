@@ -236,6 +236,7 @@ namespace API.MobileWorkflow
             services.AddTransient<IValidator<NewJobRequestDto>, NewJobRequestValidator>();
             services.AddTransient<IValidator<TransferRequestDto>, TransferRequestValidator>();
             services.AddTransient<IValidator<CompensationRequestForADayOfRestDto>, CompensationRequestForADayOfRestValidator>();
+            services.AddTransient<IValidator<ChangeDayoffRequestDto>, ChangeDayoffRequestValidator>();
             services.AddTransient<IValidator<FinancialPaymentRequestDto>, FinancialPaymentRequestValidator>();
             services.AddTransient<IValidator<FingerAreaEmployeeRequestDto>, FingerAreaEmployeeRequestValidator>();
             services.AddTransient<IValidator<LoanRequestDto>, LoanRequestValidator>();
@@ -349,6 +350,12 @@ namespace API.MobileWorkflow
 
             services.AddScoped(typeof(BLL.Workflow._IAppServices.AttendanceRequests.ICompensationDayOfRequestFinalSignatureAppService),
                  typeof(BLL.Workflow.AppServices.AttendanceRequests.CompensationDayOfRequestFinalSignatureAppService));
+
+            services.AddScoped(typeof(BLL.Workflow._IAppServices.AttendanceRequests.IChangeDayOffRequestAppService),
+                typeof(BLL.Workflow.AppServices.AttendanceRequests.ChangeDayOffRequestAppService));
+
+            services.AddScoped(typeof(BLL.Workflow._IAppServices.AttendanceRequests.IChangeDayOffRequestSignatureAppService),
+                typeof(BLL.Workflow.AppServices.AttendanceRequests.ChangeDayOffRequestSignatureAppService));
 
             services.AddScoped(typeof(BLL.Workflow._IAppServices.AdministrativeRequests.IMaintenanceRequestAppService),
                 typeof(BLL.Workflow.AppServices.AdministrativeRequests.MaintenanceRequestAppService));

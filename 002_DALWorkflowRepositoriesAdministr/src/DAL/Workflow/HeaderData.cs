@@ -27,6 +27,9 @@ namespace DAL.Workflow
         {
             [RequestTypes.GeneralRequest] = 197,
             [RequestTypes.PermissionRequest] = 36,
+            [RequestTypes.FingerPrintRequest] = 69,
+            [RequestTypes.CompensationDayOfRestRequest] = 4,
+            [RequestTypes.ChangeDayOffRequest] = 173,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

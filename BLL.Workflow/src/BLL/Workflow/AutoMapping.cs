@@ -40,6 +40,29 @@ namespace BLL.Workflow
                 .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
             CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
+
+            CreateMap<WfMasterRequest, FingerPrintRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.FingerPrintRequestNavigations);
+            CreateMap<FingerPrintRequest, FingerPrintRequestDto>(MemberList.None);
+            CreateMap<FingerPrintRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.FingerPrintRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<FingerPrintRequestDto, FingerPrintRequest>();
+
+            CreateMap<WfMasterRequest, ChangeDayoffRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.ChangeDayoffRequestNavigations);
+            CreateMap<WfMasterRequest, ChangeDayOffRequestGridDto>().IncludeBase<WfMasterRequest, ChangeDayoffRequestDto>();
+            CreateMap<ChangeDayoffRequest, ChangeDayoffRequestDto>(MemberList.None);
+            CreateMap<ChangeDayoffRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.ChangeDayoffRequestNavigations, o => o.MapFrom(s => s));
+            CreateMap<ChangeDayoffRequestDto, ChangeDayoffRequest>();
+
+            CreateMap<WfMasterRequest, CompensationRequestForADayOfRestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
+                .IncludeMembers(s => s.CompensationRequestForADayOfRestNavigations);
+            CreateMap<CompensationRequestForADayOfRest, CompensationRequestForADayOfRestDto>(MemberList.None);
+            CreateMap<CompensationRequestForADayOfRestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
+                .ForMember(d => d.CompensationRequestForADayOfRestNavigations, o => o.MapFrom(s => s));
+            CreateMap<CompensationRequestForADayOfRestDto, CompensationRequestForADayOfRest>()
+                .ForMember(d => d.FinalSignatures, o => o.Ignore());
+            CreateMap<WfMasterRequestsSignature, CompensationRequestForADayOfRestSignatureDto>();
+            CreateMap<CompensationRequestFinalSignature, CompensationRequestFinalDayRestSignatureDto>();
         }
     }
 }

@@ -21,6 +21,14 @@ namespace Models.Workflow
 
         public static CreateModifyDto CreateFactory(int actionBy, DateTime actionDate, FillOptions options)
             => new CreateModifyDto { ActionBy = actionBy, ActionDate = actionDate, Options = options };
+
+        public static CreateModifyDto CreateFactory(int actionBy, DateTime actionDate) => CreateFactory(actionBy, actionDate, FillOptions.None);
+
+        /// <summary>Menu codes that controllers hand to CreateLogData by name.</summary>
+        public static class MenuProcess
+        {
+            public const int Change_Vacation_Request_Signature = 174;
+        }
     }
 
     public class AuditDto

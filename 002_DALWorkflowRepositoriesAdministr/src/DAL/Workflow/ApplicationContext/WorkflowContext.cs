@@ -33,6 +33,12 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
         public DbSet<InsteadOFTimeSign> InsteadOFTimeSigns { get; set; }
         public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<FingerPrintRequest> FingerPrintRequests { get; set; }
+        public DbSet<ChangeDayoffRequest> ChangeDayoffRequests { get; set; }
+        public DbSet<WeeklyDayOff> WeeklyDaysOff { get; set; }
+        public DbSet<CompensationRequestForADayOfRest> CompensationRequestsForADayOfRest { get; set; }
+        public DbSet<CompensationRequestFinalSignature> CompensationRequestFinalSignatures { get; set; }
+        public DbSet<AllowanceType> AllowanceTypes { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -105,6 +111,9 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.GeneralsRequestNavigations).WithOne().HasForeignKey<GeneralsRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.EmployeeDelegationRequestNavigations).WithOne().HasForeignKey<EmployeeDelegationRequest>(p => p.MasterRequestCode);
                 e.HasOne(p => p.PermissionRequestNavigations).WithOne().HasForeignKey<PermissionRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.FingerPrintRequestNavigations).WithOne().HasForeignKey<FingerPrintRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.ChangeDayoffRequestNavigations).WithOne().HasForeignKey<ChangeDayoffRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.CompensationRequestForADayOfRestNavigations).WithOne().HasForeignKey<CompensationRequestForADayOfRest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -114,6 +123,15 @@ namespace DAL.Workflow.ApplicationContext
             });
             modelBuilder.Entity<EmployeeDelegationRequest>().HasKey(p => p.DelegationId);
             modelBuilder.Entity<PermissionRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<FingerPrintRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<ChangeDayoffRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<WeeklyDayOff>().HasKey(p => new { p.EmployeeCode, p.WeekDay });
+            modelBuilder.Entity<CompensationRequestForADayOfRest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.FinalSignatures).WithOne().HasForeignKey(p => p.MasterRequestCode);
+            });
+            modelBuilder.Entity<CompensationRequestFinalSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

@@ -30,6 +30,9 @@ namespace DAL.Workflow.Entities
         public GeneralsRequest GeneralsRequestNavigations { get; set; }
         public EmployeeDelegationRequest EmployeeDelegationRequestNavigations { get; set; }
         public PermissionRequest PermissionRequestNavigations { get; set; }
+        public FingerPrintRequest FingerPrintRequestNavigations { get; set; }
+        public ChangeDayoffRequest ChangeDayoffRequestNavigations { get; set; }
+        public CompensationRequestForADayOfRest CompensationRequestForADayOfRestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -12,5 +12,8 @@ namespace DAL.Workflow.Entities
     {
         public const int GeneralRequest = 1;
         public const int PermissionRequest = 2;
+        public const int FingerPrintRequest = 3;
+        public const int CompensationDayOfRestRequest = 27;
+        public const int ChangeDayOffRequest = 35;
     }
 }

@@ -39,5 +39,16 @@ namespace BLL.Workflow.AppServices
         public List<InsteadOFTimeSignDto> GetInsteadTimeSign() => Lookup<InsteadOFTimeSign, InsteadOFTimeSignDto>();
 
         public List<PartShiftDto> GetPartShift() => Lookup<PartShift, PartShiftDto>();
+
+        public FingerPrintRequestAllCommonDto GetAllCommonFingerPrintRequest(int userCode) => AllCommon<FingerPrintRequestAllCommonDto>(userCode);
+
+        public CompensationRequestForADayOfRestAllCommonDto GetAllCommonCompensationRequestForADayOfRest(int userCode)
+        {
+            var common = AllCommon<CompensationRequestForADayOfRestAllCommonDto>(userCode);
+            common.AllowanceTypes = GetAllowanceType();
+            return common;
+        }
+
+        public List<AllowanceTypeDto> GetAllowanceType() => Lookup<AllowanceType, AllowanceTypeDto>();
     }
 }

@@ -12,5 +12,8 @@ namespace BLL.Workflow._IAppServices
         List<TimePermissionsTypeDto> GetTimePermissionsType();
         List<InsteadOFTimeSignDto> GetInsteadTimeSign();
         List<PartShiftDto> GetPartShift();
+        FingerPrintRequestAllCommonDto GetAllCommonFingerPrintRequest(int userCode);
+        CompensationRequestForADayOfRestAllCommonDto GetAllCommonCompensationRequestForADayOfRest(int userCode);
+        List<AllowanceTypeDto> GetAllowanceType();
     }
 }

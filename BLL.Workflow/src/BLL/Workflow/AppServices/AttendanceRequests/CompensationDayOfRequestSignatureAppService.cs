@@ -1,6 +1,50 @@
+using AutoMapper;
 using BLL.Workflow._IAppServices.AttendanceRequests;
+using DAL.Workflow;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Repositories;
+using DALTATO.ExtensionMethods.Paging;
+using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices.AttendanceRequests
 {
-    public class CompensationDayOfRequestSignatureAppService : ICompensationDayOfRequestSignatureAppService { }
+    public class CompensationDayOfRequestSignatureAppService : MasterRequestsSignatureAppService, ICompensationDayOfRequestSignatureAppService
+    {
+        public CompensationDayOfRequestSignatureAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
+
+        protected override int? RequestTypeCode => RequestTypes.CompensationDayOfRestRequest;
+        protected override MasterRequestRepo Requests => UnitOfWork.Requests(p => p.CompensationRequestForADayOfRestNavigations);
+
+        public new CompensationRequestForADayOfRestSignatureDto GetSignatureById(long id) => GetSignatureById<CompensationRequestForADayOfRestSignatureDto>(id);
+
+        public Task<List<WfMasterRequestsSignatureDto>> GetCompensationRequestsSignatures(long id) => GetMasterRequestsSignatures(id, true);
+
+        public new PagingResult<CompensationRequestForADayOfRestDto> GetRequestSignaturesByUser(RequestSearchDto search) => WaitingFor<CompensationRequestForADayOfRestDto>(search);
+
+        public new PagingResult<CompensationRequestForADayOfRestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<CompensationRequestForADayOfRestDto>(search);
+
+        /// <summary>Signs as every request is signed; the approval of the request opens its final signatures, along the type's track.</summary>
+        public new async Task SaveSignature(WfMasterRequestsSignatureDto value)
+        {
+            await base.SaveSignature(value);
+            var request = UnitOfWork.Requests(p => p.CompensationRequestForADayOfRestNavigations).GetWithOutSigById(value.MasterRequestCode);
+            var detail = request.CompensationRequestForADayOfRestNavigations;
+            if (request.RequestStatus != WorkflowStatus.Approved || detail == null)
+                return;
+            detail.FinalSignatures = GetTrackSteps(request.EmployeeCode, RequestTypes.CompensationDayOfRestRequest, false)
+                .Select((step, index) => new CompensationRequestFinalSignature
+                {
+                    UserCode = step.SignerUserCode,
+                    StepNumber = step.StepNumber,
+                    SignatureStatus = index == 0 ? WorkflowStatus.Waiting : (int?)null
+                }).ToList();
+            Notify(request, detail.FinalSignatures[0].UserCode, "A request waits for your final signature");
+            UnitOfWork.Save();
+        }
+    }
 }

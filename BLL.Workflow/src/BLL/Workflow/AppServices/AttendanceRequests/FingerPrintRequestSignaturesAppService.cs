@@ -1,6 +1,39 @@
+using AutoMapper;
 using BLL.Workflow._IAppServices.AttendanceRequests;
+using DAL.Workflow;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Repositories;
+using DALTATO.ExtensionMethods.Paging;
+using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices.AttendanceRequests
 {
-    public class FingerPrintRequestSignaturesAppService : IFingerPrintRequestSignaturesAppService { }
+    public class FingerPrintRequestSignaturesAppService : MasterRequestsSignatureAppService, IFingerPrintRequestSignaturesAppService
+    {
+        public FingerPrintRequestSignaturesAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
+
+        protected override int? RequestTypeCode => RequestTypes.FingerPrintRequest;
+        protected override MasterRequestRepo Requests => UnitOfWork.Requests(p => p.FingerPrintRequestNavigations);
+
+        public Task<List<WfMasterRequestsSignatureDto>> GetFingerPrintRequestSignature(long id) => GetMasterRequestsSignatures(id, true);
+
+        public new PagingResult<FingerPrintRequestDto> GetRequestSignaturesByUser(RequestSearchDto search) => WaitingFor<FingerPrintRequestDto>(search);
+
+        public new PagingResult<FingerPrintRequestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<FingerPrintRequestDto>(search);
+
+        /// <summary>Signs as every request is signed; the approval of the request records the missed punch.</summary>
+        public new async Task SaveSignature(WfMasterRequestsSignatureDto value)
+        {
+            await base.SaveSignature(value);
+            var request = UnitOfWork.Requests(p => p.FingerPrintRequestNavigations).GetWithOutSigById(value.MasterRequestCode);
+            var punch = request.FingerPrintRequestNavigations;
+            if (request.RequestStatus != WorkflowStatus.Approved || punch == null)
+                return;
+            UnitOfWork.Add(new TimeCheckPure { EmployeeCode = request.EmployeeCode, CheckDate = punch.FingerPrintDate, CheckTime = punch.FingerPrintTime, CheckType = punch.CheckType });
+            UnitOfWork.Save();
+        }
+    }
 }

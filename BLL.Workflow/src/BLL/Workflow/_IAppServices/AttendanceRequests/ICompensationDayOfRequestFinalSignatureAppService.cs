@@ -1,4 +1,17 @@
+using DALTATO.ExtensionMethods.Paging;
+using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
 namespace BLL.Workflow._IAppServices.AttendanceRequests
 {
-    public interface ICompensationDayOfRequestFinalSignatureAppService { }
+    public interface ICompensationDayOfRequestFinalSignatureAppService : ILogData, ISendMailData
+    {
+        CompensationRequestFinalDayRestSignatureDto GetFinalSignatureById(long id);
+        Task<List<CompensationRequestFinalDayRestSignatureDto>> GetCompensationRequestsFinalSignatures(long id);
+        PagingResult<CompensationRequestForADayOfRestDto> GetRequestFinalSignaturesByUser(RequestSearchDto search);
+        Task SaveFinalSignature(WfMasterRequestsSignatureDto value);
+        Task<CompensationRequestFinalDayRestSignatureDto> GetFinalSigWithDetails(long id);
+    }
 }

@@ -1,0 +1,81 @@
+using BLL.Workflow._IAppServices;
+using DAL.Workflow;
+using DAL.Workflow.Entities;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Workflow.Tests
+{
+    /// <summary>Compensations of Ahmed (1001, employee 1, resting on Friday and Saturday): track and final track 1002, then 1003.</summary>
+    [Collection(nameof(WorkflowCollection))]
+    public class CompensationRequestForADayOfRestTests
+    {
+        private readonly WorkflowHost _host;
+
+        public CompensationRequestForADayOfRestTests(WorkflowHost host) => _host = host;
+
+        private static object Compensation(string day, int allowanceTypeId)
+            => new { employeeCode = 1, requestDate = day, dayOfRestDate = day, allowanceTypeId };
+
+        private Task<(HttpStatusCode Status, Newtonsoft.Json.Linq.JToken Body)> Send(int userCode, HttpMethod method, string url, object body = null) => _host.Send(userCode, method, url, body);
+
+        [Fact]
+        public async Task CompensationIsApprovedThenFinallySignedOnceTheDayWasWorked()
+        {
+            Assert.Equal(HttpStatusCode.OK, (await Send(1001, HttpMethod.Post, "CompensationRequestForADayOfRest", Compensation("2028-04-07", 1))).Status);
+            var id = (int)(await Send(1001, HttpMethod.Post, "CompensationRequestForADayOfRest/SearchCompensationRequestForADayOfRest", new { })).Body["items"][0]["compensationRequestForADayOfRestId"];
+            Assert.Equal(HttpStatusCode.OK, (await Send(1001, HttpMethod.Put, "CompensationRequestForADayOfRest/" + id, Compensation("2028-04-07", 2))).Status);
+            Assert.Equal(2, (int)(await Send(1001, HttpMethod.Get, "CompensationRequestForADayOfRest/GetDetails/" + id)).Body["allowanceTypeId"]);
+            var steps = (await Send(1001, HttpMethod.Get, "CompensationDayOfRestRequestSignature/GetCompensationRequestsSignatures/" + id)).Body;
+            Assert.Equal(1002, (int)(await Send(1002, HttpMethod.Get, "CompensationDayOfRestRequestSignature/GetSignatureById/" + (int)steps[0]["signatureCode"])).Body["userCode"]);
+            foreach (var signer in new[] { 1002, 1003 })
+            {
+                Assert.True(await _host.Lists(signer, "CompensationDayOfRestRequestSignature/GetRequestSignaturesByUser", id));
+                Assert.Equal(HttpStatusCode.OK, (await Send(signer, HttpMethod.Post, "CompensationDayOfRestRequestSignature/SaveSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
+            }
+            Assert.Equal(2, (int)(await Send(1001, HttpMethod.Get, "CompensationRequestForADayOfRest/GetWithOutSigById/" + id)).Body["requestStatus"]);
+            Assert.True(await _host.Lists(1003, "CompensationDayOfRestRequestSignature/GetRequestHistory", id));
+
+            var final = "CompensationRequestFinalDayRestSignature/";
+            Assert.True(await _host.Lists(1002, final + "GetRequestFinalSignaturesByUser", id));
+            var withDetails = (await Send(1002, HttpMethod.Get, final + "GetCompensationRequestFinalSigWithDetails/" + id)).Body;
+            Assert.Equal(1002, (int)withDetails["userCode"]);
+            Assert.Equal(new DateTime(2028, 4, 7), (DateTime)withDetails["request"]["dayOfRestDate"]);
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(1002, HttpMethod.Post, final + "SaveFinalSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
+
+            var unitOfWork = _host.Service<IUnitOfWork>();
+            unitOfWork.Add(new TimeCheckPure { EmployeeCode = 1, CheckDate = new DateTime(2028, 4, 7), CheckTime = new TimeSpan(9, 0, 0), CheckType = 1 });
+            unitOfWork.Save();
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(1003, HttpMethod.Post, final + "SaveFinalSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
+            foreach (var signer in new[] { 1002, 1003 })
+                Assert.Equal(HttpStatusCode.OK, (await Send(signer, HttpMethod.Post, final + "SaveFinalSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
+            var finalSteps = (await Send(1001, HttpMethod.Get, final + "GetCompensationRequestsFinalSignatures/" + id)).Body;
+            Assert.Equal(new[] { 1002, 1003 }, finalSteps.Select(p => (int)p["userCode"]));
+            Assert.All(finalSteps, p => Assert.Equal(2, (int)p["signatureStatus"]));
+            Assert.Equal(1003, (int)(await Send(1003, HttpMethod.Get, final + "GetFinalSignatureById/" + (int)finalSteps[1]["signatureCode"])).Body["userCode"]);
+        }
+
+        [Fact]
+        public async Task AllowanceTypeFollowsTheDayAndMustFitIt()
+        {
+            var url = "CompensationRequestForADayOfRest/GetCompensationAllowanceTypeByDate?employeeCode=1&requestDate=";
+            Assert.Equal(new[] { 1, 2 }, (await Send(1001, HttpMethod.Get, url + "2028-04-14")).Body.Select(p => (int)p["id"]));
+            Assert.Equal(new[] { 3 }, (await Send(1001, HttpMethod.Get, url + "2028-04-10")).Body.Select(p => (int)p["id"]));
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(1001, HttpMethod.Post, "CompensationRequestForADayOfRest", Compensation("2028-04-14", 3))).Status);
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(1001, HttpMethod.Post, "CompensationRequestForADayOfRest", new { employeeCode = 1, requestDate = "2028-04-14", dayOfRestDate = "2028-04-14" })).Status);
+        }
+
+        [Fact]
+        public void CompensationFormOffersEveryAllowanceType()
+        {
+            var common = _host.Service<IWfCommonAppService>().GetAllCommonCompensationRequestForADayOfRest(1001);
+            Assert.Equal(1, common.EmployeeCode);
+            Assert.Equal(_host.Service<IWfCommonAppService>().GetAllowanceType().Select(p => p.Name), common.AllowanceTypes.Select(p => p.Name));
+            Assert.Equal(3, common.AllowanceTypes.Count);
+        }
+    }
+}
