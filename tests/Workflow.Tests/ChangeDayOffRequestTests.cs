@@ -34,15 +34,16 @@ namespace Workflow.Tests
             var id = await File(Change("2028-03-03", "2028-03-07"));
             Assert.Equal(HttpStatusCode.OK, (await _host.Send(1001, HttpMethod.Put, "ChangeDayOffRequest/" + id, Change("2028-03-03", "2028-03-06"))).Status);
             Assert.Equal(new DateTime(2028, 3, 6), (DateTime)(await _host.Send(1001, HttpMethod.Get, "ChangeDayOffRequest/GetDetails/" + id)).Body["newDayOffDate"]);
-            var steps = (await _host.Send(1001, HttpMethod.Get, "ChangeDayOffRequestSignature/GetChangeDayOffRequestSignatures/" + id)).Body;
-            Assert.Equal(id, (int)(await _host.Send(1002, HttpMethod.Get, "ChangeDayOffRequestSignature/GetSignatureById/" + (int)steps[0]["signatureCode"])).Body["masterRequestCode"]);
+            var sig = "ChangeDayOffRequestSignature/";
+            var steps = (await _host.Send(1001, HttpMethod.Get, sig + "GetChangeDayOffRequestSignatures/" + id)).Body;
+            Assert.Equal(id, (int)(await _host.Send(1002, HttpMethod.Get, sig + "GetSignatureById/" + (int)steps[0]["signatureCode"])).Body["masterRequestCode"]);
             foreach (var signer in new[] { 1002, 1003 })
             {
-                Assert.True(await _host.Lists(signer, "ChangeDayOffRequestSignature/GetRequestSignaturesByUser", id));
-                Assert.Equal(HttpStatusCode.OK, (await _host.Send(signer, HttpMethod.Post, "ChangeDayOffRequestSignature/SaveSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
+                Assert.True(await _host.Lists(signer, sig + "GetRequestSignaturesByUser", id));
+                Assert.Equal(HttpStatusCode.OK, (await _host.Send(signer, HttpMethod.Post, sig + "SaveSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
             }
             Assert.Equal(2, (int)(await _host.Send(1001, HttpMethod.Get, "ChangeDayOffRequest/" + id)).Body["requestStatus"]);
-            Assert.True(await _host.Lists(1003, "ChangeDayOffRequestSignature/GetRequestHistory", id));
+            Assert.True(await _host.Lists(1003, sig + "GetRequestHistory", id));
 
             Assert.Equal(new[] { 3 }, AllowanceTypes(2028, 3, 3));
             Assert.Equal(new[] { 1, 2 }, AllowanceTypes(2028, 3, 6));
@@ -52,9 +53,8 @@ namespace Workflow.Tests
         [Fact]
         public async Task ChangeNeedsARestDayMovedToAWorkday()
         {
-            Assert.Equal(HttpStatusCode.BadRequest, (await _host.Send(1001, HttpMethod.Post, "ChangeDayOffRequest", Change("2028-03-13", "2028-03-14"))).Status);
-            Assert.Equal(HttpStatusCode.BadRequest, (await _host.Send(1001, HttpMethod.Post, "ChangeDayOffRequest", Change("2028-03-10", "2028-03-11"))).Status);
-            Assert.Equal(HttpStatusCode.BadRequest, (await _host.Send(1001, HttpMethod.Post, "ChangeDayOffRequest", new { employeeCode = 1, requestDate = "2028-03-10", dayOffDate = "2028-03-10" })).Status);
+            foreach (var change in new[] { Change("2028-03-13", "2028-03-14"), Change("2028-03-10", "2028-03-11"), new { employeeCode = 1, requestDate = "2028-03-10", dayOffDate = "2028-03-10" } })
+                Assert.Equal(HttpStatusCode.BadRequest, (await _host.Send(1001, HttpMethod.Post, "ChangeDayOffRequest", change)).Status);
         }
 
         [Fact]

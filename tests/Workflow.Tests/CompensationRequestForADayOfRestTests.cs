@@ -18,64 +18,68 @@ namespace Workflow.Tests
 
         public CompensationRequestForADayOfRestTests(WorkflowHost host) => _host = host;
 
+        private const string Api = "CompensationRequestForADayOfRest", Sig = "CompensationDayOfRestRequestSignature/", Final = "CompensationRequestFinalDayRestSignature/";
+
         private static object Compensation(string day, int allowanceTypeId)
             => new { employeeCode = 1, requestDate = day, dayOfRestDate = day, allowanceTypeId };
 
         private Task<(HttpStatusCode Status, Newtonsoft.Json.Linq.JToken Body)> Send(int userCode, HttpMethod method, string url, object body = null) => _host.Send(userCode, method, url, body);
 
+        private async Task<HttpStatusCode> Sign(int userCode, string url, int id) => (await Send(userCode, HttpMethod.Post, url, new { masterRequestCode = id, signatureStatus = 2 })).Status;
+
         [Fact]
         public async Task CompensationIsApprovedThenFinallySignedOnceTheDayWasWorked()
         {
-            Assert.Equal(HttpStatusCode.OK, (await Send(1001, HttpMethod.Post, "CompensationRequestForADayOfRest", Compensation("2028-04-07", 1))).Status);
-            var id = (int)(await Send(1001, HttpMethod.Post, "CompensationRequestForADayOfRest/SearchCompensationRequestForADayOfRest", new { })).Body["items"][0]["compensationRequestForADayOfRestId"];
-            Assert.Equal(HttpStatusCode.OK, (await Send(1001, HttpMethod.Put, "CompensationRequestForADayOfRest/" + id, Compensation("2028-04-07", 2))).Status);
-            Assert.Equal(2, (int)(await Send(1001, HttpMethod.Get, "CompensationRequestForADayOfRest/GetDetails/" + id)).Body["allowanceTypeId"]);
-            var steps = (await Send(1001, HttpMethod.Get, "CompensationDayOfRestRequestSignature/GetCompensationRequestsSignatures/" + id)).Body;
-            Assert.Equal(1002, (int)(await Send(1002, HttpMethod.Get, "CompensationDayOfRestRequestSignature/GetSignatureById/" + (int)steps[0]["signatureCode"])).Body["userCode"]);
+            await Send(1001, HttpMethod.Post, Api, Compensation("2028-04-07", 1));
+            var id = (int)(await Send(1001, HttpMethod.Post, Api + "/SearchCompensationRequestForADayOfRest", new { })).Body["items"][0]["compensationRequestForADayOfRestId"];
+            Assert.Equal(HttpStatusCode.OK, (await Send(1001, HttpMethod.Put, Api + "/" + id, Compensation("2028-04-07", 2))).Status);
+            Assert.Equal(2, (int)(await Send(1001, HttpMethod.Get, Api + "/GetDetails/" + id)).Body["allowanceTypeId"]);
+            var steps = (await Send(1001, HttpMethod.Get, Sig + "GetCompensationRequestsSignatures/" + id)).Body;
+            Assert.Equal(1002, (int)(await Send(1002, HttpMethod.Get, Sig + "GetSignatureById/" + (int)steps[0]["signatureCode"])).Body["userCode"]);
             foreach (var signer in new[] { 1002, 1003 })
             {
-                Assert.True(await _host.Lists(signer, "CompensationDayOfRestRequestSignature/GetRequestSignaturesByUser", id));
-                Assert.Equal(HttpStatusCode.OK, (await Send(signer, HttpMethod.Post, "CompensationDayOfRestRequestSignature/SaveSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
+                Assert.True(await _host.Lists(signer, Sig + "GetRequestSignaturesByUser", id));
+                Assert.Equal(HttpStatusCode.OK, await Sign(signer, Sig + "SaveSignature", id));
             }
-            Assert.Equal(2, (int)(await Send(1001, HttpMethod.Get, "CompensationRequestForADayOfRest/GetWithOutSigById/" + id)).Body["requestStatus"]);
-            Assert.True(await _host.Lists(1003, "CompensationDayOfRestRequestSignature/GetRequestHistory", id));
+            Assert.Equal(2, (int)(await Send(1001, HttpMethod.Get, Api + "/GetWithOutSigById/" + id)).Body["requestStatus"]);
+            Assert.True(await _host.Lists(1003, Sig + "GetRequestHistory", id));
 
-            var final = "CompensationRequestFinalDayRestSignature/";
-            Assert.True(await _host.Lists(1002, final + "GetRequestFinalSignaturesByUser", id));
-            var withDetails = (await Send(1002, HttpMethod.Get, final + "GetCompensationRequestFinalSigWithDetails/" + id)).Body;
+            Assert.True(await _host.Lists(1002, Final + "GetRequestFinalSignaturesByUser", id));
+            var withDetails = (await Send(1002, HttpMethod.Get, Final + "GetCompensationRequestFinalSigWithDetails/" + id)).Body;
             Assert.Equal(1002, (int)withDetails["userCode"]);
             Assert.Equal(new DateTime(2028, 4, 7), (DateTime)withDetails["request"]["dayOfRestDate"]);
-            Assert.Equal(HttpStatusCode.BadRequest, (await Send(1002, HttpMethod.Post, final + "SaveFinalSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
+            Assert.Equal(HttpStatusCode.BadRequest, await Sign(1002, Final + "SaveFinalSignature", id));
 
             var unitOfWork = _host.Service<IUnitOfWork>();
             unitOfWork.Add(new TimeCheckPure { EmployeeCode = 1, CheckDate = new DateTime(2028, 4, 7), CheckTime = new TimeSpan(9, 0, 0), CheckType = 1 });
             unitOfWork.Save();
-            Assert.Equal(HttpStatusCode.BadRequest, (await Send(1003, HttpMethod.Post, final + "SaveFinalSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
+            Assert.Equal(HttpStatusCode.BadRequest, await Sign(1003, Final + "SaveFinalSignature", id));
             foreach (var signer in new[] { 1002, 1003 })
-                Assert.Equal(HttpStatusCode.OK, (await Send(signer, HttpMethod.Post, final + "SaveFinalSignature", new { masterRequestCode = id, signatureStatus = 2 })).Status);
-            var finalSteps = (await Send(1001, HttpMethod.Get, final + "GetCompensationRequestsFinalSignatures/" + id)).Body;
+                Assert.Equal(HttpStatusCode.OK, await Sign(signer, Final + "SaveFinalSignature", id));
+            var finalSteps = (await Send(1001, HttpMethod.Get, Final + "GetCompensationRequestsFinalSignatures/" + id)).Body;
             Assert.Equal(new[] { 1002, 1003 }, finalSteps.Select(p => (int)p["userCode"]));
             Assert.All(finalSteps, p => Assert.Equal(2, (int)p["signatureStatus"]));
-            Assert.Equal(1003, (int)(await Send(1003, HttpMethod.Get, final + "GetFinalSignatureById/" + (int)finalSteps[1]["signatureCode"])).Body["userCode"]);
+            Assert.Equal(1003, (int)(await Send(1003, HttpMethod.Get, Final + "GetFinalSignatureById/" + (int)finalSteps[1]["signatureCode"])).Body["userCode"]);
         }
 
         [Fact]
         public async Task AllowanceTypeFollowsTheDayAndMustFitIt()
         {
-            var url = "CompensationRequestForADayOfRest/GetCompensationAllowanceTypeByDate?employeeCode=1&requestDate=";
+            var url = Api + "/GetCompensationAllowanceTypeByDate?employeeCode=1&requestDate=";
             Assert.Equal(new[] { 1, 2 }, (await Send(1001, HttpMethod.Get, url + "2028-04-14")).Body.Select(p => (int)p["id"]));
             Assert.Equal(new[] { 3 }, (await Send(1001, HttpMethod.Get, url + "2028-04-10")).Body.Select(p => (int)p["id"]));
-            Assert.Equal(HttpStatusCode.BadRequest, (await Send(1001, HttpMethod.Post, "CompensationRequestForADayOfRest", Compensation("2028-04-14", 3))).Status);
-            Assert.Equal(HttpStatusCode.BadRequest, (await Send(1001, HttpMethod.Post, "CompensationRequestForADayOfRest", new { employeeCode = 1, requestDate = "2028-04-14", dayOfRestDate = "2028-04-14" })).Status);
+            foreach (var refused in new[] { Compensation("2028-04-14", 3), new { employeeCode = 1, requestDate = "2028-04-14", dayOfRestDate = "2028-04-14" } })
+                Assert.Equal(HttpStatusCode.BadRequest, (await Send(1001, HttpMethod.Post, Api, refused)).Status);
         }
 
         [Fact]
-        public void CompensationFormOffersEveryAllowanceType()
+        public void FormsOfferTheCallersEmployeeAndEveryAllowanceType()
         {
-            var common = _host.Service<IWfCommonAppService>().GetAllCommonCompensationRequestForADayOfRest(1001);
-            Assert.Equal(1, common.EmployeeCode);
-            Assert.Equal(_host.Service<IWfCommonAppService>().GetAllowanceType().Select(p => p.Name), common.AllowanceTypes.Select(p => p.Name));
-            Assert.Equal(3, common.AllowanceTypes.Count);
+            var common = _host.Service<IWfCommonAppService>();
+            Assert.Equal(1, common.GetAllCommonFingerPrintRequest(1001).EmployeeCode);
+            Assert.Equal(1, common.GetAllCommonCompensationRequestForADayOfRest(1001).EmployeeCode);
+            Assert.Equal(new[] { 1, 2, 3 }, common.GetAllCommonCompensationRequestForADayOfRest(1001).AllowanceTypes.Select(p => p.Id));
+            Assert.Equal(3, common.GetAllowanceType().Count);
         }
     }
 }

@@ -29,13 +29,13 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         public new PagingResult<CompensationRequestForADayOfRestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<CompensationRequestForADayOfRestDto>(search);
 
         /// <summary>Signs as every request is signed; the approval of the request opens its final signatures, along the type's track.</summary>
-        public new async Task SaveSignature(WfMasterRequestsSignatureDto value)
+        public new Task SaveSignature(WfMasterRequestsSignatureDto value)
         {
-            await base.SaveSignature(value);
-            var request = UnitOfWork.Requests(p => p.CompensationRequestForADayOfRestNavigations).GetWithOutSigById(value.MasterRequestCode);
+            base.SaveSignature(value).GetAwaiter().GetResult();
+            var request = Requests.GetMasterRequestWithOutSigById(value.MasterRequestCode).First();
             var detail = request.CompensationRequestForADayOfRestNavigations;
             if (request.RequestStatus != WorkflowStatus.Approved || detail == null)
-                return;
+                return Task.CompletedTask;
             detail.FinalSignatures = GetTrackSteps(request.EmployeeCode, RequestTypes.CompensationDayOfRestRequest, false)
                 .Select((step, index) => new CompensationRequestFinalSignature
                 {
@@ -45,6 +45,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                 }).ToList();
             Notify(request, detail.FinalSignatures[0].UserCode, "A request waits for your final signature");
             UnitOfWork.Save();
+            return Task.CompletedTask;
         }
     }
 }

@@ -7,6 +7,7 @@ using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices.AttendanceRequests
@@ -25,15 +26,16 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         public new PagingResult<FingerPrintRequestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<FingerPrintRequestDto>(search);
 
         /// <summary>Signs as every request is signed; the approval of the request records the missed punch.</summary>
-        public new async Task SaveSignature(WfMasterRequestsSignatureDto value)
+        public new Task SaveSignature(WfMasterRequestsSignatureDto value)
         {
-            await base.SaveSignature(value);
-            var request = UnitOfWork.Requests(p => p.FingerPrintRequestNavigations).GetWithOutSigById(value.MasterRequestCode);
+            base.SaveSignature(value).GetAwaiter().GetResult();
+            var request = Requests.GetMasterRequestWithOutSigById(value.MasterRequestCode).First();
             var punch = request.FingerPrintRequestNavigations;
             if (request.RequestStatus != WorkflowStatus.Approved || punch == null)
-                return;
+                return Task.CompletedTask;
             UnitOfWork.Add(new TimeCheckPure { EmployeeCode = request.EmployeeCode, CheckDate = punch.FingerPrintDate, CheckTime = punch.FingerPrintTime, CheckType = punch.CheckType });
             UnitOfWork.Save();
+            return Task.CompletedTask;
         }
     }
 }
