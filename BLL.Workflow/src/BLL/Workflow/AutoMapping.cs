@@ -62,6 +62,7 @@ namespace BLL.Workflow
             CreateMap<CompensationRequestForADayOfRestDto, CompensationRequestForADayOfRest>()
                 .ForMember(d => d.FinalSignatures, o => o.Ignore());
             CreateMap<WfMasterRequestsSignature, CompensationRequestForADayOfRestSignatureDto>();
+            CreateMap<CompensationRequestFinalSignature, WfMasterRequestsSignatureDto>();
             CreateMap<CompensationRequestFinalSignature, CompensationRequestFinalDayRestSignatureDto>();
         }
     }

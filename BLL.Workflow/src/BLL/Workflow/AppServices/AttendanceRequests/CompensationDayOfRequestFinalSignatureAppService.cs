@@ -21,11 +21,11 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
         private RequestRepo Repo => UnitOfWork.Requests(p => p.EmployeeCodeNavigation, p => p.CompensationRequestForADayOfRestNavigations.FinalSignatures);
 
-        public CompensationRequestFinalDayRestSignatureDto GetFinalSignatureById(long id)
-            => Mapper.Map<CompensationRequestFinalDayRestSignatureDto>(UnitOfWork.Query<CompensationRequestFinalSignature>().FirstOrDefault(p => p.SignatureCode == id));
+        public WfMasterRequestsSignatureDto GetFinalSignatureById(long id)
+            => Mapper.Map<WfMasterRequestsSignatureDto>(UnitOfWork.Query<CompensationRequestFinalSignature>().FirstOrDefault(p => p.SignatureCode == id));
 
-        public Task<List<CompensationRequestFinalDayRestSignatureDto>> GetCompensationRequestsFinalSignatures(long id)
-            => Task.FromResult(Mapper.Map<List<CompensationRequestFinalDayRestSignatureDto>>(UnitOfWork.Query<CompensationRequestFinalSignature>()
+        public Task<List<WfMasterRequestsSignatureDto>> GetCompensationRequestsFinalSignatures(long id)
+            => Task.FromResult(Mapper.Map<List<WfMasterRequestsSignatureDto>>(UnitOfWork.Query<CompensationRequestFinalSignature>()
                 .Where(p => p.MasterRequestCode == id).OrderBy(p => p.StepNumber).ToList()));
 
         /// <summary>Requests whose waiting final step is the searching user's.</summary>

@@ -8,8 +8,8 @@ namespace BLL.Workflow._IAppServices.AttendanceRequests
 {
     public interface ICompensationDayOfRequestFinalSignatureAppService : ILogData, ISendMailData
     {
-        CompensationRequestFinalDayRestSignatureDto GetFinalSignatureById(long id);
-        Task<List<CompensationRequestFinalDayRestSignatureDto>> GetCompensationRequestsFinalSignatures(long id);
+        WfMasterRequestsSignatureDto GetFinalSignatureById(long id);
+        Task<List<WfMasterRequestsSignatureDto>> GetCompensationRequestsFinalSignatures(long id);
         PagingResult<CompensationRequestForADayOfRestDto> GetRequestFinalSignaturesByUser(RequestSearchDto search);
         Task SaveFinalSignature(WfMasterRequestsSignatureDto value);
         Task<CompensationRequestFinalDayRestSignatureDto> GetFinalSigWithDetails(long id);
