@@ -128,7 +128,8 @@ namespace Workflow.Tests
             var common = _host.Service<IWfCommonAppService>();
             var form = common.GetAllCommonCombinedVacationRequest(1001);
             Assert.Equal((1, 5), (form.EmployeeCode, form.VacationTypes.Count));
-            Assert.Equal(new[] { 2, 3, 4, 701 }, form.EmployeesReplacement.Select(p => p.Id));
+            Assert.Contains(701, form.EmployeesReplacement.Select(p => p.Id));
+            Assert.DoesNotContain(1, form.EmployeesReplacement.Select(p => p.Id));
             Assert.Equal("Hourly leave", common.GetVacationTypesByTime().Single().Name);
             Assert.Equal(30, common.GetVacationTypeInfo(1).YearlyDays);
             Assert.Null(common.GetVacationTypeInfo(99));

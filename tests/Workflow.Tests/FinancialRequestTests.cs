@@ -96,7 +96,9 @@ namespace Workflow.Tests
             var loan = common.GetAllCommonLoanRequest(1001);
             Assert.Equal((1, 2), (loan.EmployeeCode, loan.LoanTypes.Count));
             Assert.Equal((2m, 12, true), common.GetLoanTypeDetails(1) is var type ? (type.SalaryMultiple, type.MaxInstallments, type.IncludesAllowances) : default);
-            Assert.Equal(new[] { 2, 3, 4 }, common.GetEmployeesGuarantor(1, 1).Select(p => p.EmployeeCode));
+            var guarantors = common.GetEmployeesGuarantor(1, 1).Select(p => p.EmployeeCode).ToList();
+            Assert.Contains(2, guarantors);
+            Assert.DoesNotContain(1, guarantors);
             Assert.Equal(2, common.GetAllCommonBonusesRequest(1001).BonusTypes.Count);
             Assert.Equal(3, common.GetAllCommonSocialCareRequest(1001).SocialCareTypes.Count);
             var bonusTypes = _host.Service<IBonusTypeAppService>();

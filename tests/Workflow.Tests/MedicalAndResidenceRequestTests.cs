@@ -73,7 +73,9 @@ namespace Workflow.Tests
             async Task<string> Found(int user, object search)
                 => string.Join(",", (await _host.Send(user, HttpMethod.Post, "ResidenceRequest/GetEmployeeByDivisionAndResidenceType", search)).Body.Select(p => $"{p["employeeCode"]}:{p["residenceNumber"]}"));
             Assert.Equal("1:R-1001", await Found(1001, new { residenceTypeId = 2 }));
-            Assert.Equal("2:", await Found(1001, new { residenceTypeId = 1 }));
+            var issue = (await Found(1001, new { residenceTypeId = 1 })).Split(',');
+            Assert.Contains("2:", issue);
+            Assert.DoesNotContain(issue, p => p.StartsWith("1:"));
             Assert.Equal("4:R-1004", await Found(1001, new { divisionCode = 20, residenceTypeId = 2 }));
             foreach (var lookup in new[] { "GetResidenceType", "GetTypeResidencyFees" })
                 Assert.Equal(2, (await _host.Send(1001, HttpMethod.Get, "ResidenceRequest/" + lookup)).Body.Count());

@@ -52,6 +52,9 @@ namespace DAL.Workflow
             [RequestTypes.FingerAreaEmployeeRequest] = 5,
             [RequestTypes.FinancialPaymentRequest] = 396,
             [RequestTypes.FinancialPaymentHrRequest] = 399,
+            [RequestTypes.FingerPrintRequest] = 69,
+            [RequestTypes.CompensationDayOfRestRequest] = 4,
+            [RequestTypes.ChangeDayOffRequest] = 173,
         };
 
         public static LogData CreateLogData(string ipAddress, int actionBy, int menuCode, string userName, bool isAuditingDataEnabled)

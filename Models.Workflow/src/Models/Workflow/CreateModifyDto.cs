@@ -20,6 +20,7 @@ namespace Models.Workflow
         {
             public const int Vacation_Request_Signature = 92;
             public const int Back_To_Work_Request = 151;
+            public const int Change_Vacation_Request_Signature = 174;
         }
 
         public int ActionBy { get; set; }

@@ -114,6 +114,12 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<FinancialPaymentHrRequestDetail> FinancialPaymentHrRequestDetails { get; set; }
         public DbSet<Foundation> Foundations { get; set; }
         public DbSet<EmployeeFoundation> EmployeeFoundations { get; set; }
+        public DbSet<FingerPrintRequest> FingerPrintRequests { get; set; }
+        public DbSet<ChangeDayoffRequest> ChangeDayoffRequests { get; set; }
+        public DbSet<WeeklyDayOff> WeeklyDaysOff { get; set; }
+        public DbSet<CompensationRequestForADayOfRest> CompensationRequestsForADayOfRest { get; set; }
+        public DbSet<CompensationRequestFinalSignature> CompensationRequestFinalSignatures { get; set; }
+        public DbSet<AllowanceType> AllowanceTypes { get; set; }
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
             => optionsBuilder.UseSqlServer(ConnectionManager.AppConnectionString);
@@ -212,6 +218,9 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.FingerAreaEmployeeRequestNavigations).WithOne().HasForeignKey<FingerAreaEmployeeRequest>(p => p.MasterRequestCode);
                 e.HasMany(p => p.FinancialPaymentRequestNavigations).WithOne().HasForeignKey(p => p.MasterRequestCode);
                 e.HasMany(p => p.FinancialPaymentHrRequestDetailNavigations).WithOne().HasForeignKey(p => p.MasterRequestCode);
+                e.HasOne(p => p.FingerPrintRequestNavigations).WithOne().HasForeignKey<FingerPrintRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.ChangeDayoffRequestNavigations).WithOne().HasForeignKey<ChangeDayoffRequest>(p => p.MasterRequestCode);
+                e.HasOne(p => p.CompensationRequestForADayOfRestNavigations).WithOne().HasForeignKey<CompensationRequestForADayOfRest>(p => p.MasterRequestCode);
             });
             modelBuilder.Entity<WfMasterRequestsSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<GeneralsRequest>(e =>
@@ -271,6 +280,15 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasMany(p => p.AirTicketOffers).WithOne().HasForeignKey(p => p.AirTicketRequestCode);
             });
             modelBuilder.Entity<AirTicketOffer>().HasKey(p => p.AirTicketOfferCode);
+            modelBuilder.Entity<FingerPrintRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<ChangeDayoffRequest>().HasKey(p => p.MasterRequestCode);
+            modelBuilder.Entity<WeeklyDayOff>().HasKey(p => new { p.EmployeeCode, p.WeekDay });
+            modelBuilder.Entity<CompensationRequestForADayOfRest>(e =>
+            {
+                e.HasKey(p => p.MasterRequestCode);
+                e.HasMany(p => p.FinalSignatures).WithOne().HasForeignKey(p => p.MasterRequestCode);
+            });
+            modelBuilder.Entity<CompensationRequestFinalSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<OverTimeRequest>(e =>
             {
                 e.HasKey(p => p.MasterRequestCode);
@@ -301,6 +319,7 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.FingerAreaProjectNavigation).WithMany().HasForeignKey(p => p.FingerAreaProjectsCode);
                 e.HasOne(p => p.FingerAreaUnitNavigation).WithMany().HasForeignKey(p => p.FingerAreaUnitCode);
             });
+            modelBuilder.Entity<CompensationRequestFinalSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>

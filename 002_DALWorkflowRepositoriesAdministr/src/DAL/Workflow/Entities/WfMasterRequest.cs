@@ -58,6 +58,9 @@ namespace DAL.Workflow.Entities
         public FingerAreaEmployeeRequest FingerAreaEmployeeRequestNavigations { get; set; }
         public List<FinancialPaymentRequestItem> FinancialPaymentRequestNavigations { get; set; } = new List<FinancialPaymentRequestItem>();
         public List<FinancialPaymentHrRequestDetail> FinancialPaymentHrRequestDetailNavigations { get; set; } = new List<FinancialPaymentHrRequestDetail>();
+        public FingerPrintRequest FingerPrintRequestNavigations { get; set; }
+        public ChangeDayoffRequest ChangeDayoffRequestNavigations { get; set; }
+        public CompensationRequestForADayOfRest CompensationRequestForADayOfRestNavigations { get; set; }
     }
 
     /// <summary>Status of a request and of a signature row (a row not reached yet has none).</summary>

@@ -39,5 +39,8 @@ namespace DAL.Workflow.Entities
         public const int FinancialPaymentRequest = 28;
         public const int FinancialPaymentHrRequest = 29;
         public const int FingerAreaEmployeeRequest = 38;
+        public const int FingerPrintRequest = 3;
+        public const int CompensationDayOfRestRequest = 27;
+        public const int ChangeDayOffRequest = 35;
     }
 }

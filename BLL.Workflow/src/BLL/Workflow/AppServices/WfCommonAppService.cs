@@ -419,5 +419,15 @@ namespace BLL.Workflow.AppServices
         public FinancialPaymentRequestAllCommonDto GetAllCommonFinancialPaymentRequest(int userCode) => AllCommon<FinancialPaymentRequestAllCommonDto>(userCode);
 
         public FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int userCode) => AllCommon<FinancialPaymentHrRequestAllCommonDto>(userCode);
+        public FingerPrintRequestAllCommonDto GetAllCommonFingerPrintRequest(int userCode) => AllCommon<FingerPrintRequestAllCommonDto>(userCode);
+
+        public CompensationRequestForADayOfRestAllCommonDto GetAllCommonCompensationRequestForADayOfRest(int userCode)
+        {
+            var common = AllCommon<CompensationRequestForADayOfRestAllCommonDto>(userCode);
+            common.AllowanceTypes = GetAllowanceType();
+            return common;
+        }
+
+        public List<AllowanceTypeDto> GetAllowanceType() => Lookup<AllowanceType, AllowanceTypeDto>();
     }
 }

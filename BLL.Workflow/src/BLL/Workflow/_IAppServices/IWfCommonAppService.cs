@@ -83,5 +83,8 @@ namespace BLL.Workflow._IAppServices
         BudgetDto GetPostionBudgetDetails(string positionCode, string sectionCode);
         FinancialPaymentRequestAllCommonDto GetAllCommonFinancialPaymentRequest(int userCode);
         FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int userCode);
+        FingerPrintRequestAllCommonDto GetAllCommonFingerPrintRequest(int userCode);
+        CompensationRequestForADayOfRestAllCommonDto GetAllCommonCompensationRequestForADayOfRest(int userCode);
+        List<AllowanceTypeDto> GetAllowanceType();
     }
 }
