@@ -34,11 +34,11 @@ namespace DALTATO.ApiCoreBase
         public DateTime GetClientDateTime(DateTime utc) => utc.ToLocalTime();
 
         [NonAction]
-        public IActionResult GetOk(object value) => Ok(value);
+        public ActionResult GetOk(object value) => Ok(value);
 
         [NonAction]
-        public Task<IActionResult> GetProblem(Exception exception)
-            => Task.FromResult<IActionResult>(Problem(exception.Message,
+        public Task<ActionResult> GetProblem(Exception exception)
+            => Task.FromResult<ActionResult>(Problem(exception.Message,
                 statusCode: exception is BusinessException ? StatusCodes.Status400BadRequest : StatusCodes.Status500InternalServerError));
 
         private string Header(string name)

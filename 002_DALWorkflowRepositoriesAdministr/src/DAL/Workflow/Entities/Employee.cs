@@ -1,3 +1,5 @@
+using System;
+
 namespace DAL.Workflow.Entities
 {
     /// <summary>The ERP's employees, with the user each signs in as.</summary>
@@ -10,6 +12,8 @@ namespace DAL.Workflow.Entities
         public int? SectionCode { get; set; }
         public int? PositionCode { get; set; }
         public int? LocationCode { get; set; }
+        /// <summary>Set once the employee has left; the employee is then no longer active.</summary>
+        public DateTime? EndOfServiceDate { get; set; }
 
         public Section SectionCodeNavigation { get; set; }
         public Position PositionCodeNavigation { get; set; }

@@ -95,6 +95,57 @@ namespace BLL.Workflow.AppServices
 
         public List<LabelsNameDto> GetLabelsName() => Lookup<LabelsName, LabelsNameDto>();
 
+        /// <summary>The form defaults of a request type; a type without a form of its own gets the caller's employee.</summary>
+        public RequestsAllCommonDto GetRequestsAllCommon(int userCode, DateTime currentDateTime, int requestType)
+        {
+            var forms = new Dictionary<int, Func<RequestsAllCommonDto>>
+            {
+                [RequestTypes.GeneralRequest] = () => GetAllCommonGeneralRequest(userCode),
+                [RequestTypes.PermissionRequest] = () => GetAllCommonPermissionRequest(userCode),
+                [RequestTypes.FingerPrintRequest] = () => GetAllCommonFingerPrintRequest(userCode),
+                [RequestTypes.OverTimeRequest] = () => GetAllCommonOverTimeRequest(userCode),
+                [RequestTypes.PenaltyRequest] = () => GetAllCommonPenaltyRequest(userCode),
+                [RequestTypes.PromotionRequest] = () => GetAllPromotionRequestAllCommon(userCode),
+                [RequestTypes.ResignationRequest] = () => GetAllCommonResignationRequest(userCode, currentDateTime),
+                [RequestTypes.LoanRequest] = () => GetAllCommonLoanRequest(userCode),
+                [RequestTypes.BonusesRequest] = () => GetAllCommonBonusesRequest(userCode),
+                [RequestTypes.AirTicketRequest] = () => GetAllCommonAirTicketRequest(userCode, currentDateTime),
+                [RequestTypes.VacationRequest] = () => GetAllCommonCombinedVacationRequest(userCode),
+                [RequestTypes.IntroductionLetterRequest] = () => GetAllIntroductionLetterRequestAllCommon(userCode),
+                [RequestTypes.MedicalInsuranceRequest] = () => GetAllCommonMedicalInsuranceRequest(userCode),
+                [RequestTypes.PrintBusinessCardRequest] = () => GetAllCardRequestAllCommon(userCode),
+                [RequestTypes.ResidenceRequest] = () => GetAllCommonResidenceRequest(userCode),
+                [RequestTypes.VehicleRequest] = () => GetAllVehicleRequestAllCommon(userCode),
+                [RequestTypes.NewJobRequest] = () => GetAllCommonNewJobRequest(userCode),
+                [RequestTypes.NewEmployeesRequest] = () => GetAllNewEmployeesRequest(userCode),
+                [RequestTypes.RenewContractRequest] = () => GetAllCommonRenewContractRequest(userCode),
+                [RequestTypes.CompensationDayOfRestRequest] = () => GetAllCommonCompensationRequestForADayOfRest(userCode),
+                [RequestTypes.FinancialPaymentRequest] = () => GetAllCommonFinancialPaymentRequest(userCode),
+                [RequestTypes.FinancialPaymentHrRequest] = () => GetAllCommonFinancialPaymentHrRequest(userCode),
+                [RequestTypes.SocialCareRequest] = () => GetAllCommonSocialCareRequest(userCode),
+                [RequestTypes.ChangeEmployeeDataRequest] = () => GetAllCommonChangeEmployeeDataRequest(userCode)
+            };
+            return forms.TryGetValue(requestType, out var form) ? form() : AllCommon<RequestsAllCommonDto>(userCode);
+        }
+
+        /// <summary>The employees of the sections the user's privileges cover, or every employee when the user has no section restriction.</summary>
+        public List<EmployeeLookupDto> GetEmployeesByUserPrivilegeOrFullOption(int userCode)
+            => EmployeesOf(userCode).Select(p => new EmployeeLookupDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).ToList();
+
+        /// <summary>The employees the user may see who have left.</summary>
+        public List<EmployeeDto> GetEmployeesNotActive(int userCode)
+            => EmployeesOf(userCode).Where(p => p.EndOfServiceDate != null)
+                .Select(p => new EmployeeDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName, EndOfServiceDate = p.EndOfServiceDate }).ToList();
+
+        public ListCommonDto ListCommon(int userCode)
+            => new ListCommonDto { Employees = GetEmployeesByUserPrivilegeOrFullOption(userCode), Years = GetDefaultYears(), Months = GetMonths() };
+
+        private IQueryable<Employee> EmployeesOf(int userCode)
+        {
+            var sections = UnitOfWork.Query<UserSectionPrivilege>().Where(p => p.UserCode == userCode).Select(p => (int?)p.SectionCode);
+            return UnitOfWork.Query<Employee>().Where(p => !sections.Any() || sections.Contains(p.SectionCode)).OrderBy(p => p.EmployeeCode);
+        }
+
         /// <summary>A file attached to a request (at a signature step, or 0 for the request itself), as base64.</summary>
         public Task<string> GetRequstFile(double requstCode, string fileName, int requestTypeCode, int stepNumber)
             => Task.FromResult(ReadFile("Requests", requestTypeCode.ToString(), requstCode.ToString(CultureInfo.InvariantCulture), stepNumber.ToString(), fileName));

@@ -27,6 +27,10 @@ namespace BLL.Workflow._IAppServices
         List<int> GetWorkFlowPrivilage();
         WorkFlowNotificationDto GetWorkFlowNotifications(int userCode, bool countCircularsDecisions);
         List<LabelsNameDto> GetLabelsName();
+        RequestsAllCommonDto GetRequestsAllCommon(int userCode, DateTime currentDateTime, int requestType);
+        List<EmployeeLookupDto> GetEmployeesByUserPrivilegeOrFullOption(int userCode);
+        List<EmployeeDto> GetEmployeesNotActive(int userCode);
+        ListCommonDto ListCommon(int userCode);
         Task<string> GetRequstFile(double requstCode, string fileName, int requestTypeCode, int stepNumber);
         string GetAttachmentFile(int fileCode, string fileName, int systemMenuCode);
         PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int userCode);
