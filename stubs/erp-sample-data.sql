@@ -81,8 +81,8 @@ INSERT INTO VacationTypes (Id, Name, YearlyDays, IsByTime) VALUES
   (1, 'Annual', 30, 0), (2, 'Sick', 15, 0), (3, 'Emergency', 5, 0), (4, 'Mission', 60, 0), (5, 'Hourly leave', 0, 1);
 INSERT INTO VacationConfigs (Id, MaxLines, ReplacementRequired, RejectionNotesRequired, MissionVacationTypeId, MissionPermissionKindId, MissionPermissionTypeId) VALUES
   (1, 5, 0, 1, 4, 2, 3);
--- Weekly rest days (0 Sunday .. 6 Saturday) and the holiday list.
-INSERT INTO EmployeeDayOffs (Id, EmployeeCode, WeekDay) VALUES (1, 1, 5), (2, 1, 6), (3, 2, 5), (4, 2, 6), (5, 701, 5);
+-- Weekly rest days (0 Sunday .. 6 Saturday; no employee: everybody's) and the holiday list.
+INSERT INTO WeeklyRestDays (Id, EmployeeCode, Day) VALUES (1, NULL, 5), (2, NULL, 6), (3, 701, 5);
 INSERT INTO Holidays (Id, Name, FromDate, ToDate) VALUES
   (1, 'Founding Day', '2027-02-22 00:00:00', '2027-02-22 00:00:00'),
   (2, 'Eid al-Fitr', '2027-03-09 00:00:00', '2027-03-11 00:00:00');
@@ -153,8 +153,7 @@ INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, 
 INSERT INTO UserPrivileges (UserCode, MenuCode) VALUES (1001, 64), (1002, 64), (1003, 64), (1002, 124), (1003, 124);
 INSERT INTO CostCenters (Id, Name) VALUES (1, 'Head office'), (2, 'Projects');
 INSERT INTO OvertimeDependOnTypes (Id, Name) VALUES (1, 'Paid'), (2, 'Compensatory day off');
-INSERT INTO OfficialHolidays (Id, Name, FromDate, ToDate) VALUES (1, 'National Day', '2030-09-23 00:00:00', '2030-09-24 00:00:00');
-INSERT INTO WeeklyRestDays (Id, EmployeeCode, Day) VALUES (1, NULL, 5), (2, NULL, 6);
+INSERT INTO Holidays (Id, Name, FromDate, ToDate) VALUES (3, 'National Day', '2030-09-23 00:00:00', '2030-09-24 00:00:00');
 INSERT INTO OverTimeSettings (Id, ChangeTrackHours) VALUES (1, 4);
 INSERT INTO PenaltyTypes (Id, Name, AffectsPromotion) VALUES (1, 'Warning', 0), (2, 'One day deduction', 1), (3, 'Three days deduction', 1);
 -- Promotion requests (type 6): Omar (1600), a technician of the Finance section at the Head Office branch (location 1),
@@ -211,5 +210,4 @@ INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, 
   (803, 27, NULL, 10, 2, 1003, 0),
   (804, 35, NULL, 10, 1, 1002, 0),
   (805, 35, NULL, 10, 2, 1003, 0);
-INSERT INTO WeeklyDaysOff (EmployeeCode, WeekDay) VALUES (1, 5), (1, 6), (2, 5), (2, 6), (3, 5), (3, 6), (4, 5), (4, 6);
 INSERT INTO AllowanceTypes (Id, Name, ForRestDay) VALUES (1, 'A day''s pay', 1), (2, 'A day off in lieu', 1), (3, 'Extra hours pay', 0);

@@ -60,7 +60,6 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<CombinedVacationsRequestDetail> CombinedVacationsRequestDetails { get; set; }
         public DbSet<VacationType> VacationTypes { get; set; }
         public DbSet<Holiday> Holidays { get; set; }
-        public DbSet<EmployeeDayOff> EmployeeDayOffs { get; set; }
         public DbSet<VacationConfig> VacationConfigs { get; set; }
         public DbSet<ClientBranch> ClientBranches { get; set; }
         public DbSet<ClientBranchEmployee> ClientBranchEmployees { get; set; }
@@ -94,7 +93,6 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<OvertimeType> OvertimeTypes { get; set; }
         public DbSet<CostCenter> CostCenters { get; set; }
         public DbSet<OvertimeDependOnType> OvertimeDependOnTypes { get; set; }
-        public DbSet<OfficialHoliday> OfficialHolidays { get; set; }
         public DbSet<WeeklyRestDay> WeeklyRestDays { get; set; }
         public DbSet<OverTimeSetting> OverTimeSettings { get; set; }
         public DbSet<PenaltyRequest> PenaltyRequests { get; set; }
@@ -116,7 +114,6 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<EmployeeFoundation> EmployeeFoundations { get; set; }
         public DbSet<FingerPrintRequest> FingerPrintRequests { get; set; }
         public DbSet<ChangeDayoffRequest> ChangeDayoffRequests { get; set; }
-        public DbSet<WeeklyDayOff> WeeklyDaysOff { get; set; }
         public DbSet<CompensationRequestForADayOfRest> CompensationRequestsForADayOfRest { get; set; }
         public DbSet<CompensationRequestFinalSignature> CompensationRequestFinalSignatures { get; set; }
         public DbSet<AllowanceType> AllowanceTypes { get; set; }
@@ -282,7 +279,6 @@ namespace DAL.Workflow.ApplicationContext
             modelBuilder.Entity<AirTicketOffer>().HasKey(p => p.AirTicketOfferCode);
             modelBuilder.Entity<FingerPrintRequest>().HasKey(p => p.MasterRequestCode);
             modelBuilder.Entity<ChangeDayoffRequest>().HasKey(p => p.MasterRequestCode);
-            modelBuilder.Entity<WeeklyDayOff>().HasKey(p => new { p.EmployeeCode, p.WeekDay });
             modelBuilder.Entity<CompensationRequestForADayOfRest>(e =>
             {
                 e.HasKey(p => p.MasterRequestCode);

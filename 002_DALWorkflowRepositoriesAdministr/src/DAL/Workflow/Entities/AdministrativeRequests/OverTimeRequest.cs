@@ -50,13 +50,6 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
 
     public class OvertimeDependOnType : Lookup { }
 
-    /// <summary>An official holiday of the ERP's calendar.</summary>
-    public class OfficialHoliday : Lookup
-    {
-        public DateTime FromDate { get; set; }
-        public DateTime ToDate { get; set; }
-    }
-
     /// <summary>A weekly rest day of an employee, or of everybody when the row names no employee.</summary>
     public class WeeklyRestDay
     {

@@ -9,11 +9,4 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public DateTime DayOffDate { get; set; }
         public DateTime NewDayOffDate { get; set; }
     }
-
-    /// <summary>The ERP's weekly rest days of an employee (WeekDay as System.DayOfWeek: 0 Sunday .. 6 Saturday).</summary>
-    public class WeeklyDayOff
-    {
-        public int EmployeeCode { get; set; }
-        public int WeekDay { get; set; }
-    }
 }

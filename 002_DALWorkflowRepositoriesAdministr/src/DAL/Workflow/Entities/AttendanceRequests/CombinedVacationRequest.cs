@@ -38,14 +38,6 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public DateTime ToDate { get; set; }
     }
 
-    /// <summary>A weekly rest day of an employee.</summary>
-    public class EmployeeDayOff
-    {
-        public int Id { get; set; }
-        public int EmployeeCode { get; set; }
-        public DayOfWeek WeekDay { get; set; }
-    }
-
     /// <summary>The ERP's settings of vacation requests and of missions filed as vacations or permissions (one row).</summary>
     public class VacationConfig
     {

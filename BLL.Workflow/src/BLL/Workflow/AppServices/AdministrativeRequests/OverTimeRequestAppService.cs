@@ -1,7 +1,9 @@
 using AutoMapper;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
+using BLL.Workflow.AppServices.AttendanceRequests;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories;
 using DALTATO.ExtensionMethods.Paging;
@@ -63,12 +65,9 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         /// <summary>Holiday on an official holiday, rest day on the employee's weekly rest days (else everybody's), workday otherwise.</summary>
         private int TypeOf(int? employeeCode, DateTime date)
         {
-            if (UnitOfWork.Query<OfficialHoliday>().Any(p => p.FromDate <= date.Date && p.ToDate >= date.Date))
+            if (UnitOfWork.Query<Holiday>().Any(p => p.FromDate <= date.Date && p.ToDate >= date.Date))
                 return OvertimeTypeCodes.Holiday;
-            var restDays = UnitOfWork.Query<WeeklyRestDay>().Where(p => p.EmployeeCode == employeeCode).Select(p => p.Day).ToList();
-            if (restDays.Count == 0)
-                restDays = UnitOfWork.Query<WeeklyRestDay>().Where(p => p.EmployeeCode == null).Select(p => p.Day).ToList();
-            return restDays.Contains(date.DayOfWeek) ? OvertimeTypeCodes.RestDay : OvertimeTypeCodes.Workday;
+            return RestDays.WeeklyRestDays(UnitOfWork, employeeCode).Contains(date.DayOfWeek) ? OvertimeTypeCodes.RestDay : OvertimeTypeCodes.Workday;
         }
     }
 }

@@ -1,7 +1,9 @@
 using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace BLL.Workflow.AppServices.AttendanceRequests
@@ -22,7 +24,14 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             if (moves.Any(p => p.NewDayOffDate == date.Date))
                 return true;
             return moves.Count == 0
-                && unitOfWork.Query<WeeklyDayOff>().Any(p => p.EmployeeCode == employeeCode && p.WeekDay == (int)date.DayOfWeek);
+                && WeeklyRestDays(unitOfWork, employeeCode).Contains(date.DayOfWeek);
+        }
+
+        /// <summary>The employee's weekly rest days, else everybody's.</summary>
+        public static List<DayOfWeek> WeeklyRestDays(IUnitOfWork unitOfWork, int? employeeCode)
+        {
+            var days = unitOfWork.Query<WeeklyRestDay>().Where(p => p.EmployeeCode == employeeCode).Select(p => p.Day).ToList();
+            return days.Count > 0 ? days : unitOfWork.Query<WeeklyRestDay>().Where(p => p.EmployeeCode == null).Select(p => p.Day).ToList();
         }
     }
 }
