@@ -2,8 +2,18 @@ using System;
 
 namespace DAL.Workflow.Entities
 {
+    /// <summary>A step of a track of signatures: its signer, its place, and how it was signed.</summary>
+    public interface ISignatureStep
+    {
+        int UserCode { get; set; }
+        int StepNumber { get; set; }
+        int? SignatureStatus { get; set; }
+        DateTime? SignatureDate { get; set; }
+        string Notes { get; set; }
+    }
+
     /// <summary>One approval step of a request.</summary>
-    public class WfMasterRequestsSignature
+    public class WfMasterRequestsSignature : ISignatureStep
     {
         public int SignatureCode { get; set; }
         public int MasterRequestCode { get; set; }

@@ -66,24 +66,12 @@ namespace BLL.Workflow.AppServices
         public Task SaveSignature(WfMasterRequestsSignatureDto value)
         {
             var request = FindOpen(value.MasterRequestCode);
-            var steps = request.WfMasterRequestsSignatures.OrderBy(p => p.StepNumber).ToList();
-            var current = steps.FirstOrDefault(p => p.SignatureStatus == WorkflowStatus.Waiting);
-            if (current == null || current.UserCode != value.UserCode)
-                throw new BusinessException("The request does not wait for this user's signature.");
-            if (value.SignatureStatus != WorkflowStatus.Approved && value.SignatureStatus != WorkflowStatus.Rejected)
-                throw new BusinessException("A signature either approves or rejects.");
-            current.SignatureStatus = value.SignatureStatus;
-            current.SignatureDate = value.SignatureDate;
+            var current = Sign(request.WfMasterRequestsSignatures, value, out var next);
             current.SignatureTime = value.SignatureTime;
             current.SignatureDateHijri = value.SignatureDateHijri;
             current.Turn = value.Turn;
-            current.Notes = value.Notes;
-            var next = steps.FirstOrDefault(p => p.StepNumber > current.StepNumber);
-            if (value.SignatureStatus == WorkflowStatus.Approved && next != null)
-            {
-                next.SignatureStatus = WorkflowStatus.Waiting;
+            if (next != null)
                 Notify(request, next.UserCode, "A request waits for your signature");
-            }
             else
             {
                 request.RequestStatus = value.SignatureStatus.Value;

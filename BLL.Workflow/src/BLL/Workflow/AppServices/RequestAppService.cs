@@ -56,13 +56,8 @@ namespace BLL.Workflow.AppServices
             var request = Mapper.Map<WfMasterRequest>(dto);
             request.RequestTypeCode = RequestTypeCode;
             request.RequestStatus = WorkflowStatus.Waiting;
-            request.WfMasterRequestsSignatures = GetTrackSteps(request.EmployeeCode, RequestTypeCode, IsOverloadBudget(dto))
-                .Select((step, index) => new WfMasterRequestsSignature
-                {
-                    UserCode = step.SignerUserCode,
-                    StepNumber = step.StepNumber,
-                    SignatureStatus = index == 0 ? WorkflowStatus.Waiting : (int?)null
-                }).ToList();
+            request.WfMasterRequestsSignatures = Steps<WfMasterRequestsSignature>(GetTrackSteps(request.EmployeeCode, RequestTypeCode, IsOverloadBudget(dto))
+                .Select(p => (p.SignerUserCode, p.StepNumber)));
             UnitOfWork.Add(request);
             UnitOfWork.Save();
             Notify(request, request.WfMasterRequestsSignatures[0].UserCode, "A request waits for your signature");

@@ -60,6 +60,36 @@ namespace BLL.Workflow.AppServices
             return request;
         }
 
+        /// <summary>Signature steps for the signers in the order given, the first one waiting.</summary>
+        protected static List<TStep> Steps<TStep>(IEnumerable<(int UserCode, int StepNumber)> signers) where TStep : ISignatureStep, new()
+            => signers.Select((signer, index) => new TStep
+            {
+                UserCode = signer.UserCode,
+                StepNumber = signer.StepNumber,
+                SignatureStatus = index == 0 ? WorkflowStatus.Waiting : (int?)null
+            }).ToList();
+
+        /// <summary>
+        /// The signer of the waiting step approves or rejects it. An approval hands on to the next step, returned as next;
+        /// there is none after the last step or a rejection.
+        /// </summary>
+        protected static TStep Sign<TStep>(IEnumerable<TStep> steps, WfMasterRequestsSignatureDto value, out TStep next) where TStep : class, ISignatureStep
+        {
+            var ordered = steps.OrderBy(p => p.StepNumber).ToList();
+            var current = ordered.FirstOrDefault(p => p.SignatureStatus == WorkflowStatus.Waiting);
+            if (current == null || current.UserCode != value.UserCode)
+                throw new BusinessException("The request does not wait for this user's signature.");
+            if (value.SignatureStatus != WorkflowStatus.Approved && value.SignatureStatus != WorkflowStatus.Rejected)
+                throw new BusinessException("A signature either approves or rejects.");
+            current.SignatureStatus = value.SignatureStatus;
+            current.SignatureDate = value.SignatureDate;
+            current.Notes = value.Notes;
+            next = value.SignatureStatus == WorkflowStatus.Approved ? ordered.FirstOrDefault(p => p.StepNumber > current.StepNumber) : null;
+            if (next != null)
+                next.SignatureStatus = WorkflowStatus.Waiting;
+            return current;
+        }
+
         /// <summary>The employee's own track for the request type, else the track of the employee's section.</summary>
         protected List<WfEmpTrack> GetTrackSteps(int employeeCode, int requestTypeCode, bool isOverloadBudget)
         {

@@ -24,7 +24,7 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
     }
 
     /// <summary>A step of the confirmation, after approval, of the hours actually worked.</summary>
-    public class OverTimeRequestFinalSignature
+    public class OverTimeRequestFinalSignature : ISignatureStep
     {
         public int SignatureCode { get; set; }
         public int MasterRequestCode { get; set; }

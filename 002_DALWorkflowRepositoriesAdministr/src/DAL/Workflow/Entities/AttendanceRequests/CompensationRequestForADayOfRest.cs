@@ -13,7 +13,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
     }
 
     /// <summary>A step of the final signatures, which confirm that the day of rest was worked.</summary>
-    public class CompensationRequestFinalSignature
+    public class CompensationRequestFinalSignature : ISignatureStep
     {
         public int SignatureCode { get; set; }
         public int MasterRequestCode { get; set; }

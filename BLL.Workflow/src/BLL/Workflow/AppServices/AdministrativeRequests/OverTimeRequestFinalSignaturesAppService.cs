@@ -47,22 +47,10 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         {
             var request = Requests.GetById(value.MasterRequestCode) ?? throw new BusinessException("The overtime request was not found.");
             var overTime = request.OverTimeRequestNavigations;
-            var steps = overTime.FinalSignatures.OrderBy(p => p.StepNumber).ToList();
-            var current = steps.FirstOrDefault(p => p.SignatureStatus == WorkflowStatus.Waiting);
-            if (current == null || current.UserCode != value.UserCode)
-                throw new BusinessException("The overtime does not wait for this user's final signature.");
-            if (value.SignatureStatus != WorkflowStatus.Approved && value.SignatureStatus != WorkflowStatus.Rejected)
-                throw new BusinessException("A final signature either confirms or refuses.");
-            current.SignatureStatus = value.SignatureStatus;
-            current.SignatureDate = value.SignatureDate;
+            var current = Sign(overTime.FinalSignatures, value, out var next);
             current.ActualHours = value.ActualHours ?? overTime.HourCount;
-            current.Notes = value.Notes;
-            var next = steps.FirstOrDefault(p => p.StepNumber > current.StepNumber);
-            if (value.SignatureStatus == WorkflowStatus.Approved && next != null)
-            {
-                next.SignatureStatus = WorkflowStatus.Waiting;
+            if (next != null)
                 Notify(request, next.UserCode, "An overtime waits for your final signature");
-            }
             else
             {
                 if (value.SignatureStatus == WorkflowStatus.Approved)

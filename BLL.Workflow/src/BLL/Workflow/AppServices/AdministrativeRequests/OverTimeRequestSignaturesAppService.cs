@@ -35,13 +35,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             var request = Requests.GetMasterRequestById(value.MasterRequestCode).First();
             if (request.RequestStatus != WorkflowStatus.Approved)
                 return Task.CompletedTask;
-            request.OverTimeRequestNavigations.FinalSignatures.AddRange(request.WfMasterRequestsSignatures.OrderBy(p => p.StepNumber)
-                .Select((step, index) => new OverTimeRequestFinalSignature
-                {
-                    UserCode = step.UserCode,
-                    StepNumber = step.StepNumber,
-                    SignatureStatus = index == 0 ? WorkflowStatus.Waiting : (int?)null
-                }));
+            request.OverTimeRequestNavigations.FinalSignatures.AddRange(Steps<OverTimeRequestFinalSignature>(request.WfMasterRequestsSignatures
+                .OrderBy(p => p.StepNumber).Select(p => (p.UserCode, p.StepNumber))));
             Notify(request, request.OverTimeRequestNavigations.FinalSignatures[0].UserCode, "An overtime waits for your final signature");
             UnitOfWork.Save();
             return Task.CompletedTask;

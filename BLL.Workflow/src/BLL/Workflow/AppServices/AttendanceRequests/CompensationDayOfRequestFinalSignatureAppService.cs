@@ -55,24 +55,12 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         {
             var request = Repo.GetById(value.MasterRequestCode) ?? throw new BusinessException("The request was not found.");
             var detail = request.CompensationRequestForADayOfRestNavigations;
-            var steps = detail?.FinalSignatures.OrderBy(p => p.StepNumber).ToList() ?? new List<CompensationRequestFinalSignature>();
-            var current = steps.FirstOrDefault(p => p.SignatureStatus == WorkflowStatus.Waiting);
-            if (current == null || current.UserCode != value.UserCode)
-                throw new BusinessException("The request does not wait for this user's final signature.");
-            if (value.SignatureStatus != WorkflowStatus.Approved && value.SignatureStatus != WorkflowStatus.Rejected)
-                throw new BusinessException("A signature either approves or rejects.");
+            Sign(detail?.FinalSignatures ?? new List<CompensationRequestFinalSignature>(), value, out var next);
             var approved = value.SignatureStatus == WorkflowStatus.Approved;
             if (approved && !UnitOfWork.Query<TimeCheckPure>().Any(p => p.EmployeeCode == request.EmployeeCode && p.CheckDate == detail.DayOfRestDate))
                 throw new BusinessException("The employee has no punches on the day of rest: it has not been worked yet.");
-            current.SignatureStatus = value.SignatureStatus;
-            current.SignatureDate = value.SignatureDate;
-            current.Notes = value.Notes;
-            var next = steps.FirstOrDefault(p => p.StepNumber > current.StepNumber);
-            if (approved && next != null)
-            {
-                next.SignatureStatus = WorkflowStatus.Waiting;
+            if (next != null)
                 Notify(request, next.UserCode, "A request waits for your final signature");
-            }
             else
                 Notify(request, request.CreatedBy, approved ? "Your compensation was finally approved" : "Your compensation was finally rejected");
             UnitOfWork.Save();

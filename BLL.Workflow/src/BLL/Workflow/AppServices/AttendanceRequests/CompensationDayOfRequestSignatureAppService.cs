@@ -36,13 +36,8 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             var detail = request.CompensationRequestForADayOfRestNavigations;
             if (request.RequestStatus != WorkflowStatus.Approved || detail == null)
                 return Task.CompletedTask;
-            detail.FinalSignatures = GetTrackSteps(request.EmployeeCode, RequestTypes.CompensationDayOfRestRequest, false)
-                .Select((step, index) => new CompensationRequestFinalSignature
-                {
-                    UserCode = step.SignerUserCode,
-                    StepNumber = step.StepNumber,
-                    SignatureStatus = index == 0 ? WorkflowStatus.Waiting : (int?)null
-                }).ToList();
+            detail.FinalSignatures = Steps<CompensationRequestFinalSignature>(GetTrackSteps(request.EmployeeCode, RequestTypes.CompensationDayOfRestRequest, false)
+                .Select(p => (p.SignerUserCode, p.StepNumber)));
             Notify(request, detail.FinalSignatures[0].UserCode, "A request waits for your final signature");
             UnitOfWork.Save();
             return Task.CompletedTask;
