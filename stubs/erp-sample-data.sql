@@ -162,6 +162,8 @@ INSERT INTO Positions (PositionCode, PositionName) VALUES (1600, 'Technician'), 
 INSERT INTO Employees (EmployeeCode, EmployeeName, UserCode, Email, SectionCode, PositionCode, LocationCode) VALUES
   (1600, 'Omar Hassan', 1600, 'omar@example.com', 10, 1600, 1),
   (1601, 'Laila Adel', 1601, 'laila@example.com', 10, 1601, 1);
+INSERT INTO ClientBranches (Id, Name, ClientUserCode) VALUES (1, 'Client B - Head Office', 1699), (2, 'Client B - North', 1699);
+INSERT INTO ClientBranchEmployees (EmployeeCode, BranchId) VALUES (1600, 1), (1601, 1);
 INSERT INTO EmployeeSalaries (EmployeeCode, BasicSalary, Allowances) VALUES (1600, 5000, 1000), (1601, 8000, 2000);
 INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
   (1600, 6, NULL, 10, 1, 1002, 0),

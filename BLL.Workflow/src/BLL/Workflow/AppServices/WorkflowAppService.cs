@@ -2,6 +2,7 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Models;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
@@ -104,6 +105,13 @@ namespace BLL.Workflow.AppServices
             if (steps.Count == 0)
                 throw new BusinessException("No approval track is defined for this employee and request type.");
             return steps;
+        }
+
+        /// <summary>The employees working at the client branches the client user signs for (only branchId, when given).</summary>
+        protected IQueryable<int> BranchEmployees(int userCode, int? branchId)
+        {
+            var branches = UnitOfWork.Query<ClientBranch>().Where(p => p.ClientUserCode == userCode && (branchId == null || p.Id == branchId)).Select(p => p.Id);
+            return UnitOfWork.Query<ClientBranchEmployee>().Where(p => branches.Contains(p.BranchId)).Select(p => p.EmployeeCode);
         }
 
         /// <summary>A lookup list, in the order of its ids.</summary>

@@ -62,12 +62,5 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             if (!UnitOfWork.Query<WfMasterRequest>().Any(p => p.MasterRequestCode == unitNumber && employees.Contains(p.EmployeeCode)))
                 throw new BusinessException("The request is not of an employee at this client branch.");
         }
-
-        /// <summary>The employees working at the branches the client user signs for (only branchId, when given).</summary>
-        private IQueryable<int> BranchEmployees(int userCode, int? branchId)
-        {
-            var branches = UnitOfWork.Query<ClientBranch>().Where(p => p.ClientUserCode == userCode && (branchId == null || p.Id == branchId)).Select(p => p.Id);
-            return UnitOfWork.Query<ClientBranchEmployee>().Where(p => branches.Contains(p.BranchId)).Select(p => p.EmployeeCode);
-        }
     }
 }

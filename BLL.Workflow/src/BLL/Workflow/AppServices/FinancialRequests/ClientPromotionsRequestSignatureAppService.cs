@@ -37,7 +37,10 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             => GetPromotionsRequestSignature(requestId, branchId, toSign);
 
         private IQueryable<WfMasterRequestsSignature> AtBranch(int branchId)
-            => UnitOfWork.Query<WfMasterRequestsSignature>().Where(p => p.MasterRequestCodeNavigation.RequestTypeCode == RequestTypes.PromotionRequest
-                && p.MasterRequestCodeNavigation.EmployeeCodeNavigation.LocationCode == branchId);
+        {
+            var employees = BranchEmployees(ConnectionManager.ActionBy, branchId);
+            return UnitOfWork.Query<WfMasterRequestsSignature>().Where(p => p.MasterRequestCodeNavigation.RequestTypeCode == RequestTypes.PromotionRequest
+                && employees.Contains(p.MasterRequestCodeNavigation.EmployeeCode));
+        }
     }
 }
