@@ -29,7 +29,7 @@ namespace API.MobileWorkflow.Controllers
             return GetOk(1);
         }
         
-        [DALTATOAuthorizationAction] 
+        [DALTATOAuthorizationActionAttribute] 
         [HttpPost]
         [Route("SearchPromotionRequest")]
         public async Task<IActionResult> SearchPromotionRequest([FromBody] RequestSearchDto search)
@@ -45,7 +45,7 @@ namespace API.MobileWorkflow.Controllers
         }
 
         
-        [DALTATOAuthorizationAction] 
+        [DALTATOAuthorizationActionAttribute] 
         [HttpGet]
         [Route("GetDetails/{id}")]
         public async Task<IActionResult> GetDetails(long id)
@@ -61,7 +61,7 @@ namespace API.MobileWorkflow.Controllers
         }
         
         
-        [DALTATOAuthorizationAction] 
+        [DALTATOAuthorizationActionAttribute] 
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(long id)
         {
@@ -75,7 +75,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [DALTATOAuthorizationAction]
+        [DALTATOAuthorizationActionAttribute]
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, [FromBody] PromotionRequestDto value)
         {
@@ -99,7 +99,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        [DALTATOAuthorizationAction]
+        [DALTATOAuthorizationActionAttribute]
         [HttpPost] 
         public async Task<IActionResult> Post([FromBody] PromotionRequestDto value)
         {
@@ -122,7 +122,7 @@ namespace API.MobileWorkflow.Controllers
         }
         
         
-        [DALTATOAuthorizationAction]
+        [DALTATOAuthorizationActionAttribute]
         [HttpDelete("{id}")]
         public async Task<IActionResult> Delete(int id)
         {
@@ -142,7 +142,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
         
-        [DALTATOAuthorizationAction]
+        [DALTATOAuthorizationActionAttribute]
         [HttpPost]
         [Route("CancelRequest")]
         public async Task<IActionResult> CancelRequest(int id)

@@ -22,7 +22,7 @@ namespace API.MobileWorkflow.Controllers
             _appServiceSignatures = appServiceSignatures;
         }
         
-        [DALTATOAuthorizationAction] 
+        [DALTATOAuthorizationActionAttribute] 
         [HttpGet]
         [Route("GetSignatureById/{id}")]
         public async Task<IActionResult> GetSignatureById(int id)
@@ -37,7 +37,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
         
-        [DALTATOAuthorizationAction] 
+        [DALTATOAuthorizationActionAttribute] 
         [HttpGet]
         [Route("GetPromotionRequestSignatures/{id}")]
         public async Task<IActionResult> GetPromotionRequestSignatures(int id)
@@ -52,7 +52,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
         
-        [DALTATOAuthorizationAction] 
+        [DALTATOAuthorizationActionAttribute] 
         [HttpPost]
         [Route("GetRequestSignaturesByUser")]
         public async Task<IActionResult> GetRequestSignaturesByUser([FromBody] RequestSearchDto search)
@@ -67,7 +67,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
         
-        [DALTATOAuthorizationAction] 
+        [DALTATOAuthorizationActionAttribute] 
         [HttpPost]
         [Route("GetRequestHistory")]
         public async Task<IActionResult> GetRequestHistory([FromBody] RequestSearchDto search)
@@ -82,7 +82,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
         
-        [DALTATOAuthorizationAction] 
+        [DALTATOAuthorizationActionAttribute] 
         [HttpPost]
         [Route("SaveSignature")]
         public async Task<IActionResult> SaveSignature([FromBody] PromotionRequestSignatureDto value)
