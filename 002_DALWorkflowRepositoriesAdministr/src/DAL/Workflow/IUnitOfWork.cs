@@ -18,7 +18,7 @@ namespace DAL.Workflow
         IQueryable<T> Tracked<T>() where T : class;
         void Add<T>(T entity) where T : class;
         void Remove<T>(T entity) where T : class;
-        /// <summary>Copies the values of changed onto the stored row.</summary>
+        /// <summary>Copies the values of changed onto the stored row, keeping the stored row's key.</summary>
         void Update<T>(T stored, T changed) where T : class;
         int Save();
     }

@@ -34,7 +34,13 @@ namespace DAL.Workflow
 
         public void Remove<T>(T entity) where T : class => _context.Remove(entity);
 
-        public void Update<T>(T stored, T changed) where T : class => _context.Entry(stored).CurrentValues.SetValues(changed);
+        public void Update<T>(T stored, T changed) where T : class
+        {
+            var entry = _context.Entry(stored);
+            foreach (var key in entry.Metadata.FindPrimaryKey().Properties)
+                key.PropertyInfo.SetValue(changed, key.PropertyInfo.GetValue(stored));
+            entry.CurrentValues.SetValues(changed);
+        }
 
         public int Save() => _context.SaveChanges();
     }

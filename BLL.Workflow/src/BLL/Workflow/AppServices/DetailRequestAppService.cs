@@ -10,7 +10,7 @@ namespace BLL.Workflow.AppServices
     /// <summary>A request type whose detail is one row on the master request; its reads answer in the shape TDto.</summary>
     public abstract class DetailRequestAppService<TSaveDto, TDto, TDetail> : RequestAppService<TSaveDto>
         where TSaveDto : WfMasterRequestSaveDto
-        where TDetail : class, IRequestDetail
+        where TDetail : class
     {
         protected DetailRequestAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
 
@@ -19,7 +19,6 @@ namespace BLL.Workflow.AppServices
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
         {
             var detail = Detail(changed) ?? throw new BusinessException("The request's details are missing.");
-            detail.MasterRequestCode = stored.MasterRequestCode;
             UnitOfWork.Update(Detail(stored) ?? throw new BusinessException("The request is not of this type."), detail);
         }
 

@@ -1,7 +1,7 @@
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     /// <summary>Something broken, of a maintenance type.</summary>
-    public class MaintenancesRequest : IRequestDetail
+    public class MaintenancesRequest
     {
         public int MasterRequestCode { get; set; }
         public int MaintenanceTypeId { get; set; }

@@ -1,7 +1,7 @@
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     /// <summary>The lines printed on the employee's business cards and how many cards.</summary>
-    public class PrintBusinessCardRequest : IRequestDetail
+    public class PrintBusinessCardRequest
     {
         public int MasterRequestCode { get; set; }
         public string NameOnCard { get; set; }

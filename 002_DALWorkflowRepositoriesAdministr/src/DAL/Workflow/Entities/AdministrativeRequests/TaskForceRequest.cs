@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     /// <summary>Employees assigned to a task from one date to another.</summary>
-    public class TaskForceRequest : IRequestDetail
+    public class TaskForceRequest
     {
         public int MasterRequestCode { get; set; }
         public string TaskDescription { get; set; }

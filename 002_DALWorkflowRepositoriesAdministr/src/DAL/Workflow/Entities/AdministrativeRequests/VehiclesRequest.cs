@@ -3,7 +3,7 @@ using System;
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     /// <summary>A trip the employee needs a vehicle for.</summary>
-    public class VehiclesRequest : IRequestDetail
+    public class VehiclesRequest
     {
         public int MasterRequestCode { get; set; }
         public DateTime TripDate { get; set; }

@@ -19,10 +19,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         protected override IRequestRepo Repo => UnitOfWork.Requests(p => p.BackToWorkRequestNavigations);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.BackToWorkRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.BackToWorkRequestNavigations, changed.BackToWorkRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.BackToWorkRequestNavigations, changed.BackToWorkRequestNavigations);
 
         public PagingResult<WfBackToWorkRequestOutPutDto> GetAll(RequestSearchDto search) => Search<WfBackToWorkRequestOutPutDto>(search);
 

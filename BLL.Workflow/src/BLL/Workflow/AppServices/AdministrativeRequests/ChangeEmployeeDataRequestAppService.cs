@@ -19,10 +19,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         protected override IRequestRepo Repo => UnitOfWork.Requests(p => p.ChangeEmployeeDataRequestNavigations);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.ChangeEmployeeDataRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.ChangeEmployeeDataRequestNavigations, changed.ChangeEmployeeDataRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.ChangeEmployeeDataRequestNavigations, changed.ChangeEmployeeDataRequestNavigations);
 
         public PagingResult<WfMasterRequestDto> GetAll(RequestSearchDto search) => Search<WfMasterRequestDto>(search);
 

@@ -17,10 +17,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         protected override IRequestRepo Repo => UnitOfWork.Requests(p => p.FingerAreaEmployeeRequestNavigations.FingerAreaNavigation);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.FingerAreaEmployeeRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.FingerAreaEmployeeRequestNavigations, changed.FingerAreaEmployeeRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.FingerAreaEmployeeRequestNavigations, changed.FingerAreaEmployeeRequestNavigations);
 
         public Task SaveFingerAreaEmployeeRequest(WfMasterRequestDto value) => Save(value, value.MasterRequestCode);
 

@@ -17,10 +17,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         protected override IRequestRepo Repo => UnitOfWork.Requests(p => p.MedicalInquiryRequestNavigations);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.MedicalInquiryRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.MedicalInquiryRequestNavigations, changed.MedicalInquiryRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.MedicalInquiryRequestNavigations, changed.MedicalInquiryRequestNavigations);
 
         public PagingResult<WfMedicalInquiryRequestOutPutGridDto> GetAll(RequestSearchDto search) => Search<WfMedicalInquiryRequestOutPutGridDto>(search);
 

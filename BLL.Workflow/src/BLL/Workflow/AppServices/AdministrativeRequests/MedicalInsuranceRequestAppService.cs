@@ -19,10 +19,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             => UnitOfWork.Requests(p => p.MedicalInsuranceRequestNavigations, p => p.MedicalInsuranceRequestNavigations.MedicalInsuranceRelationNavigation);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.MedicalInsuranceRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.MedicalInsuranceRequestNavigations, changed.MedicalInsuranceRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.MedicalInsuranceRequestNavigations, changed.MedicalInsuranceRequestNavigations);
 
         public PagingResult<MedicalInsuranceRequestOutPutGridDto> GetAll(RequestSearchDto search) => Search<MedicalInsuranceRequestOutPutGridDto>(search);
 

@@ -29,10 +29,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             p => p.ResidenceRequestNavigations.ResidenceTypeNavigation, p => p.ResidenceRequestNavigations.TypeResidencyFeeNavigation);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.ResidenceRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.ResidenceRequestNavigations, changed.ResidenceRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.ResidenceRequestNavigations, changed.ResidenceRequestNavigations);
 
         /// <summary>Issuing a new permit, unlike a renewal, adds the track's over-budget steps.</summary>
         protected override bool IsOverloadBudget(WfResidenceRequestSaveDto dto) => !IsRenewal(dto.ResidenceRequestNavigations?.ResidenceTypeId ?? 0);

@@ -20,10 +20,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
         protected override IRequestRepo Repo => UnitOfWork.Requests(p => p.SocialCareRequestNavigations);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.SocialCareRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.SocialCareRequestNavigations, changed.SocialCareRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.SocialCareRequestNavigations, changed.SocialCareRequestNavigations);
 
         public Task<PagingResult<WfSocialCareRequestSaveDto>> GetAll(RequestSearchDto search) => Task.FromResult(Search<WfSocialCareRequestSaveDto>(search));
 

@@ -18,10 +18,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
         protected override IRequestRepo Repo => UnitOfWork.Requests(p => p.NewJobRequestNavigations);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.NewJobRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.NewJobRequestNavigations, changed.NewJobRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.NewJobRequestNavigations, changed.NewJobRequestNavigations);
 
         public PagingResult<WfNewJobRequestSaveDto> GetAll(RequestSearchDto search) => Search<WfNewJobRequestSaveDto>(search);
 

@@ -22,10 +22,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
         protected override IRequestRepo Repo => UnitOfWork.Requests(p => p.RenewContractRequestNavigations);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.RenewContractRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.RenewContractRequestNavigations, changed.RenewContractRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.RenewContractRequestNavigations, changed.RenewContractRequestNavigations);
 
         public PagingResult<WfRenewContractRequestSaveDto> GetAll(RequestSearchDto search) => Search<WfRenewContractRequestSaveDto>(search);
 

@@ -20,10 +20,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
         protected override IRequestRepo Repo => UnitOfWork.Requests(p => p.TransferRequestNavigations);
 
         protected override void EditDetail(WfMasterRequest stored, WfMasterRequest changed)
-        {
-            changed.TransferRequestNavigations.MasterRequestCode = stored.MasterRequestCode;
-            UnitOfWork.Update(stored.TransferRequestNavigations, changed.TransferRequestNavigations);
-        }
+            => UnitOfWork.Update(stored.TransferRequestNavigations, changed.TransferRequestNavigations);
 
         public PagingResult<TransferRequestOutPutGridDto> GetAll(RequestSearchDto search) => Search<TransferRequestOutPutGridDto>(search);
 
