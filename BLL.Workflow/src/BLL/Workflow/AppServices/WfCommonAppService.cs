@@ -40,6 +40,14 @@ namespace BLL.Workflow.AppServices
             => UnitOfWork.Query<Employee>().Where(p => p.UserCode == userCode)
                 .Select(p => new T { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).FirstOrDefault() ?? new T();
 
+        /// <summary>A form's defaults for the user with the form's lists filled in.</summary>
+        private T AllCommon<T>(int userCode, Action<T> fillLists) where T : RequestsAllCommonDto, new()
+        {
+            var common = AllCommon<T>(userCode);
+            fillLists(common);
+            return common;
+        }
+
         /// <summary>The employee with that code, or when the code is 0 the employee the user signs in as.</summary>
         public EmployeeInfo GetEmployeeInfo(int employeeCode, int userCode)
             => UnitOfWork.Query<Employee>()
@@ -56,8 +64,7 @@ namespace BLL.Workflow.AppServices
 
         /// <summary>The employees, or the one with the code when one is given.</summary>
         public List<EmployeeLookupDto> GetEmployees(int employeeCode)
-            => UnitOfWork.Query<Employee>().WhereIf(employeeCode != 0, p => p.EmployeeCode == employeeCode).OrderBy(p => p.EmployeeCode)
-                .Select(p => new EmployeeLookupDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).ToList();
+            => EmployeeLookups(UnitOfWork.Query<Employee>().WhereIf(employeeCode != 0, p => p.EmployeeCode == employeeCode).OrderBy(p => p.EmployeeCode));
 
         /// <summary>The years the payroll has periods in.</summary>
         public List<LookupDto> GetYears()
@@ -130,7 +137,7 @@ namespace BLL.Workflow.AppServices
 
         /// <summary>The employees of the sections the user's privileges cover, or every employee when the user has no section restriction.</summary>
         public List<EmployeeLookupDto> GetEmployeesByUserPrivilegeOrFullOption(int userCode)
-            => EmployeesOf(userCode).Select(p => new EmployeeLookupDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).ToList();
+            => EmployeeLookups(EmployeesOf(userCode));
 
         /// <summary>The employees the user may see who have left.</summary>
         public List<EmployeeDto> GetEmployeesNotActive(int userCode)
@@ -139,6 +146,9 @@ namespace BLL.Workflow.AppServices
 
         public ListCommonDto ListCommon(int userCode)
             => new ListCommonDto { Employees = GetEmployeesByUserPrivilegeOrFullOption(userCode), Years = GetDefaultYears(), Months = GetMonths() };
+
+        private static List<EmployeeLookupDto> EmployeeLookups(IQueryable<Employee> employees)
+            => employees.Select(p => new EmployeeLookupDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).ToList();
 
         private IQueryable<Employee> EmployeesOf(int userCode)
         {
@@ -167,23 +177,14 @@ namespace BLL.Workflow.AppServices
 
         private static LookupDto Year(int year) => new LookupDto { Id = year, Name = year.ToString() };
 
-        /// <summary>A form's defaults for the user with the form's lists filled in.</summary>
-        private T AllCommon<T>(int userCode, Action<T> fillLists) where T : RequestsAllCommonDto, new()
-        {
-            var common = AllCommon<T>(userCode);
-            fillLists(common);
-            return common;
-        }
-
         public PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int userCode)
-        {
-            var common = AllCommon<PermissionRequestAllCommonDto>(userCode);
-            common.TimePermissionsKinds = GetTimePermissionsKind();
-            common.TimePermissionsTypes = GetTimePermissionsType();
-            common.InsteadOFTimeSigns = GetInsteadTimeSign();
-            common.PartShifts = GetPartShift();
-            return common;
-        }
+            => AllCommon<PermissionRequestAllCommonDto>(userCode, common =>
+            {
+                common.TimePermissionsKinds = GetTimePermissionsKind();
+                common.TimePermissionsTypes = GetTimePermissionsType();
+                common.InsteadOFTimeSigns = GetInsteadTimeSign();
+                common.PartShifts = GetPartShift();
+            });
 
         public List<TimePermissionsKindDto> GetTimePermissionsKind() => Lookup<TimePermissionsKind, TimePermissionsKindDto>();
 
@@ -194,12 +195,11 @@ namespace BLL.Workflow.AppServices
         public List<PartShiftDto> GetPartShift() => Lookup<PartShift, PartShiftDto>();
 
         public ResignationRequestAllCommonDto GetAllCommonResignationRequest(int userCode, DateTime requestDate)
-        {
-            var common = AllCommon<ResignationRequestAllCommonDto>(userCode);
-            common.ResignationReasons = Lookup<ResignationReason, ResignationReasonDto>();
-            common.VacationBalance = GetEmployeeVacationBalanceForResignation(common.EmployeeCode, requestDate);
-            return common;
-        }
+            => AllCommon<ResignationRequestAllCommonDto>(userCode, common =>
+            {
+                common.ResignationReasons = Lookup<ResignationReason, ResignationReasonDto>();
+                common.VacationBalance = GetEmployeeVacationBalanceForResignation(common.EmployeeCode, requestDate);
+            });
 
         /// <summary>The vacation days the employee has on the date: the year's opening balance and the part of the yearly entitlement earned by then, less the days taken.</summary>
         public decimal GetEmployeeVacationBalanceForResignation(int employeeCode, DateTime requestDate)
@@ -212,12 +212,11 @@ namespace BLL.Workflow.AppServices
         }
 
         public ChangeEmployeeDataRequestAllCommonDto GetAllCommonChangeEmployeeDataRequest(int userCode)
-        {
-            var common = AllCommon<ChangeEmployeeDataRequestAllCommonDto>(userCode);
-            common.EmployeeOldData = GetEmployeeOldData(common.EmployeeCode);
-            common.HRStatuses = GetHRStatus();
-            return common;
-        }
+            => AllCommon<ChangeEmployeeDataRequestAllCommonDto>(userCode, common =>
+            {
+                common.EmployeeOldData = GetEmployeeOldData(common.EmployeeCode);
+                common.HRStatuses = GetHRStatus();
+            });
 
         public EmployeeRequestDataDto GetEmployeeOldData(int employeeCode)
             => (from employee in UnitOfWork.Query<Employee>()
@@ -236,36 +235,29 @@ namespace BLL.Workflow.AppServices
                 }).FirstOrDefault();
 
         public List<HRStatusDto> GetHRStatus() => Lookup<HRStatus, HRStatusDto>();
+
         public IntroductionLetterRequestAllCommonDto GetAllIntroductionLetterRequestAllCommon(int userCode) => AllCommon<IntroductionLetterRequestAllCommonDto>(userCode);
 
         public List<MaintenanceTypeDto> GetMaintenanceType() => Lookup<MaintenanceType, MaintenanceTypeDto>();
 
         public CardRequestAllCommonDto GetAllCardRequestAllCommon(int userCode)
-        {
-            var common = AllCommon<CardRequestAllCommonDto>(userCode);
-            common.CardNos = Lookup<CardNo, CardNoDto>();
-            return common;
-        }
+            => AllCommon<CardRequestAllCommonDto>(userCode, p => p.CardNos = Lookup<CardNo, CardNoDto>());
 
         public VehicleRequestAllCommonDto GetAllVehicleRequestAllCommon(int userCode) => AllCommon<VehicleRequestAllCommonDto>(userCode);
 
         public GeneralRequestAllCommonDto GetAllCommonGeneralRequest(int userCode)
-        {
-            var common = AllCommon<GeneralRequestAllCommonDto>(userCode);
-            common.GeneralTypes = GetGeneralType();
-            return common;
-        }
+            => AllCommon<GeneralRequestAllCommonDto>(userCode, p => p.GeneralTypes = GetGeneralType());
 
         public List<GeneralTypeDto> GetGeneralType()
             => UnitOfWork.Query<GeneralRequestType>().OrderBy(p => p.GeneralRequestTypeCode)
                 .Select(p => new GeneralTypeDto { Id = p.GeneralRequestTypeCode, Name = p.GeneralRequestTypeName }).ToList();
+
         public CombinedVacationRequestAllCommonDto GetAllCommonCombinedVacationRequest(int userCode)
-        {
-            var common = AllCommon<CombinedVacationRequestAllCommonDto>(userCode);
-            common.VacationTypes = GetVacationType();
-            common.EmployeesReplacement = GetEmployeesReplacement(common.EmployeeCode, (byte?)null);
-            return common;
-        }
+            => AllCommon<CombinedVacationRequestAllCommonDto>(userCode, common =>
+            {
+                common.VacationTypes = GetVacationType();
+                common.EmployeesReplacement = GetEmployeesReplacement(common.EmployeeCode, (byte?)null);
+            });
 
         public List<VacationTypeDto> GetVacationType() => LookupWhere<VacationType, VacationTypeDto>(p => true);
 
@@ -299,6 +291,7 @@ namespace BLL.Workflow.AppServices
 
         private List<TDto> LookupWhere<TEntity, TDto>(Expression<Func<TEntity, bool>> filter) where TEntity : Lookup
             => Mapper.Map<List<TDto>>(UnitOfWork.Query<TEntity>().Where(filter).OrderBy(p => p.Id).ToList());
+
         public LoanTypeWithCustomDetialsDto GetLoanTypeDetails(int loanTypeCode)
             => Mapper.Map<LoanTypeWithCustomDetialsDto>(UnitOfWork.Query<LoanType>().FirstOrDefault(p => p.Id == loanTypeCode));
 
@@ -307,8 +300,8 @@ namespace BLL.Workflow.AppServices
 
         /// <summary>The employees who may stand guarantor for the employee: the others at the location (any location for 0).</summary>
         public List<EmployeeLookupDto> GetEmployeesGuarantor(int employeeCode, byte locationCode)
-            => UnitOfWork.Query<Employee>().Where(p => p.EmployeeCode != employeeCode && (locationCode == 0 || p.LocationCode == locationCode))
-                .OrderBy(p => p.EmployeeCode).Select(p => new EmployeeLookupDto { EmployeeCode = p.EmployeeCode, EmployeeName = p.EmployeeName }).ToList();
+            => EmployeeLookups(UnitOfWork.Query<Employee>().Where(p => p.EmployeeCode != employeeCode && (locationCode == 0 || p.LocationCode == locationCode))
+                .OrderBy(p => p.EmployeeCode));
 
         public BonusesRequestAllCommonDto GetAllCommonBonusesRequest(int userCode)
             => AllCommon<BonusesRequestAllCommonDto>(userCode, p => p.BonusTypes = Lookup<BonusType, BonusTypeDto>());
@@ -354,12 +347,9 @@ namespace BLL.Workflow.AppServices
             => int.TryParse(sectionCode, out var code)
                 ? Mapper.Map<List<PositionDto>>(UnitOfWork.Query<Position>().Where(p => p.SectionCode == code).OrderBy(p => p.PositionCode).ToList())
                 : new List<PositionDto>();
+
         public MedicalInsuranceRequestAllCommonDto GetAllCommonMedicalInsuranceRequest(int userCode)
-        {
-            var common = AllCommon<MedicalInsuranceRequestAllCommonDto>(userCode);
-            common.MedicalInsuranceRelations = Lookup<MedicalInsuranceRelation, MedicalInsuranceRelationDto>();
-            return common;
-        }
+            => AllCommon<MedicalInsuranceRequestAllCommonDto>(userCode, p => p.MedicalInsuranceRelations = Lookup<MedicalInsuranceRelation, MedicalInsuranceRelationDto>());
 
         /// <summary>The residence form with the permit the user's employee holds, if any.</summary>
         public ResidenceRequestAllCommonDto GetAllCommonResidenceRequest(int userCode)
@@ -375,42 +365,36 @@ namespace BLL.Workflow.AppServices
 
         /// <summary>The air ticket form, dated the client's today.</summary>
         public AirTicketRequestAllCommonDto GetAllCommonAirTicketRequest(int userCode, DateTime currentDateTime)
-        {
-            var common = AllCommon<AirTicketRequestAllCommonDto>(userCode);
-            common.RequestDate = currentDateTime.Date;
-            common.Airlines = GetAirline();
-            return common;
-        }
+            => AllCommon<AirTicketRequestAllCommonDto>(userCode, common =>
+            {
+                common.RequestDate = currentDateTime.Date;
+                common.Airlines = GetAirline();
+            });
 
         public List<AirlineDto> GetAirline() => Lookup<Airline, AirlineDto>();
+
         public OverTimeRequestAllCommonDto GetAllCommonOverTimeRequest(int userCode)
-        {
-            var common = AllCommon<OverTimeRequestAllCommonDto>(userCode);
-            common.CostCenters = GetCostCenter();
-            common.OvertimeDependOnTypes = GetOvertimeDependOnType();
-            return common;
-        }
+            => AllCommon<OverTimeRequestAllCommonDto>(userCode, common =>
+            {
+                common.CostCenters = GetCostCenter();
+                common.OvertimeDependOnTypes = GetOvertimeDependOnType();
+            });
 
         public List<OvertimeDependOnTypeDto> GetOvertimeDependOnType() => Lookup<OvertimeDependOnType, OvertimeDependOnTypeDto>();
 
         public List<CostCenterDto> GetCostCenter() => Lookup<CostCenter, CostCenterDto>();
 
         public PenaltyRequestAllCommonDto GetAllCommonPenaltyRequest(int userCode)
-        {
-            var common = AllCommon<PenaltyRequestAllCommonDto>(userCode);
-            common.PenaltyTypes = Lookup<PenaltyType, PenaltyTypeDto>();
-            return common;
-        }
+            => AllCommon<PenaltyRequestAllCommonDto>(userCode, p => p.PenaltyTypes = Lookup<PenaltyType, PenaltyTypeDto>());
 
         public List<PromotionReasonDto> GetPromotionResons() => Lookup<PromotionReason, PromotionReasonDto>();
 
         public PromotionRequestAllCommonDto GetAllPromotionRequestAllCommon(int userCode)
-        {
-            var common = AllCommon<PromotionRequestAllCommonDto>(userCode);
-            common.PromotionReasons = GetPromotionResons();
-            common.FactorTypeAndBandSalary = GetFactorTypeAndBandSalaryList();
-            return common;
-        }
+            => AllCommon<PromotionRequestAllCommonDto>(userCode, common =>
+            {
+                common.PromotionReasons = GetPromotionResons();
+                common.FactorTypeAndBandSalary = GetFactorTypeAndBandSalaryList();
+            });
 
         /// <summary>The conditions of the position, else of the position the promotion request moves to.</summary>
         public List<PositionConditionDto> GetPromotionPositionCondition(string positionCode, int? promotionRequestCode)
@@ -467,17 +451,15 @@ namespace BLL.Workflow.AppServices
 
         public BudgetDto GetPostionBudgetDetails(string positionCode, string sectionCode)
             => PositionBudgets.Of(UnitOfWork, PositionBudgets.Code(positionCode, true).Value, PositionBudgets.Code(sectionCode, false));
+
         public FinancialPaymentRequestAllCommonDto GetAllCommonFinancialPaymentRequest(int userCode) => AllCommon<FinancialPaymentRequestAllCommonDto>(userCode);
 
         public FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int userCode) => AllCommon<FinancialPaymentHrRequestAllCommonDto>(userCode);
+
         public FingerPrintRequestAllCommonDto GetAllCommonFingerPrintRequest(int userCode) => AllCommon<FingerPrintRequestAllCommonDto>(userCode);
 
         public CompensationRequestForADayOfRestAllCommonDto GetAllCommonCompensationRequestForADayOfRest(int userCode)
-        {
-            var common = AllCommon<CompensationRequestForADayOfRestAllCommonDto>(userCode);
-            common.AllowanceTypes = GetAllowanceType();
-            return common;
-        }
+            => AllCommon<CompensationRequestForADayOfRestAllCommonDto>(userCode, p => p.AllowanceTypes = GetAllowanceType());
 
         public List<AllowanceTypeDto> GetAllowanceType() => Lookup<AllowanceType, AllowanceTypeDto>();
     }
