@@ -65,7 +65,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public Task SaveSignature(WfMasterRequestsSignatureDto value)
         {
-            var request = FindOpen(value.MasterRequestCode);
+            var request = FindOpen(Requests, value.MasterRequestCode);
             var current = Sign(request.WfMasterRequestsSignatures, value, out var next);
             current.SignatureTime = value.SignatureTime;
             current.SignatureDateHijri = value.SignatureDateHijri;
@@ -76,9 +76,14 @@ namespace BLL.Workflow.AppServices
             {
                 request.RequestStatus = value.SignatureStatus.Value;
                 Notify(request, request.CreatedBy, value.SignatureStatus == WorkflowStatus.Approved ? "Your request was approved" : "Your request was rejected");
+                if (request.RequestStatus == WorkflowStatus.Approved)
+                    Approved(request, value);
             }
             UnitOfWork.Save();
             return Task.CompletedTask;
         }
+
+        /// <summary>What the final approval of a request of the type sets off, saved with the signature.</summary>
+        protected virtual void Approved(WfMasterRequest request, WfMasterRequestsSignatureDto value) { }
     }
 }

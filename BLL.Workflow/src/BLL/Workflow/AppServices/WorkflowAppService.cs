@@ -4,6 +4,7 @@ using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Models;
+using DAL.Workflow.Repositories;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using SharedKernel.Global;
@@ -51,10 +52,12 @@ namespace BLL.Workflow.AppServices
             return request;
         }
 
-        /// <summary>The request with its signatures, while it is still in progress.</summary>
-        protected WfMasterRequest FindOpen(int masterRequestCode)
+        protected WfMasterRequest FindOpen(int masterRequestCode) => FindOpen(UnitOfWork.MasterRequests, masterRequestCode);
+
+        /// <summary>The request with its signatures, read from requests, while it is still in progress.</summary>
+        protected static WfMasterRequest FindOpen(MasterRequestRepo requests, int masterRequestCode)
         {
-            var request = UnitOfWork.MasterRequests.GetMasterRequestById(masterRequestCode).FirstOrDefault()
+            var request = requests.GetMasterRequestById(masterRequestCode).FirstOrDefault()
                 ?? throw new BusinessException("The request was not found.");
             if (request.RequestStatus != WorkflowStatus.Waiting)
                 throw new BusinessException("The request is already closed.");

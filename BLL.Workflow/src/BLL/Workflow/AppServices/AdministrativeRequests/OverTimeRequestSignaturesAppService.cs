@@ -28,18 +28,12 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
         public new List<OverTimeRequestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<OverTimeRequestDto>(search).Items;
 
-        /// <summary>Signs the request; once it is approved its signers, in the same order, confirm the hours actually worked.</summary>
-        public new Task SaveSignature(WfMasterRequestsSignatureDto value)
+        /// <summary>Once the overtime is approved its signers, in the same order, confirm the hours actually worked.</summary>
+        protected override void Approved(WfMasterRequest request, WfMasterRequestsSignatureDto value)
         {
-            base.SaveSignature(value);
-            var request = Requests.GetMasterRequestById(value.MasterRequestCode).First();
-            if (request.RequestStatus != WorkflowStatus.Approved)
-                return Task.CompletedTask;
             request.OverTimeRequestNavigations.FinalSignatures.AddRange(Steps<OverTimeRequestFinalSignature>(request.WfMasterRequestsSignatures
                 .OrderBy(p => p.StepNumber).Select(p => (p.UserCode, p.StepNumber))));
             Notify(request, request.OverTimeRequestNavigations.FinalSignatures[0].UserCode, "An overtime waits for your final signature");
-            UnitOfWork.Save();
-            return Task.CompletedTask;
         }
     }
 }

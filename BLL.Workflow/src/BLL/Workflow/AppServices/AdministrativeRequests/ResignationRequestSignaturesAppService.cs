@@ -34,31 +34,23 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         public new List<ResignationRequestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<ResignationRequestDto>(search).Items;
 
         /// <summary>
-        /// Signs the resignation; the last approval starts its disclaimer request, signed along the employee's
-        /// clearance track (which must exist before that approval is taken).
+        /// The approval of the resignation starts its disclaimer request, signed along the employee's clearance track
+        /// (without one the approval is refused).
         /// </summary>
-        public new async Task SaveSignature(WfMasterRequestsSignatureDto value)
+        protected override void Approved(WfMasterRequest request, WfMasterRequestsSignatureDto value)
         {
-            var resignation = UnitOfWork.Query<WfMasterRequest>()
-                .Where(p => p.MasterRequestCode == value.MasterRequestCode && p.RequestTypeCode == RequestTypes.ResignationRequest)
-                .Select(p => new { p.EmployeeCode, p.CreatedBy, LastStep = p.WfMasterRequestsSignatures.OrderByDescending(s => s.StepNumber).Select(s => s.SignatureStatus).FirstOrDefault() })
-                .FirstOrDefault();
-            var approvesLastStep = resignation?.LastStep == WorkflowStatus.Waiting && value.SignatureStatus == WorkflowStatus.Approved;
-            if (approvesLastStep)
-                GetTrackSteps(resignation.EmployeeCode, RequestTypes.DisclaimerRequest, false);
-            await base.SaveSignature(value);
-            if (!approvesLastStep)
+            if (request.RequestTypeCode != RequestTypes.ResignationRequest)
                 return;
             _disclaimers.LogData = LogData;
             _disclaimers.SendMailData = SendMailData;
-            await _disclaimers.Add(new WfMasterRequestSaveDto
+            _disclaimers.Add(new WfMasterRequestSaveDto
             {
-                EmployeeCode = resignation.EmployeeCode,
+                EmployeeCode = request.EmployeeCode,
                 RequestDate = (value.SignatureDate ?? DateTime.Now).Date,
-                ParentRequestCode = value.MasterRequestCode,
-                CreatedBy = resignation.CreatedBy,
+                ParentRequestCode = request.MasterRequestCode,
+                CreatedBy = request.CreatedBy,
                 CreationDate = value.SignatureDate
-            });
+            }).GetAwaiter().GetResult();
         }
     }
 }

@@ -28,19 +28,15 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
         public new PagingResult<CompensationRequestForADayOfRestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<CompensationRequestForADayOfRestDto>(search);
 
-        /// <summary>Signs as every request is signed; the approval of the request opens its final signatures, along the type's track.</summary>
-        public new Task SaveSignature(WfMasterRequestsSignatureDto value)
+        /// <summary>The approval of the request opens its final signatures, along the type's track.</summary>
+        protected override void Approved(WfMasterRequest request, WfMasterRequestsSignatureDto value)
         {
-            base.SaveSignature(value).GetAwaiter().GetResult();
-            var request = Requests.GetMasterRequestWithOutSigById(value.MasterRequestCode).First();
             var detail = request.CompensationRequestForADayOfRestNavigations;
-            if (request.RequestStatus != WorkflowStatus.Approved || detail == null)
-                return Task.CompletedTask;
+            if (detail == null)
+                return;
             detail.FinalSignatures = Steps<CompensationRequestFinalSignature>(GetTrackSteps(request.EmployeeCode, RequestTypes.CompensationDayOfRestRequest, false)
                 .Select(p => (p.SignerUserCode, p.StepNumber)));
             Notify(request, detail.FinalSignatures[0].UserCode, "A request waits for your final signature");
-            UnitOfWork.Save();
-            return Task.CompletedTask;
         }
     }
 }

@@ -25,17 +25,12 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
         public new PagingResult<FingerPrintRequestDto> GetRequestHistory(RequestSearchDto search) => SignedBy<FingerPrintRequestDto>(search);
 
-        /// <summary>Signs as every request is signed; the approval of the request records the missed punch.</summary>
-        public new Task SaveSignature(WfMasterRequestsSignatureDto value)
+        /// <summary>The approval of the request records the missed punch.</summary>
+        protected override void Approved(WfMasterRequest request, WfMasterRequestsSignatureDto value)
         {
-            base.SaveSignature(value).GetAwaiter().GetResult();
-            var request = Requests.GetMasterRequestWithOutSigById(value.MasterRequestCode).First();
             var punch = request.FingerPrintRequestNavigations;
-            if (request.RequestStatus != WorkflowStatus.Approved || punch == null)
-                return Task.CompletedTask;
-            UnitOfWork.Add(new TimeCheckPure { EmployeeCode = request.EmployeeCode, CheckDate = punch.FingerPrintDate, CheckTime = punch.FingerPrintTime, CheckType = punch.CheckType });
-            UnitOfWork.Save();
-            return Task.CompletedTask;
+            if (punch != null)
+                UnitOfWork.Add(new TimeCheckPure { EmployeeCode = request.EmployeeCode, CheckDate = punch.FingerPrintDate, CheckTime = punch.FingerPrintTime, CheckType = punch.CheckType });
         }
     }
 }
