@@ -43,22 +43,14 @@ namespace BLL.Workflow
             CreateMap<GeneralRequestDto, GeneralsRequest>();
             CreateMap<WfGeneralRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>();
 
-            CreateMap<WfMasterRequest, PermissionRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.PermissionRequestNavigations);
+            FlatRequest<PermissionRequestDto, PermissionRequest>(p => p.PermissionRequestNavigations);
             CreateMap<WfMasterRequest, PermissionRequestSignatureGridDto>().IncludeBase<WfMasterRequest, PermissionRequestDto>();
-            CreateMap<PermissionRequest, PermissionRequestDto>(MemberList.None);
-            CreateMap<PermissionRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.PermissionRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<PermissionRequestDto, PermissionRequest>();
             CreateMap<WfMasterRequestsSignature, PermissionRequestSignatureDto>();
 
-            CreateMap<WfMasterRequest, ResignationRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.ResignationRequestNavigations);
+            FlatRequest<ResignationRequestDto, ResignationRequest>(p => p.ResignationRequestNavigations,
+                read => read.ForMember(d => d.ResignationReasonName, o => o.MapFrom(s => s.ResignationReasonNavigation.Name)));
             CreateMap<WfMasterRequest, ResignationRequestGridDto>().IncludeBase<WfMasterRequest, ResignationRequestDto>();
             CreateMap<WfMasterRequest, ResignationRequestSignatureGridDto>().IncludeBase<WfMasterRequest, ResignationRequestDto>();
-            CreateMap<ResignationRequest, ResignationRequestDto>(MemberList.None)
-                .ForMember(d => d.ResignationReasonName, o => o.MapFrom(s => s.ResignationReasonNavigation.Name));
-            CreateMap<ResignationRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.ResignationRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<ResignationRequestDto, ResignationRequest>();
             CreateMap<WfMasterRequestsSignatureDto, ResignationRequestSignatureDto>();
             CreateMap<WfMasterRequestsSignature, ResignationRequestSignatureDto>();
             CreateMap<WfMasterRequestsSignatureDto, DisclaimerSignatureDto>();
@@ -69,32 +61,18 @@ namespace BLL.Workflow
             CreateMap<BackToWorkRequest, BackToWorkRequestDto>().ReverseMap();
 
             CreateMap<ChangeEmployeeDataRequest, ChangeEmployeeDataRequestDto>().ReverseMap();
-            MapRequest<WfIntroductionletterRequestSaveDto, IntroductionletterRequest, IntroductionletterRequestDto>();
+
+            NavigationRequest<WfIntroductionletterRequestSaveDto, IntroductionletterRequest, IntroductionletterRequestDto>();
             CreateMap<WfMasterRequest, WfIntroductionletterRequestOutPutDto>().IncludeBase<WfMasterRequest, WfIntroductionletterRequestSaveDto>();
-            MapRequest<WfPrintBusinessCardRequestSaveDto, PrintBusinessCardRequest, PrintBusinessCardRequestDto>();
+            NavigationRequest<WfPrintBusinessCardRequestSaveDto, PrintBusinessCardRequest, PrintBusinessCardRequestDto>();
             CreateMap<WfMasterRequest, WfPrintBusinessCardRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfPrintBusinessCardRequestSaveDto>();
-            MapRequest<WfMaintenancesRequestSaveDto, MaintenancesRequest, MaintenancesRequestDto>();
-            MapRequest<WfVehiclesRequestSaveDto, VehiclesRequest, VehiclesRequestDto>();
-            MapRequest<WfTaskForceRequestSaveDto, TaskForceRequest, TaskForceRequestDto>(
+            NavigationRequest<WfMaintenancesRequestSaveDto, MaintenancesRequest, MaintenancesRequestDto>();
+            NavigationRequest<WfVehiclesRequestSaveDto, VehiclesRequest, VehiclesRequestDto>();
+            NavigationRequest<WfTaskForceRequestSaveDto, TaskForceRequest, TaskForceRequestDto>(
                 read => read.ForMember(d => d.EmployeeCodes, o => o.MapFrom(s => s.Employees.Select(p => p.EmployeeCode))),
                 save => save.ForMember(d => d.Employees, o => o.MapFrom(s => s.EmployeeCodes.Select(p => new TaskForceRequestEmployee { EmployeeCode = p }))));
-        }
 
-        /// <summary>A request whose save DTO carries the detail under the master request's navigation of the same name.</summary>
-        private void MapRequest<TSaveDto, TDetail, TDetailDto>(Action<IMappingExpression<TDetail, TDetailDto>> read = null, Action<IMappingExpression<TDetailDto, TDetail>> save = null)
-            where TSaveDto : WfMasterRequestDto
-        {
-            CreateMap<WfMasterRequest, TSaveDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
-            CreateMap<TSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
-            var readMap = CreateMap<TDetail, TDetailDto>();
-            var saveMap = CreateMap<TDetailDto, TDetail>();
-            read?.Invoke(readMap);
-            save?.Invoke(saveMap);
-            CreateMap<WfMasterRequest, CombinedVacationRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.CombinedVacationRequestNavigations);
-            CreateMap<CombinedVacationRequest, CombinedVacationRequestDto>(MemberList.None);
-            CreateMap<CombinedVacationRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.CombinedVacationRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<CombinedVacationRequestDto, CombinedVacationRequest>();
+            FlatRequest<CombinedVacationRequestDto, CombinedVacationRequest>(p => p.CombinedVacationRequestNavigations);
             CreateMap<CombinedVacationsRequestDetail, CombinedVacationsRequestDetailDto>().ReverseMap();
             CreateMap<WfMasterRequestsSignature, CombinedVacationRequestSignatureDto>();
             CreateMap<VacationConfig, CombinedVacationRequestConfigParameterDto>();
@@ -112,6 +90,7 @@ namespace BLL.Workflow
                     ? s.CombinedVacationRequestNavigations.CombinedVacationsRequestDetails.Max(p => p.ToDate) : s.PermissionRequestNavigations.PermissionDate))
                 .ForMember(d => d.FromTime, o => o.MapFrom(s => s.PermissionRequestNavigations.FromTime))
                 .ForMember(d => d.ToTime, o => o.MapFrom(s => s.PermissionRequestNavigations.ToTime));
+
             FlatRequest<LoanRequestDto, LoanRequest>(p => p.LoanRequestNavigations);
             CreateMap<LoanType, LoanTypeWithCustomDetialsDto>();
             NavigationRequest<WfBonusesRequestSaveDto, BonusesRequest, BonusesRequestDto>();
@@ -127,24 +106,7 @@ namespace BLL.Workflow
             NavigationRequest<WfTransferRequestSaveDto, TransferRequest, TransferRequestDto>();
             CreateMap<WfMasterRequest, WfTransferRequestOutPutDto>().IncludeBase<WfMasterRequest, WfTransferRequestSaveDto>();
             CreateMap<WfMasterRequest, TransferRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfTransferRequestOutPutDto>();
-        }
 
-        /// <summary>A request type whose DTO carries its detail fields flat beside the master's.</summary>
-        private void FlatRequest<TDto, TDetail>(Expression<Func<WfMasterRequest, TDetail>> detail) where TDto : WfMasterRequestDto where TDetail : class
-        {
-            CreateMap<WfMasterRequest, TDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
-                .IncludeMembers(Expression.Lambda<Func<WfMasterRequest, object>>(detail.Body, detail.Parameters));
-            CreateMap<TDetail, TDto>(MemberList.None);
-            CreateMap<TDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>().ForMember(detail, o => o.MapFrom(s => s));
-            CreateMap<TDto, TDetail>();
-        }
-
-        /// <summary>A request type whose DTO carries its detail (a row or lines) in the navigation named as the master's.</summary>
-        private void NavigationRequest<TDto, TDetail, TDetailDto>() where TDto : WfMasterRequestDto
-        {
-            CreateMap<WfMasterRequest, TDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
-            CreateMap<TDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
-            CreateMap<TDetail, TDetailDto>().ReverseMap();
             CreateMap<WfMasterRequest, WfMedicalInquiryRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
             CreateMap<WfMasterRequest, WfMedicalInquiryRequestOutPutGridDto>().IncludeBase<WfMasterRequest, WfMedicalInquiryRequestOutPutDto>();
             CreateMap<MedicalInquiryRequest, MedicalInquiryRequestDto>().ReverseMap();
@@ -164,44 +126,32 @@ namespace BLL.Workflow
             CreateMap<ResidenceRequestDto, ResidenceRequest>();
             CreateMap<WfResidenceRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestSaveDto, WfMasterRequest>();
 
-            CreateMap<WfMasterRequest, AirTicketRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.AirTicketRequestNavigations);
-            CreateMap<AirTicketRequest, AirTicketRequestDto>(MemberList.None).ForMember(d => d.AirlineName, o => o.MapFrom(s => s.AirlineNavigation.Name));
-            CreateMap<AirTicketRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.AirTicketRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<AirTicketRequestDto, AirTicketRequest>();
+            FlatRequest<AirTicketRequestDto, AirTicketRequest>(p => p.AirTicketRequestNavigations,
+                read => read.ForMember(d => d.AirlineName, o => o.MapFrom(s => s.AirlineNavigation.Name)));
             CreateMap<AirTicketOffer, AirTicketOfferDto>().ForMember(d => d.AirlineName, o => o.MapFrom(s => s.AirlineNavigation.Name));
             CreateMap<AirTicketOffer, AirTicketOfferDetailsDto>().IncludeBase<AirTicketOffer, AirTicketOfferDto>().ForMember(d => d.AirTicketRequest, o => o.Ignore());
-            CreateMap<WfMasterRequest, OverTimeRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.OverTimeRequestNavigations);
+
+            FlatRequest<OverTimeRequestDto, OverTimeRequest>(p => p.OverTimeRequestNavigations,
+                read => read.ForMember(d => d.OvertimeTypeName, o => o.MapFrom(s => s.OvertimeTypeNavigation.Name))
+                    .ForMember(d => d.CostCenterName, o => o.MapFrom(s => s.CostCenterNavigation.Name)));
             CreateMap<WfMasterRequest, OverTimeRequestSignatureGridDto>().IncludeBase<WfMasterRequest, OverTimeRequestDto>();
             CreateMap<WfMasterRequest, OverTimeFinalSigDetailsDto>().IncludeBase<WfMasterRequest, OverTimeRequestDto>()
                 .ForMember(d => d.FinalSignatures, o => o.MapFrom(s => s.OverTimeRequestNavigations.FinalSignatures.OrderBy(p => p.StepNumber)));
-            CreateMap<OverTimeRequest, OverTimeRequestDto>(MemberList.None)
-                .ForMember(d => d.OvertimeTypeName, o => o.MapFrom(s => s.OvertimeTypeNavigation.Name))
-                .ForMember(d => d.CostCenterName, o => o.MapFrom(s => s.CostCenterNavigation.Name));
-            CreateMap<OverTimeRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.OverTimeRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<OverTimeRequestDto, OverTimeRequest>();
             CreateMap<WfMasterRequestsSignature, OverTimeRequestSignatureDto>();
             CreateMap<OverTimeRequestFinalSignature, OverTimeRequestFinalSignatureDto>();
 
-            CreateMap<WfMasterRequest, PenaltyRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.PenaltyRequestNavigations);
+            FlatRequest<PenaltyRequestDto, PenaltyRequest>(p => p.PenaltyRequestNavigations,
+                read => read.ForMember(d => d.PenaltyTypeName, o => o.MapFrom(s => s.PenaltyTypeNavigation.Name)));
             CreateMap<WfMasterRequest, PenaltyRequestSignatureGridDto>().IncludeBase<WfMasterRequest, PenaltyRequestDto>();
-            CreateMap<PenaltyRequest, PenaltyRequestDto>(MemberList.None).ForMember(d => d.PenaltyTypeName, o => o.MapFrom(s => s.PenaltyTypeNavigation.Name));
-            CreateMap<PenaltyRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.PenaltyRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<PenaltyRequestDto, PenaltyRequest>();
             CreateMap<WfMasterRequestsSignature, PenaltyRequestSignatureDto>();
 
-            CreateMap<WfMasterRequest, PromotionRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.PromotionRequestNavigations);
+            FlatRequest<PromotionRequestDto, PromotionRequest>(p => p.PromotionRequestNavigations,
+                read => read.ForMember(d => d.NewPositionName, o => o.MapFrom(s => s.NewPositionNavigation.PositionName))
+                    .ForMember(d => d.PromotionReasonName, o => o.MapFrom(s => s.PromotionReasonNavigation.Name)));
             CreateMap<WfMasterRequest, PromotionRequestSignatureGridDto>().IncludeBase<WfMasterRequest, PromotionRequestDto>();
-            CreateMap<PromotionRequest, PromotionRequestDto>(MemberList.None)
-                .ForMember(d => d.NewPositionName, o => o.MapFrom(s => s.NewPositionNavigation.PositionName))
-                .ForMember(d => d.PromotionReasonName, o => o.MapFrom(s => s.PromotionReasonNavigation.Name));
-            CreateMap<PromotionRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.PromotionRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<PromotionRequestDto, PromotionRequest>();
             CreateMap<WfMasterRequestsSignature, PromotionRequestSignatureDto>();
             CreateMap<BandSalary, BandSalaryDto>();
+
             CreateMap<FingerAreaEmployeeRequest, FingerAreaEmployeeRequestDto>()
                 .ForMember(d => d.FingerAreaName, o => o.MapFrom(s => s.FingerAreaNavigation.Name));
             CreateMap<FingerAreaEmployeeRequestDto, FingerAreaEmployeeRequest>();
@@ -227,29 +177,40 @@ namespace BLL.Workflow
             CreateMap<WfMasterRequest, FinancialPaymentHrRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
             CreateMap<WfMasterRequest, FinancialPaymentHrRequestOutPutGridDto>().IncludeBase<WfMasterRequest, FinancialPaymentHrRequestDto>();
             CreateMap<WfFinancialPaymentHrRequestSaveDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
-            CreateMap<WfMasterRequest, FingerPrintRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.FingerPrintRequestNavigations);
-            CreateMap<FingerPrintRequest, FingerPrintRequestDto>(MemberList.None);
-            CreateMap<FingerPrintRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.FingerPrintRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<FingerPrintRequestDto, FingerPrintRequest>();
 
-            CreateMap<WfMasterRequest, ChangeDayoffRequestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>().IncludeMembers(s => s.ChangeDayoffRequestNavigations);
+            FlatRequest<FingerPrintRequestDto, FingerPrintRequest>(p => p.FingerPrintRequestNavigations);
+
+            FlatRequest<ChangeDayoffRequestDto, ChangeDayoffRequest>(p => p.ChangeDayoffRequestNavigations);
             CreateMap<WfMasterRequest, ChangeDayOffRequestGridDto>().IncludeBase<WfMasterRequest, ChangeDayoffRequestDto>();
-            CreateMap<ChangeDayoffRequest, ChangeDayoffRequestDto>(MemberList.None);
-            CreateMap<ChangeDayoffRequestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.ChangeDayoffRequestNavigations, o => o.MapFrom(s => s));
-            CreateMap<ChangeDayoffRequestDto, ChangeDayoffRequest>();
 
-            CreateMap<WfMasterRequest, CompensationRequestForADayOfRestDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
-                .IncludeMembers(s => s.CompensationRequestForADayOfRestNavigations);
-            CreateMap<CompensationRequestForADayOfRest, CompensationRequestForADayOfRestDto>(MemberList.None);
-            CreateMap<CompensationRequestForADayOfRestDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>()
-                .ForMember(d => d.CompensationRequestForADayOfRestNavigations, o => o.MapFrom(s => s));
-            CreateMap<CompensationRequestForADayOfRestDto, CompensationRequestForADayOfRest>()
-                .ForMember(d => d.FinalSignatures, o => o.Ignore());
+            FlatRequest<CompensationRequestForADayOfRestDto, CompensationRequestForADayOfRest>(p => p.CompensationRequestForADayOfRestNavigations);
             CreateMap<WfMasterRequestsSignature, CompensationRequestForADayOfRestSignatureDto>();
             CreateMap<CompensationRequestFinalSignature, WfMasterRequestsSignatureDto>();
             CreateMap<CompensationRequestFinalSignature, CompensationRequestFinalDayRestSignatureDto>();
+        }
+
+        /// <summary>A request type whose DTO carries its detail fields flat beside the master's; read adds to the detail's mapping onto the DTO.</summary>
+        private void FlatRequest<TDto, TDetail>(Expression<Func<WfMasterRequest, TDetail>> detail, Action<IMappingExpression<TDetail, TDto>> read = null)
+            where TDto : WfMasterRequestDto where TDetail : class
+        {
+            CreateMap<WfMasterRequest, TDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
+                .IncludeMembers(Expression.Lambda<Func<WfMasterRequest, object>>(detail.Body, detail.Parameters));
+            var readMap = CreateMap<TDetail, TDto>(MemberList.None);
+            read?.Invoke(readMap);
+            CreateMap<TDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>().ForMember(detail, o => o.MapFrom(s => s));
+            CreateMap<TDto, TDetail>();
+        }
+
+        /// <summary>A request type whose DTO carries its detail (a row or lines) in the navigation named as the master's; read and save add to the detail's mappings.</summary>
+        private void NavigationRequest<TDto, TDetail, TDetailDto>(Action<IMappingExpression<TDetail, TDetailDto>> read = null, Action<IMappingExpression<TDetailDto, TDetail>> save = null)
+            where TDto : WfMasterRequestDto
+        {
+            CreateMap<WfMasterRequest, TDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<TDto, WfMasterRequest>().IncludeBase<WfMasterRequestDto, WfMasterRequest>();
+            var readMap = CreateMap<TDetail, TDetailDto>();
+            var saveMap = CreateMap<TDetailDto, TDetail>();
+            read?.Invoke(readMap);
+            save?.Invoke(saveMap);
         }
     }
 }
