@@ -315,7 +315,6 @@ namespace DAL.Workflow.ApplicationContext
                 e.HasOne(p => p.FingerAreaProjectNavigation).WithMany().HasForeignKey(p => p.FingerAreaProjectsCode);
                 e.HasOne(p => p.FingerAreaUnitNavigation).WithMany().HasForeignKey(p => p.FingerAreaUnitCode);
             });
-            modelBuilder.Entity<CompensationRequestFinalSignature>().HasKey(p => p.SignatureCode);
             modelBuilder.Entity<FollowVacationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowResignationRequest>().HasKey(p => p.FollowRequestCode);
             modelBuilder.Entity<FollowRequest>(e =>
