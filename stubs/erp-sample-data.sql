@@ -9,6 +9,9 @@ INSERT INTO Employees (EmployeeCode, EmployeeName, UserCode, Email, SectionCode,
   (2, 'Mona Fathy', 1002, 'mona@example.com', 10, 2, 1),
   (3, 'Khaled Omar', 1003, 'khaled@example.com', 20, 3, 1),
   (4, 'Sara Nabil', 1004, 'sara@example.com', 20, 3, 1);
+-- Hany left the HR section; he has no user any more.
+INSERT INTO Employees (EmployeeCode, EmployeeName, Email, SectionCode, PositionCode, LocationCode, EndOfServiceDate) VALUES
+  (5, 'Hany Mostafa', 'hany@example.com', 20, 3, 1, '2026-06-30 00:00:00');
 -- General requests (type 1): the Finance section goes to its manager, then HR (and the director when over budget);
 -- Sara has a track of her own.
 INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES

@@ -18,11 +18,11 @@ namespace Workflow.Tests
 
         public PromotionRequestTests(WorkflowHost host) => _host = host;
 
-        private async Task<int> File(double newSalary)
+        private async Task<int> File(double newSalary, int employeeCode = 1600, int userCode = 1600)
         {
-            var promotion = new { employeeCode = 1600, requestDate = "2036-03-03", newPositionCode = 1601, newSalary, promotionReasonId = 1 };
-            Assert.Equal(HttpStatusCode.OK, (await _host.Send(1600, HttpMethod.Post, "PromotionRequest", promotion)).Status);
-            return (int)(await _host.Send(1600, HttpMethod.Post, "PromotionRequest/SearchPromotionRequest", new { })).Body["items"][0]["promotionRequestCode"];
+            var promotion = new { employeeCode, requestDate = "2036-03-03", newPositionCode = 1601, newSalary, promotionReasonId = 1 };
+            Assert.Equal(HttpStatusCode.OK, (await _host.Send(userCode, HttpMethod.Post, "PromotionRequest", promotion)).Status);
+            return (int)(await _host.Send(userCode, HttpMethod.Post, "PromotionRequest/SearchPromotionRequest", new { })).Body["items"][0]["promotionRequestCode"];
         }
 
         private Task<(HttpStatusCode Status, Newtonsoft.Json.Linq.JToken Body)> Sign(int signer, string url, int id)
@@ -59,6 +59,9 @@ namespace Workflow.Tests
             var byId = $"ClientPromotionsRequestSignature/GetSignatureById?signatureId={prepared["signatureCode"]}&branchId=";
             Assert.Equal(HttpStatusCode.NoContent, (await _host.Send(1699, HttpMethod.Get, byId + 2)).Status);
             Assert.True(await _host.Lists(1699, "ClientPromotionsRequestSignature/GetRequestSignatureByClientUser", id));
+            var atNoBranch = await File(11000, 1, 1001);
+            await Sign(1002, "PromotionRequestSignature/SaveSignature", atNoBranch);
+            Assert.False(await _host.Lists(1699, "ClientPromotionsRequestSignature/GetRequestSignatureByClientUser", atNoBranch));
 
             Assert.Equal(HttpStatusCode.OK, (await Sign(1699, "ClientPromotionsRequestSignature/SaveSignature", id)).Status);
             Assert.Equal(2, (int)(await _host.Send(1699, HttpMethod.Get, byId + 1)).Body["signatureStatus"]);
@@ -87,7 +90,7 @@ namespace Workflow.Tests
             var id = await File(13000);
             var promoted = common.GetPromotionEmpSalaryDetails(1600, id);
             Assert.Equal((1601, 13000.0, 8000.0), (promoted.PositionCode.Value, promoted.NewSalary.Value, promoted.MinSalary.Value));
-            Assert.Equal(2, common.GetPromotionPositionCondition("1601", null).Count);
+            Assert.Equal(new[] { 1601, 1601 }, common.GetPromotionPositionCondition("1601", null).Select(p => p.PositionCode));
             Assert.Equal("Technical diploma", common.GetPromotionPositionCondition("1600", id).Single().Name);
             Assert.Equal(common.GetPromotionPositionCondition("1601", null).Select(p => p.Id), common.GetPromotionPositionCondition(null, id).Select(p => p.Id));
             Assert.Equal("Technician", (string)(await _host.Send(1600, HttpMethod.Get, "PromotionRequest/GetPromotionRequestEmployeeData?employeeCode=1600")).Body["positionName"]);

@@ -41,6 +41,10 @@ namespace Workflow.Tests
             Assert.Contains(1431, (await Get("GetWorkFlowPrivilage")).Select(p => (int)p));
             Assert.NotNull((await Get("GetAllCommonByRequestType?requestType=2"))["timePermissionsKinds"]);
             Assert.Equal(1, (int)(await Get("GetAllCommonByRequestType?requestType=39"))["employeeCode"]);
+            var transfer = await Get("GetAllCommonByRequestType?requestType=24");
+            Assert.Equal("Finance", (string)transfer["sectionName"]);
+            Assert.Equal(new[] { 1, 17 }, transfer["locations"].Select(p => (int)p["locationCode"]));
+            Assert.Contains(5, (await Get("GetEmployeesNotActive")).Select(p => (int)p["employeeCode"]));
             Assert.Contains(3, (await Get("GetListCommon", 1001))["employees"].Select(p => (int)p["employeeCode"]));
             Assert.Contains(3, (await Get("GetEmployeesByUserPrivilege", 1002)).Select(p => (int)p["employeeCode"]));
         }

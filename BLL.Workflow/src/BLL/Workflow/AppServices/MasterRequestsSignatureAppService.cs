@@ -8,6 +8,7 @@ using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using SharedKernel.Global;
 using SST.ExtensionMethods;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -44,6 +45,14 @@ namespace BLL.Workflow.AppServices
         protected PagingResult<T> WaitingFor<T>(RequestSearchDto search) => Page<T>(Requests.GetWaitingForSigner(TypeSearch(search)), search);
 
         protected PagingResult<T> SignedBy<T>(RequestSearchDto search) => Page<T>(Requests.GetSignedBy(TypeSearch(search)), search);
+
+        /// <summary>The requests a client's user lists, kept to the employees at the user's client branches.</summary>
+        protected PagingResult<T> AtClientBranches<T>(RequestSearchDto search, Func<RequestSearchModel, IQueryable<WfMasterRequest>> list)
+        {
+            var model = TypeSearch(search);
+            var employees = BranchEmployees(model.SrchUserId, null);
+            return Page<T>(list(model).Where(p => employees.Contains(p.EmployeeCode)), search);
+        }
 
         private RequestSearchModel TypeSearch(RequestSearchDto search)
         {

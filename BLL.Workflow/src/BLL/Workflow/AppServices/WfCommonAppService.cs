@@ -130,7 +130,8 @@ namespace BLL.Workflow.AppServices
                 [RequestTypes.FinancialPaymentRequest] = () => GetAllCommonFinancialPaymentRequest(userCode),
                 [RequestTypes.FinancialPaymentHrRequest] = () => GetAllCommonFinancialPaymentHrRequest(userCode),
                 [RequestTypes.SocialCareRequest] = () => GetAllCommonSocialCareRequest(userCode),
-                [RequestTypes.ChangeEmployeeDataRequest] = () => GetAllCommonChangeEmployeeDataRequest(userCode)
+                [RequestTypes.ChangeEmployeeDataRequest] = () => GetAllCommonChangeEmployeeDataRequest(userCode),
+                [RequestTypes.TransferRequest] = () => GetAllTransferRequestAllCommon(0, userCode)
             };
             return forms.TryGetValue(requestType, out var form) ? form() : AllCommon<RequestsAllCommonDto>(userCode);
         }
@@ -403,7 +404,7 @@ namespace BLL.Workflow.AppServices
                 ?? UnitOfWork.Query<PromotionRequest>().Where(p => p.MasterRequestCode == promotionRequestCode).Select(p => (int?)p.NewPositionCode).FirstOrDefault()
                 ?? throw new BusinessException("A position or a promotion request is required.");
             return UnitOfWork.Query<PositionCondition>().Where(p => p.PositionCode == position).OrderBy(p => p.Id)
-                .Select(p => new PositionConditionDto { Id = p.Id, Name = p.Name }).ToList();
+                .Select(p => new PositionConditionDto { Id = p.Id, Name = p.Name, PositionCode = p.PositionCode }).ToList();
         }
 
         /// <summary>The employee's approved penalties of the types that count against a promotion.</summary>

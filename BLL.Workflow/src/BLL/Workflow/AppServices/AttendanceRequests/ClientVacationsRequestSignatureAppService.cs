@@ -3,12 +3,10 @@ using BLL.Workflow._IAppServices.AttendanceRequests;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AttendanceRequests;
-using DAL.Workflow.Models;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using SharedKernel.Global;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -21,9 +19,9 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         public ClientVacationsRequestSignatureAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
 
         public PagingResult<CombinedVacationRequestDto> GetCombinedVacationsRequestSignatureByClientUser(RequestSearchDto search)
-            => AtClientBranches(search, Requests.GetWaitingForSigner);
+            => AtClientBranches<CombinedVacationRequestDto>(search, Requests.GetWaitingForSigner);
 
-        public new List<CombinedVacationRequestDto> GetRequestHistory(RequestSearchDto search) => AtClientBranches(search, Requests.GetSignedBy).Items;
+        public new List<CombinedVacationRequestDto> GetRequestHistory(RequestSearchDto search) => AtClientBranches<CombinedVacationRequestDto>(search, Requests.GetSignedBy).Items;
 
         public List<WfMasterRequestsSignatureDto> GetCombinedVacationsRequestSignature(int userCode, long unitNumber, int branchId, bool includeAllSteps)
         {
@@ -46,14 +44,6 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                 throw new BusinessException("The signature is not the waiting step of this request.");
             signature.CombinedVacationRequest = Mapper.Map<CombinedVacationRequestDto>(Requests.GetDetails(signature.MasterRequestCode).FirstOrDefault());
             return Task.FromResult(signature);
-        }
-
-        private PagingResult<CombinedVacationRequestDto> AtClientBranches(RequestSearchDto search, Func<RequestSearchModel, IQueryable<WfMasterRequest>> list)
-        {
-            var model = SearchModel(search);
-            model.SrchRequestType = RequestTypeCode;
-            var employees = BranchEmployees(model.SrchUserId, null);
-            return Page<CombinedVacationRequestDto>(list(model).Where(p => employees.Contains(p.EmployeeCode)), search);
         }
 
         private void CheckAtBranch(long unitNumber, int userCode, int branchId)

@@ -16,7 +16,8 @@ namespace BLL.Workflow.AppServices.FinancialRequests
     {
         public ClientPromotionsRequestSignatureAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
 
-        public PagingResult<PromotionRequestSignatureGridDto> GetPromotionsRequestSignatureByClientUser(RequestSearchDto search) => GetRequestSignaturesByUser(search);
+        public PagingResult<PromotionRequestSignatureGridDto> GetPromotionsRequestSignatureByClientUser(RequestSearchDto search)
+            => AtClientBranches<PromotionRequestSignatureGridDto>(search, Requests.GetWaitingForSigner);
 
         public PromotionRequestSignatureDto GetSignatureById(long signatureId, int branchId)
             => Mapper.Map<PromotionRequestSignatureDto>(AtBranch(branchId).FirstOrDefault(p => p.SignatureCode == signatureId));
