@@ -403,8 +403,7 @@ namespace BLL.Workflow.AppServices
             var position = PositionBudgets.Code(positionCode, false)
                 ?? UnitOfWork.Query<PromotionRequest>().Where(p => p.MasterRequestCode == promotionRequestCode).Select(p => (int?)p.NewPositionCode).FirstOrDefault()
                 ?? throw new BusinessException("A position or a promotion request is required.");
-            return UnitOfWork.Query<PositionCondition>().Where(p => p.PositionCode == position).OrderBy(p => p.Id)
-                .Select(p => new PositionConditionDto { Id = p.Id, Name = p.Name, PositionCode = p.PositionCode }).ToList();
+            return PositionBudgets.Conditions(UnitOfWork, position);
         }
 
         /// <summary>The employee's approved penalties of the types that count against a promotion.</summary>

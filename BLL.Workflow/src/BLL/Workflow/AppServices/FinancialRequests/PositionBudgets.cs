@@ -2,8 +2,10 @@ using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.FinancialRequests;
 using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
 using SharedKernel.Global;
 using SST.ExtensionMethods;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace BLL.Workflow.AppServices.FinancialRequests
@@ -27,6 +29,11 @@ namespace BLL.Workflow.AppServices.FinancialRequests
 
         internal static EmployeeSalary SalaryOf(IUnitOfWork unitOfWork, int employeeCode)
             => unitOfWork.Query<EmployeeSalary>().FirstOrDefault(p => p.EmployeeCode == employeeCode) ?? new EmployeeSalary { EmployeeCode = employeeCode };
+
+        /// <summary>What a holder of the position must meet, in order.</summary>
+        internal static List<PositionConditionDto> Conditions(IUnitOfWork unitOfWork, int? positionCode)
+            => unitOfWork.Query<PositionCondition>().Where(p => p.PositionCode == positionCode).OrderBy(p => p.Id)
+                .Select(p => new PositionConditionDto { Id = p.Id, Name = p.Name, PositionCode = p.PositionCode }).ToList();
 
         /// <summary>A position or section code the form sends as text; a missing section is none.</summary>
         internal static int? Code(string code, bool required)

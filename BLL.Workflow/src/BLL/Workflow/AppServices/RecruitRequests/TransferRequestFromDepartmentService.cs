@@ -1,5 +1,6 @@
 using AutoMapper;
 using BLL.Workflow._IAppServices.RecruitRequests;
+using BLL.Workflow.AppServices.FinancialRequests;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
@@ -39,8 +40,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
             var position = int.TryParse(positionCode, out var code) ? code
                 : UnitOfWork.Query<WfMasterRequest>().Where(p => p.MasterRequestCode == masterRequestCode)
                     .Select(p => p.TransferRequestNavigations.ToPositionCode).FirstOrDefault();
-            return UnitOfWork.Query<PositionCondition>().Where(p => p.PositionCode == position).OrderBy(p => p.Id)
-                .Select(p => new PositionConditionDto { Id = p.Id, Name = p.Name, PositionCode = p.PositionCode }).ToList();
+            return PositionBudgets.Conditions(UnitOfWork, position);
         }
     }
 }
