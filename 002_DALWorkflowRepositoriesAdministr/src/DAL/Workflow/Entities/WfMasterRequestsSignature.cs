@@ -5,6 +5,8 @@ namespace DAL.Workflow.Entities
     /// <summary>A step of a track of signatures: its signer, its place, and how it was signed.</summary>
     public interface ISignatureStep
     {
+        int SignatureCode { get; set; }
+        int MasterRequestCode { get; set; }
         int UserCode { get; set; }
         int StepNumber { get; set; }
         int? SignatureStatus { get; set; }

@@ -7,7 +7,6 @@ using DAL.Workflow.Repositories;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using SharedKernel.Global;
-using SST.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,15 +27,10 @@ namespace BLL.Workflow.AppServices
 
         public WfMasterRequestsSignatureDto GetSignatureById(long id) => GetSignatureById<WfMasterRequestsSignatureDto>(id);
 
-        protected T GetSignatureById<T>(long id)
-            => Mapper.Map<T>(UnitOfWork.Query<WfMasterRequestsSignature>().FirstOrDefault(p => p.SignatureCode == id));
+        protected T GetSignatureById<T>(long id) => StepById<WfMasterRequestsSignature, T>(id);
 
-        /// <summary>The request's steps in order; without includeAllSteps only those reached so far.</summary>
         public Task<List<WfMasterRequestsSignatureDto>> GetMasterRequestsSignatures(long masterRequestCode, bool includeAllSteps)
-            => Task.FromResult(Mapper.Map<List<WfMasterRequestsSignatureDto>>(UnitOfWork.Query<WfMasterRequestsSignature>()
-                .Where(p => p.MasterRequestCode == masterRequestCode)
-                .WhereIf(!includeAllSteps, p => p.SignatureStatus != null)
-                .OrderBy(p => p.StepNumber).ToList()));
+            => StepsOf<WfMasterRequestsSignature, WfMasterRequestsSignatureDto>(masterRequestCode, includeAllSteps);
 
         public PagingResult<WfMasterRequestDto> GetRequestSignaturesByUser(RequestSearchDto search) => WaitingFor<WfMasterRequestDto>(search);
 

@@ -8,9 +8,11 @@ using DAL.Workflow.Repositories;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using SharedKernel.Global;
+using SST.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices
 {
@@ -72,6 +74,16 @@ namespace BLL.Workflow.AppServices
                 StepNumber = signer.StepNumber,
                 SignatureStatus = index == 0 ? WorkflowStatus.Waiting : (int?)null
             }).ToList();
+
+        /// <summary>A request's steps in order; without includeAllSteps only those reached so far.</summary>
+        protected Task<List<T>> StepsOf<TStep, T>(long masterRequestCode, bool includeAllSteps = true) where TStep : class, ISignatureStep
+            => Task.FromResult(Mapper.Map<List<T>>(UnitOfWork.Query<TStep>()
+                .Where(p => p.MasterRequestCode == masterRequestCode)
+                .WhereIf(!includeAllSteps, p => p.SignatureStatus != null)
+                .OrderBy(p => p.StepNumber).ToList()));
+
+        protected T StepById<TStep, T>(long id) where TStep : class, ISignatureStep
+            => Mapper.Map<T>(UnitOfWork.Query<TStep>().FirstOrDefault(p => p.SignatureCode == id));
 
         /// <summary>
         /// The signer of the waiting step approves or rejects it. An approval hands on to the next step, returned as next;

@@ -31,11 +31,10 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         }
 
         public Task<List<OverTimeRequestFinalSignatureDto>> GetOverTimeRequestsFinalSignatures(long id)
-            => Task.FromResult(Mapper.Map<List<OverTimeRequestFinalSignatureDto>>(UnitOfWork.Query<OverTimeRequestFinalSignature>()
-                .Where(p => p.MasterRequestCode == id).OrderBy(p => p.StepNumber).ToList()));
+            => StepsOf<OverTimeRequestFinalSignature, OverTimeRequestFinalSignatureDto>(id);
 
         public OverTimeRequestFinalSignatureDto GetFinalSignatureById(long id)
-            => Mapper.Map<OverTimeRequestFinalSignatureDto>(UnitOfWork.Query<OverTimeRequestFinalSignature>().FirstOrDefault(p => p.SignatureCode == id));
+            => StepById<OverTimeRequestFinalSignature, OverTimeRequestFinalSignatureDto>(id);
 
         public OverTimeFinalSigDetailsDto GetFinalSigWithDetails(long id) => Mapper.Map<OverTimeFinalSigDetailsDto>(Requests.GetDetails((int)id).FirstOrDefault());
 

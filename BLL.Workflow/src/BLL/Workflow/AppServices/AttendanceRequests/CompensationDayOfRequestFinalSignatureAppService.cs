@@ -22,11 +22,10 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         private RequestRepo Repo => UnitOfWork.Requests(p => p.EmployeeCodeNavigation, p => p.CompensationRequestForADayOfRestNavigations.FinalSignatures);
 
         public WfMasterRequestsSignatureDto GetFinalSignatureById(long id)
-            => Mapper.Map<WfMasterRequestsSignatureDto>(UnitOfWork.Query<CompensationRequestFinalSignature>().FirstOrDefault(p => p.SignatureCode == id));
+            => StepById<CompensationRequestFinalSignature, WfMasterRequestsSignatureDto>(id);
 
         public Task<List<WfMasterRequestsSignatureDto>> GetCompensationRequestsFinalSignatures(long id)
-            => Task.FromResult(Mapper.Map<List<WfMasterRequestsSignatureDto>>(UnitOfWork.Query<CompensationRequestFinalSignature>()
-                .Where(p => p.MasterRequestCode == id).OrderBy(p => p.StepNumber).ToList()));
+            => StepsOf<CompensationRequestFinalSignature, WfMasterRequestsSignatureDto>(id);
 
         /// <summary>Requests whose waiting final step is the searching user's.</summary>
         public PagingResult<CompensationRequestForADayOfRestDto> GetRequestFinalSignaturesByUser(RequestSearchDto search)
