@@ -3,19 +3,7 @@ using System;
 namespace DAL.Workflow.Entities
 {
     /// <summary>A step of a track of signatures: its signer, its place, and how it was signed.</summary>
-    public interface ISignatureStep
-    {
-        int SignatureCode { get; set; }
-        int MasterRequestCode { get; set; }
-        int UserCode { get; set; }
-        int StepNumber { get; set; }
-        int? SignatureStatus { get; set; }
-        DateTime? SignatureDate { get; set; }
-        string Notes { get; set; }
-    }
-
-    /// <summary>One approval step of a request.</summary>
-    public class WfMasterRequestsSignature : ISignatureStep
+    public abstract class SignatureStep
     {
         public int SignatureCode { get; set; }
         public int MasterRequestCode { get; set; }
@@ -23,10 +11,15 @@ namespace DAL.Workflow.Entities
         public int StepNumber { get; set; }
         public int? SignatureStatus { get; set; }
         public DateTime? SignatureDate { get; set; }
+        public string Notes { get; set; }
+    }
+
+    /// <summary>One approval step of a request.</summary>
+    public class WfMasterRequestsSignature : SignatureStep
+    {
         public string SignatureTime { get; set; }
         public string SignatureDateHijri { get; set; }
         public int? Turn { get; set; }
-        public string Notes { get; set; }
 
         public WfMasterRequest MasterRequestCodeNavigation { get; set; }
     }

@@ -67,7 +67,7 @@ namespace BLL.Workflow.AppServices
         }
 
         /// <summary>Signature steps for the signers in the order given, the first one waiting.</summary>
-        protected static List<TStep> Steps<TStep>(IEnumerable<(int UserCode, int StepNumber)> signers) where TStep : ISignatureStep, new()
+        protected static List<TStep> Steps<TStep>(IEnumerable<(int UserCode, int StepNumber)> signers) where TStep : SignatureStep, new()
             => signers.Select((signer, index) => new TStep
             {
                 UserCode = signer.UserCode,
@@ -76,20 +76,20 @@ namespace BLL.Workflow.AppServices
             }).ToList();
 
         /// <summary>A request's steps in order; without includeAllSteps only those reached so far.</summary>
-        protected Task<List<T>> StepsOf<TStep, T>(long masterRequestCode, bool includeAllSteps = true) where TStep : class, ISignatureStep
+        protected Task<List<T>> StepsOf<TStep, T>(long masterRequestCode, bool includeAllSteps = true) where TStep : SignatureStep
             => Task.FromResult(Mapper.Map<List<T>>(UnitOfWork.Query<TStep>()
                 .Where(p => p.MasterRequestCode == masterRequestCode)
                 .WhereIf(!includeAllSteps, p => p.SignatureStatus != null)
                 .OrderBy(p => p.StepNumber).ToList()));
 
-        protected T StepById<TStep, T>(long id) where TStep : class, ISignatureStep
+        protected T StepById<TStep, T>(long id) where TStep : SignatureStep
             => Mapper.Map<T>(UnitOfWork.Query<TStep>().FirstOrDefault(p => p.SignatureCode == id));
 
         /// <summary>
         /// The signer of the waiting step approves or rejects it. An approval hands on to the next step, returned as next;
         /// there is none after the last step or a rejection.
         /// </summary>
-        protected static TStep Sign<TStep>(IEnumerable<TStep> steps, WfMasterRequestsSignatureDto value, out TStep next) where TStep : class, ISignatureStep
+        protected static TStep Sign<TStep>(IEnumerable<TStep> steps, WfMasterRequestsSignatureDto value, out TStep next) where TStep : SignatureStep
         {
             var ordered = steps.OrderBy(p => p.StepNumber).ToList();
             var current = ordered.FirstOrDefault(p => p.SignatureStatus == WorkflowStatus.Waiting);

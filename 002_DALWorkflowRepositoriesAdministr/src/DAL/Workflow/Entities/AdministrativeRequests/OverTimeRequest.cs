@@ -24,16 +24,9 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
     }
 
     /// <summary>A step of the confirmation, after approval, of the hours actually worked.</summary>
-    public class OverTimeRequestFinalSignature : ISignatureStep
+    public class OverTimeRequestFinalSignature : SignatureStep
     {
-        public int SignatureCode { get; set; }
-        public int MasterRequestCode { get; set; }
-        public int UserCode { get; set; }
-        public int StepNumber { get; set; }
-        public int? SignatureStatus { get; set; }
-        public DateTime? SignatureDate { get; set; }
         public double? ActualHours { get; set; }
-        public string Notes { get; set; }
     }
 
     /// <summary>Workday, rest day or holiday overtime (rows fixed in the model: <see cref="OvertimeTypeCodes"/>).</summary>

@@ -13,16 +13,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
     }
 
     /// <summary>A step of the final signatures, which confirm that the day of rest was worked.</summary>
-    public class CompensationRequestFinalSignature : ISignatureStep
-    {
-        public int SignatureCode { get; set; }
-        public int MasterRequestCode { get; set; }
-        public int UserCode { get; set; }
-        public int StepNumber { get; set; }
-        public int? SignatureStatus { get; set; }
-        public DateTime? SignatureDate { get; set; }
-        public string Notes { get; set; }
-    }
+    public class CompensationRequestFinalSignature : SignatureStep { }
 
     /// <summary>A form of compensation; each applies either to rest days or to workdays.</summary>
     public class AllowanceType : Lookup
