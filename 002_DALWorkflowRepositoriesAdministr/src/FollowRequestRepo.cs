@@ -51,20 +51,26 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
             var current = _context.FollowRequests.SingleOrDefault(c => c.FollowRequestCode == entity.FollowRequestCode);
             _context.Entry(current).CurrentValues.SetValues(entity);
 
-            // A child row is updated only when the type code matches: 11 for vacation and 7 for
-            // resignation. The child key is set to the parent's code so that SetValues keeps it
+            // A child row is updated, or added when there is none yet, only when the type code
+            // matches: 11 for vacation and 7 for resignation. The child key is set to the parent's code so that SetValues keeps it
             // pointing at the same row.
             if (entity.FollowVacationRequests != null && entity.RequestTypeCode == 11)
             {
                 var current1 = _context.FollowVacationRequest.SingleOrDefault(p => p.FollowRequestCode == entity.FollowRequestCode);
                 entity.FollowVacationRequests.FollowRequestCode = entity.FollowRequestCode;
-                _context.Entry(current1).CurrentValues.SetValues(entity.FollowVacationRequests);
+                if (current1 == null)
+                    _context.FollowVacationRequest.Add(entity.FollowVacationRequests);
+                else
+                    _context.Entry(current1).CurrentValues.SetValues(entity.FollowVacationRequests);
             }
             if (entity.FollowResignationRequests != null && entity.RequestTypeCode == 7)
             {
                 var current1 = _context.FollowResignationRequest.SingleOrDefault(p => p.FollowRequestCode == entity.FollowRequestCode);
                 entity.FollowResignationRequests.FollowRequestCode = entity.FollowRequestCode;
-                _context.Entry(current1).CurrentValues.SetValues(entity.FollowResignationRequests);
+                if (current1 == null)
+                    _context.FollowResignationRequest.Add(entity.FollowResignationRequests);
+                else
+                    _context.Entry(current1).CurrentValues.SetValues(entity.FollowResignationRequests);
             }
 
         }
