@@ -184,6 +184,7 @@ namespace API.MobileWorkflow.Controllers
 
 
         #region GetConsumedAirTicketRequest
+        [SharedKernel.Global.Filters.DALTATOAuthorizationAction]
         [HttpGet]
         [Route(nameof(GetConsumedAirTicketRequest))]
         public async Task<IActionResult> GetConsumedAirTicketRequest(int employeeCode, DateTime ticketFromDate)

@@ -107,7 +107,7 @@ namespace API.MobileWorkflow.Controllers
                 
                 value.UserCode = ActionBy;
                 value.SignatureDate = ActionDate;
-                _appServiceSignatures.SaveSignature(value);
+                await _appServiceSignatures.SaveSignature(value);
 
                 return GetOk(HttpStatusCode.OK);
             }
@@ -206,6 +206,7 @@ namespace API.MobileWorkflow.Controllers
         }
 
       
+        [SharedKernel.Global.Filters.DALTATOAuthorizationAction]
         [HttpPut]
         [Route(nameof(EditAirTicketOffer) + "/{id}")]
         public async Task<IActionResult> EditAirTicketOffer(int id, AirTicketOfferDto value)

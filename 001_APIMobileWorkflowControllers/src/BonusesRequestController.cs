@@ -76,9 +76,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
-        /// <summary>
-        /// Unlike GetDetails, this action has no DALTATOAuthorizationAction attribute.
-        /// </summary>
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {

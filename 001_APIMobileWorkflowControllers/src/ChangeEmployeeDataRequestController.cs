@@ -78,6 +78,7 @@ namespace API.MobileWorkflow.Controllers
 
         #region Get by id
 
+        [SharedKernel.Global.Filters.DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {

@@ -65,6 +65,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{unitNumber}")]
         public async Task<IActionResult> Get(long unitNumber)
         {
@@ -169,6 +170,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetEmployeeDetailsAndVacationBalance")]
         public async Task<IActionResult> GetEmployeeDetailsAndVacationBalance(int employeeCode, DateTime requestDate, DateTime minFromDate, DateTime maxToDate, double? unitNumber)
@@ -183,6 +185,7 @@ namespace API.MobileWorkflow.Controllers
                 return await GetProblem(exc);
             }
         }
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetCombinedVacationRequestForAirTicketRequired")]
         public async Task<IActionResult> GetCombinedVacationRequestForAirTicketRequired(int SrchEmployeeId)
@@ -206,6 +209,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetEmployeeVacationBalanceByType")]
         public async Task<IActionResult> GetEmployeeVacationBalanceByType(int employeeCode, DateTime requestDate, DateTime minFromDate, DateTime maxToDate, int vacationCode)
@@ -236,6 +240,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
         //This Method for get Vacation Balance
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetEmployeeVacationBalance")]
         public async Task<IActionResult> GetEmployeeVacationBalance(int employeeCode, DateTime requestDate, DateTime minFromDate, DateTime maxToDate)

@@ -69,6 +69,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("GetRequestHistory")]
         public async Task<IActionResult> GetRequestHistory([FromBody]RequestSearchDto search)
@@ -84,6 +85,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpPost]
         [Route("SaveSignature")]
         public async Task<IActionResult> SaveSignature([FromBody]CompensationRequestForADayOfRestSignatureDto value)

@@ -126,7 +126,7 @@ namespace API.MobileWorkflow.Controllers
                 _appService.LogData = HeaderData.CreateLogData(IPAddress,
                     ActionBy, (int)LogTablesEnum.CompensationRequestsForADayOfRest, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
-                _appService.Remove(id, ActionBy);
+                await _appService.Remove(id, ActionBy);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)

@@ -49,8 +49,6 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                // Unlike the bonus search, SrchUserId is not overwritten here, so the
-                // client-supplied filter is passed through as sent.
                 PagingResult<FinancialPaymentHrRequestOutPutGridDto> outputDto = _appService.GetAll(search);
                 return GetOk(outputDto);
             }
@@ -188,10 +186,7 @@ namespace API.MobileWorkflow.Controllers
         }
 
 
-        /// <summary>
-        /// No DALTATOAuthorizationAction attribute here, unlike the other data actions in this
-        /// controller.
-        /// </summary>
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetFinancialPaymentHrRequestTrak")]
         public async Task<IActionResult> GetFinancialPaymentHrRequestTrak()

@@ -48,7 +48,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 

@@ -41,6 +41,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetFingerAreaEmployeeRequestSign/{id}")]
         public async Task<IActionResult> GetFingerAreaEmployeeRequestSign(int id)

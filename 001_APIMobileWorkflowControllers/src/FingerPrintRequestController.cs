@@ -57,6 +57,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async System.Threading.Tasks.Task<IActionResult> Get(long id)
         {

@@ -62,6 +62,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
         
+        [DALTATOAuthorizationActionAttribute]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(long id)
         {
@@ -165,6 +166,7 @@ namespace API.MobileWorkflow.Controllers
         }
         
         
+        [DALTATOAuthorizationActionAttribute]
         [HttpGet]
         [Route("GetTotalSalaryForEmployee")]
         public async Task<IActionResult> GetTotalSalaryForEmployee(int loanTypeCode, int employeeId)

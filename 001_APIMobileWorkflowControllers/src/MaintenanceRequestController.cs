@@ -120,9 +120,7 @@ namespace API.MobileWorkflow.Controllers
                 value.MasterRequestCode = id;
                 value.IsFromMobile = true;
 
-                // Edit is not awaited, so the OK response is returned without waiting for the
-                // service call to finish.
-                _appService.Edit(value);
+                await _appService.Edit(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)
@@ -146,9 +144,7 @@ namespace API.MobileWorkflow.Controllers
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail,
                     IsGeneralPassword);
                 value.IsFromMobile = true;
-                // Add is not awaited either, so an OK response does not mean the save has
-                // completed.
-                _appService.Add(value);
+                await _appService.Add(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)

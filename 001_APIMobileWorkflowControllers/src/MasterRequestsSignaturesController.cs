@@ -34,7 +34,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 
@@ -45,12 +45,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var result = await _appService.GetMasterRequestsSignatures(id, true).ConfigureAwait(programmatically: false);
+                var result = await _appService.GetMasterRequestsSignatures(id, true).ConfigureAwait(false);
                 return GetOk(result);
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 
@@ -148,7 +148,7 @@ namespace API.MobileWorkflow.Controllers
                 value.Turn = 1;
                 value.UserCode = ActionBy;
 
-                await _appService.SaveSignature(value).ConfigureAwait(programmatically: false);
+                await _appService.SaveSignature(value).ConfigureAwait(false);
 
                 return Ok(HttpStatusCode.OK);
             }

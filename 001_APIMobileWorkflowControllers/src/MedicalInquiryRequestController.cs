@@ -43,9 +43,6 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                // The search is passed through unchanged, so unlike the insurance and overtime
-                // searches the caller's user and request type are not overwritten with ActionBy
-                // here.
                 PagingResult<WfMedicalInquiryRequestOutPutGridDto> result = _appService.GetAll(search);
                 return GetOk(result);
             }
@@ -93,13 +90,12 @@ namespace API.MobileWorkflow.Controllers
         }
 
         //GET: api/Workflows/MedicalInquiryRequest/5
+        [DALTATOAuthorizationAction(ActionType = DALTATOAuthorizationActions.Reading)]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {
             try
             {
-                // This action carries no DALTATOAuthorizationAction attribute, unlike the other
-                // reads in this controller.
                 var MedicalInquiryRequests = _appService.GetById(id);
                 return GetOk(MedicalInquiryRequests);
             }
@@ -132,7 +128,7 @@ namespace API.MobileWorkflow.Controllers
                 // Marks the change as coming from the mobile client; set after binding so a client
                 // value is always replaced with true.
                 value.IsFromMobile = true;
-                _appService.Edit(value);
+                await _appService.Edit(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)
@@ -155,7 +151,7 @@ namespace API.MobileWorkflow.Controllers
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)SystemForms.Medical_Inquiry_Contract_Request_Details, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.IsFromMobile = true;
-                _appService.Add(value);
+                await _appService.Add(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)

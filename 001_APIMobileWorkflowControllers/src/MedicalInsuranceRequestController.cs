@@ -95,12 +95,12 @@ namespace API.MobileWorkflow.Controllers
         }
 
         //GET: api/Workflows/MedicalInsuranceRequest/5
+        [DALTATOAuthorizationAction(ActionType = DALTATOAuthorizationActions.Reading)]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {
             try
             {
-                // Like the inquiry controller, this read has no authorization attribute.
                 var medicalLeaveRequests = await _appService.GetById(id);
                 return GetOk(medicalLeaveRequests);
             }

@@ -26,8 +26,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var mobileAppVersionNumberInt = int.Parse(mobileAppVersionNumber.Replace(".", ""));
-                var result = _appService.CheckWorkFlowMobileAppVersionNumber(mobileAppVersionNumberInt, MobileApiVersionNumber, IsEnforceUpdate);
+                var mobileApiVersion = Version.Parse(string.Join(".", MobileApiVersionNumber.ToString().ToCharArray()));
+                var result = _appService.CheckWorkFlowMobileAppVersionNumber(Version.Parse(mobileAppVersionNumber), mobileApiVersion, IsEnforceUpdate);
                 return GetOk(result);
             }
             catch (Exception e)

@@ -75,6 +75,7 @@ namespace API.MobileWorkflow.Controllers
         }
 
         //GET: api/WorkflowAdministrativeRequests/OverTimeRequest/5
+        [DALTATOAuthorizationAction(ActionType = DALTATOAuthorizationActions.Reading)]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(long id)
         {
@@ -150,9 +151,7 @@ namespace API.MobileWorkflow.Controllers
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)SystemForms.Overtime_Request_Details, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
-                // Remove is not awaited, so OK is returned before it completes and any failure it
-                // reports later does not reach the catch block.
-                _appService.Remove(id, ActionBy);
+                await _appService.Remove(id, ActionBy);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)

@@ -122,9 +122,7 @@ namespace API.MobileWorkflow.Controllers
                 // the body is overwritten.
                 value.UserId = ActionBy;
                 value.SignatureDate = ActionDate;
-                // The save is not awaited here, so any failure it reports after returning does not
-                // reach the catch block.
-                _appServiceFinalSignatures.SaveOverTimeFinalSignature(value);
+                await _appServiceFinalSignatures.SaveOverTimeFinalSignature(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)

@@ -102,7 +102,7 @@ namespace API.MobileWorkflow.Controllers
                 ((ISendMailData)_appServiceSignatures).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.UserId = ActionBy;
                 value.SignatureDate = ActionDate;
-                _appServiceSignatures.SaveSignature(value);
+                await _appServiceSignatures.SaveSignature(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception exc)

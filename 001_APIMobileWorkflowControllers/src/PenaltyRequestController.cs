@@ -155,6 +155,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetEmployeePenaltyHistory")]
         public async Task<IActionResult> GetEmployeePenaltyHistory(int employeeCode, Byte? period, Int16? year)

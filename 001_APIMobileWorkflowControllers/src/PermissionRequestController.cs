@@ -58,6 +58,7 @@ namespace API.MobileWorkflow.Controllers
                 return await GetProblem(ex);
             }
         }
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async System.Threading.Tasks.Task<IActionResult> Get(long id)
         {

@@ -118,7 +118,7 @@ namespace API.MobileWorkflow.Controllers
                 // overwriting whatever the client sent in the body.
                 value.UserId = ActionBy;
                 value.SignatureDate = ActionDate;
-                _appServiceSignatures.SaveSignature(value);
+                await _appServiceSignatures.SaveSignature(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)

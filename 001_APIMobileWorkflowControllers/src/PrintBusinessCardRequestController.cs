@@ -79,6 +79,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {
@@ -104,7 +105,7 @@ namespace API.MobileWorkflow.Controllers
                 ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.MasterRequestCode = id;
                 value.IsFromMobile = true;
-                _appService.Edit(value);
+                await _appService.Edit(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception exc)
@@ -123,7 +124,7 @@ namespace API.MobileWorkflow.Controllers
                 ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 517, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.IsFromMobile = true;
-                _appService.Add(value);
+                await _appService.Add(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception exc)

@@ -164,6 +164,7 @@ namespace API.MobileWorkflow.Controllers
         }
         
         
+        [DALTATOAuthorizationActionAttribute]
         [HttpGet]
         [Route("GetPromotionRequestEmployeeData")]
         public async Task<IActionResult> GetPromotionRequestEmployeeData(int employeeCode)

@@ -94,7 +94,7 @@ namespace API.MobileWorkflow.Controllers
                 _appServiceSignatures.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.UserCode = ActionBy;
                 value.SignatureDate = ActionDate;
-                _appServiceSignatures.SaveSignature(value);
+                await _appServiceSignatures.SaveSignature(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)

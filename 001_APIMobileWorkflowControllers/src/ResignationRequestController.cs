@@ -159,6 +159,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet, Route("GetEmployeeVacationBalanceForResignation")]
         public async System.Threading.Tasks.Task<IActionResult> GetEmployeeVacationBalanceForResignation(int employeeCode, DateTime requestDate)
         {

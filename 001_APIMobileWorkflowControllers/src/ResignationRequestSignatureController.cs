@@ -62,8 +62,6 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                // Results are filtered by whatever RequestSearchDto carries; the calling user is
-                // not added here.
                 PagingResult<ResignationRequestSignatureGridDto> response = _appServiceSignatures.GetRequestSignaturesByUser(search);
                 return GetOk(response);
             }

@@ -37,12 +37,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var result = await _appService.GetAll(search).ConfigureAwait(programmatically: false);
+                var result = await _appService.GetAll(search).ConfigureAwait(false);
                 return GetOk(result);
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 
@@ -53,12 +53,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var result = await _appService.GetDetails(id).ConfigureAwait(programmatically: false);
+                var result = await _appService.GetDetails(id).ConfigureAwait(false);
                 return GetOk(result);
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 
@@ -74,21 +74,22 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {
             try
             {
-                var entity = await _appService.GetById(id).ConfigureAwait(programmatically: false);
+                var entity = await _appService.GetById(id).ConfigureAwait(false);
                 return GetOk(entity);
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 
@@ -113,12 +114,12 @@ namespace API.MobileWorkflow.Controllers
                 value.MasterRequestCode = id;
                 value.IsFromMobile = true;
                 await _appService.SaveSocialCareRequest(value,
-                                                        id).ConfigureAwait(programmatically: false);
+                                                        id).ConfigureAwait(false);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 
@@ -141,7 +142,7 @@ namespace API.MobileWorkflow.Controllers
                 _appService.SendMailData = DAL.Workflow.HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
 
                 value.IsFromMobile = true;
-                await _appService.SaveSocialCareRequest(value).ConfigureAwait(programmatically: false);
+                await _appService.SaveSocialCareRequest(value).ConfigureAwait(false);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception e)
@@ -165,15 +166,16 @@ namespace API.MobileWorkflow.Controllers
 
                 _appService.SendMailData = DAL.Workflow.HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
 
-                await _appService.Remove(id, ActionBy).ConfigureAwait(programmatically: false);
+                await _appService.Remove(id, ActionBy).ConfigureAwait(false);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception e)
             {
-                return await GetProblem(e).ConfigureAwait(programmatically: false);
+                return await GetProblem(e).ConfigureAwait(false);
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route(nameof(GetEmpDataBySocialCareTypeCode))]
         public async Task<IActionResult> GetEmpDataBySocialCareTypeCode(int employeeCode, int socialCareTypeCode, int? masterRequestCode, int year)

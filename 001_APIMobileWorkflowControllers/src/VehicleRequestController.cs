@@ -81,6 +81,7 @@ namespace API.MobileWorkflow.Controllers
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {
@@ -109,7 +110,7 @@ namespace API.MobileWorkflow.Controllers
                 value.IsFromMobile = true;
                 value.CreatedBy = ActionBy;
                 value.ModifiedBy = ActionBy;
-                _appService.Edit(value);
+                await _appService.Edit(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception exc)
@@ -129,7 +130,7 @@ namespace API.MobileWorkflow.Controllers
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 146, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.IsFromMobile = true;
-                _appService.Add(value);
+                await _appService.Add(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception exc)

@@ -1,6 +1,7 @@
 // Stand-in for the SQL Server provider, which can't run here: UseSqlServer hands on to EF Core's SQLite
 // provider, one file per database name of the connection string, in the folder set by
 // "SqlServerStub:DataFolder" (appsettings.json, or the environment variable SqlServerStub__DataFolder).
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.Extensions.Configuration;
 using System;
@@ -27,7 +28,7 @@ namespace Microsoft.EntityFrameworkCore
             Action<SqliteDbContextOptionsBuilder> sqlServerOptionsAction = null)
         {
             var database = (string)new DbConnectionStringBuilder { ConnectionString = connectionString }["Database"];
-            return optionsBuilder.UseSqlite($"Data Source={Path.Combine(DataFolder.Value, database + ".db")}", sqlServerOptionsAction);
+            return optionsBuilder.UseSqlite(new SqliteConnectionStringBuilder { DataSource = Path.Combine(DataFolder.Value, Path.GetFileName(database) + ".db") }.ConnectionString, sqlServerOptionsAction);
         }
     }
 }

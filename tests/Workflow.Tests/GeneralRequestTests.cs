@@ -59,6 +59,8 @@ namespace Workflow.Tests
         public async Task SignersApproveStepByStepUntilTheRequestIsApproved()
         {
             var id = await File();
+            var concurrent = await Task.WhenAll(Enumerable.Range(0, 20).Select(i => Lists(1001 + i % 2, "MasterRequestsSignatures/GetRequestSignaturesByUser", id)));
+            Assert.Equal(Enumerable.Range(0, 20).Select(i => i % 2 == 1), concurrent);
             Assert.True(await Lists(1002, "MasterRequestsSignatures/GetRequestSignaturesByUser", id));
             Assert.False(await Lists(1003, "MasterRequestsSignatures/GetRequestSignaturesByUser", id));
             Assert.Equal(HttpStatusCode.OK, await Sign(1002, id, Approve));

@@ -36,6 +36,7 @@ namespace Workflow.Tests
         {
             var id = await File(1001, Resignation(1, "2031-04-30"));
             Assert.Equal("Better offer", (string)(await Get("ResignationRequest/GetDetails/" + id))["resignationReasonName"]);
+            Assert.DoesNotContain((await _host.Send(1001, HttpMethod.Post, "ResignationRequestSignature/GetRequestSignaturesByUser", new { srchUserId = 1002 })).Body["items"], p => (int)p["masterRequestCode"] == id);
             foreach (var signer in new[] { 1002, 1003 })
             {
                 Assert.True(await _host.Lists(signer, "ResignationRequestSignature/GetRequestSignaturesByUser", id));

@@ -83,7 +83,7 @@ namespace Workflow.Tests
         }
     }
 
-    /// <summary>ConnectionManager is static, so every test shares one host and none run in parallel.</summary>
+    /// <summary>The database folder and the values outside a request are process-wide, so every test shares one host and none run in parallel.</summary>
     [CollectionDefinition(nameof(WorkflowCollection))]
     public class WorkflowCollection : ICollectionFixture<WorkflowHost> { }
 }

@@ -68,6 +68,7 @@ namespace API.MobileWorkflow.Controllers.AdministrativeRequests
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {

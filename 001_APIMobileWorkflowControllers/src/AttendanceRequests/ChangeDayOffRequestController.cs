@@ -136,7 +136,7 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 // Remove is synchronous here, so OK is returned only after it finishes without
                 // throwing.
-                _appService.Remove(id, ActionBy);
+                await _appService.Remove(id, ActionBy);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception e)

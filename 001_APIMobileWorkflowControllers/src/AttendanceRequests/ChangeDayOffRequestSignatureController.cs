@@ -68,6 +68,7 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpPost("GetRequestHistory")]
         public async Task<IActionResult> GetRequestHistory([FromBody] RequestSearchDto search)
         {
@@ -92,7 +93,7 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
                 appService.SendMailData = DAL.Workflow.HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.UserId = ActionBy;
                 value.SignatureDate = this.ActionDate;
-                appService.SaveSignature(value);
+                await appService.SaveSignature(value);
 
                 return GetOk(HttpStatusCode.OK);
             }

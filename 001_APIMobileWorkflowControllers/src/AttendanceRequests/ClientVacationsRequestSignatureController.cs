@@ -99,7 +99,7 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
                 _appServiceSignatures.SendMailData = DAL.Workflow.HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.UserId = ActionBy;
                 value.SignatureDate = this.ActionDate;
-                _appServiceSignatures.SaveSignature(value);
+                await _appServiceSignatures.SaveSignature(value);
 
                 return GetOk(HttpStatusCode.OK);
             }

@@ -107,9 +107,7 @@ namespace API.MobileWorkflow.Controllers.FinancialRequests
                 // and server time, so the client cannot sign as someone else or backdate.
                 value.UserCode = ActionBy;
                 value.SignatureDate = ActionDate;
-                // SaveSignature is not awaited; any exception it throws synchronously still
-                // reaches the catch below.
-                _appServiceSignatures.SaveSignature(value);
+                await _appServiceSignatures.SaveSignature(value);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception e)

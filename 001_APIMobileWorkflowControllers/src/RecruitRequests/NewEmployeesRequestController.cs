@@ -117,7 +117,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
                 value.IsFromMobile = true;
                 // The id is also passed separately; the Post action sends 0 through this same
                 // method.
-                _appService.SaveNewEmployeesRequest(value,id,ActionBy);
+                await _appService.SaveNewEmployeesRequest(value,id,ActionBy);
 
                 // The status enum itself is wrapped as the payload, not an empty 200.
                 return GetOk(HttpStatusCode.OK);
@@ -148,7 +148,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
 
                 value.IsFromMobile = true;
-                _appService.SaveNewEmployeesRequest(value, id, ActionBy);
+                await _appService.SaveNewEmployeesRequest(value, id, ActionBy);
 
                 return GetOk(HttpStatusCode.OK);
             }

@@ -97,9 +97,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
                 value.UserCode = ActionBy;
                 value.SignatureDate = ActionDate;
 
-                // SaveSignature is not awaited; by the time this line runs, LogData and
-                // SendMailData have already been set.
-                _appServiceSignatures.SaveSignature(value);
+                await _appServiceSignatures.SaveSignature(value);
                 return GetOk(System.Net.HttpStatusCode.OK);
             }
             catch (Exception ex)

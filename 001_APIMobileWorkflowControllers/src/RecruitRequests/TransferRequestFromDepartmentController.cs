@@ -96,10 +96,6 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
                 return await GetProblem(e);
             }
         }
-        /// <summary>
-        /// Unlike Post and Delete, this action sets no LogData before saving, so whatever LogData
-        /// the service already holds is what it sees.
-        /// </summary>
         [DALTATOAuthorizationAction]
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, WfTransferRequestSaveDto value)
@@ -116,6 +112,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
                 // Only the modify audit fields are filled here, from the caller identity and
                 // request time rather than from the body.
                 value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 335, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 // Mail settings are set on the service before saving because the service reads
                 // them as state, not as arguments.
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);

@@ -126,6 +126,7 @@ namespace API.MobileWorkflow
                     System.Globalization.CultureInfo.CurrentUICulture = defaultCulture;
                 }
 
+                ConnectionManager.BeginRequest();
                 var dbServer = string.Empty;
 
                 if (context.Request.Headers.TryGetValue("dbServer", out Microsoft.Extensions.Primitives.StringValues key))
@@ -164,7 +165,7 @@ namespace API.MobileWorkflow
                 AppConfiguration.ErpPublishURL =Configuration.GetValue<string>("ConnectionData:ErpPublishURL").Trim();
 
                 var dbClientServerVlaue = Configuration.GetValue<string>("ConnectionData:dbClientServer");
-                ConnectionManager.dbClientServer = string.IsNullOrWhiteSpace(dbClientServerVlaue) ? dbServer : dbClientServerVlaue;
+                ConnectionManager.dbClientServer = string.IsNullOrWhiteSpace(dbClientServerVlaue) ? ConnectionManager.dbServer : dbClientServerVlaue;
 
                 ConnectionManager.SetAppConnectionString();
                 ConnectionManager.SetPayrollConnectionString();

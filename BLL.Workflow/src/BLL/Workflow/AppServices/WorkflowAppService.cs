@@ -31,12 +31,11 @@ namespace BLL.Workflow.AppServices
         public LogData LogData { get; set; }
         public SendMailData SendMailData { get; set; }
 
-        /// <summary>The search for the user it names, or for the caller when it names none.</summary>
+        /// <summary>The search for the caller, whatever user it names.</summary>
         protected RequestSearchModel SearchModel(RequestSearchDto search)
         {
             var model = Mapper.Map<RequestSearchModel>(search);
-            if (model.SrchUserId == 0)
-                model.SrchUserId = ConnectionManager.ActionBy;
+            model.SrchUserId = ConnectionManager.ActionBy;
             return model;
         }
 

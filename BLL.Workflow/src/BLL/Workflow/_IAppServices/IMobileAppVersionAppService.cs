@@ -1,9 +1,10 @@
 using Models.Workflow;
+using System;
 
 namespace BLL.Workflow._IAppServices
 {
     public interface IMobileAppVersionAppService
     {
-        MobileAppVersionDto CheckWorkFlowMobileAppVersionNumber(int mobileAppVersionNumber, int mobileApiVersionNumber, bool isEnforceUpdate);
+        MobileAppVersionDto CheckWorkFlowMobileAppVersionNumber(Version mobileAppVersion, Version mobileApiVersion, bool isEnforceUpdate);
     }
 }
