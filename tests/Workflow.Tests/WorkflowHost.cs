@@ -40,7 +40,7 @@ namespace Workflow.Tests
         }
 
         protected override void ConfigureWebHost(IWebHostBuilder builder)
-            => builder.UseContentRoot(Path.Combine(Root, "001_APIMobileWorkflowControllers"));
+            => builder.UseContentRoot(Path.Combine(Root, "API.MobileWorkflow"));
 
         /// <summary>A client signed in as userCode, the way the ERP's sign-in service would do it.</summary>
         public HttpClient ClientFor(int userCode)
