@@ -110,7 +110,7 @@ namespace API.MobileWorkflow.Controllers
                 // separately as the record key.
                 value.MasterRequestCode = id;
                 value.IsFromMobile = true;
-                await _appService.SaveBonusesRequest(value,(long) id);
+                await _appService.SaveBonusesRequest(value, id);
                 return GetOk(HttpStatusCode.OK);
             }
             catch (Exception ex)

@@ -44,8 +44,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var getAll = _appService.GetAll(search);
-                return GetOk(getAll);
+                var requests = _appService.GetAll(search);
+                return GetOk(requests);
             }
             catch (Exception ex)
             {
@@ -65,9 +65,9 @@ namespace API.MobileWorkflow.Controllers
             try
             {
 
-                var getDetails = await _appService.GetDetails(id);
+                var requestDetails = await _appService.GetDetails(id);
 
-                return GetOk(getDetails);
+                return GetOk(requestDetails);
             }
             catch (Exception ex)
             {
@@ -84,9 +84,9 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var getById = await _appService.GetById(id);
+                var request = await _appService.GetById(id);
 
-                return GetOk(getById);
+                return GetOk(request);
             }
             catch (Exception ex)
             {
@@ -107,7 +107,7 @@ namespace API.MobileWorkflow.Controllers
 
             try
             {
-                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 492, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)Enums.Menu.ChangeEmployeeDataRequest, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
 
 

@@ -28,7 +28,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpGet]
         public IActionResult GetCombinedVacationRequest()
         {
-            return GetOk((int)1);
+            return GetOk(1);
         }
 
         [DALTATOAuthorizationAction]

@@ -89,10 +89,9 @@ namespace API.MobileWorkflow.Controllers
             try
             {
                 // LogData and SendMailData must be set on the shared app service before the save,
-                // because the service reads them during the call. 148 is the audit value used by
-                // this controller.
+                // because the service reads them during the call.
                 _appServiceSignatures.LogData = HeaderData.CreateLogData(IPAddress, ActionBy,
-                    148, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                    (int)Enums.Menu.DisclaimerRequestSignature, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appServiceSignatures.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 // The signer and the date come from the caller context, not the body, so a client
                 // cannot sign on behalf of another user or backdate a signature.

@@ -121,7 +121,7 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var result = _appService.SaveFingerAreaLogInProjects(value, ActionBy);
+                _appService.SaveFingerAreaLogInProjects(value, ActionBy);
                 return Ok();
             }
             catch (Exception e)

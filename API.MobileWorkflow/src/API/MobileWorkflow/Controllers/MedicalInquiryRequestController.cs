@@ -48,8 +48,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -60,13 +59,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                WfMedicalInquiryRequestOutPutDto MedicalInquiryRequests = _appService.GetDetails(id);
-                return GetOk(MedicalInquiryRequests);
+                WfMedicalInquiryRequestOutPutDto requestDetails = _appService.GetDetails(id);
+                return GetOk(requestDetails);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -79,13 +77,12 @@ namespace API.MobileWorkflow.Controllers
             {
                 // Returns the master request without its signatures, so this route shares the
                 // Reading permission with GetDetails.
-                WfMasterRequestDto MedicalInquiryRequests = _appService.GetWithOutSigById(id);
-                return GetOk(MedicalInquiryRequests);
+                WfMasterRequestDto masterRequest = _appService.GetWithOutSigById(id);
+                return GetOk(masterRequest);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -96,13 +93,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var MedicalInquiryRequests = _appService.GetById(id);
-                return GetOk(MedicalInquiryRequests);
+                var medicalInquiryRequest = _appService.GetById(id);
+                return GetOk(medicalInquiryRequest);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -133,8 +129,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -156,8 +151,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -178,8 +172,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 

@@ -46,14 +46,13 @@ namespace API.MobileWorkflow.Controllers
                 search.SrchUserId = ActionBy;
                 // Fixes the request type to medical insurance so the shared search DTO returns
                 // only this kind.
-                search.SrchRequestType = (int)SystemCode.MedicalInsuranceRequest;
+                search.SrchRequestType = SystemCode.MedicalInsuranceRequest;
                 PagingResult<MedicalInsuranceRequestOutPutGridDto> result = _appService.GetAll(search);
                 return GetOk(result);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -64,14 +63,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                // The local name refers to leave requests but holds the insurance request details.
-                var medicalLeaveRequests = await _appService.GetDetails(id);
-                return GetOk(medicalLeaveRequests);
+                var requestDetails = await _appService.GetDetails(id);
+                return GetOk(requestDetails);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -82,15 +79,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                // The local name refers to inquiry requests but holds the insurance master request
-                // without signatures.
-                WfMasterRequestDto MedicalInquiryRequests = _appService.GetWithOutSigById(id);
-                return GetOk(MedicalInquiryRequests);
+                WfMasterRequestDto request = _appService.GetWithOutSigById(id);
+                return GetOk(request);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -101,13 +95,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var medicalLeaveRequests = await _appService.GetById(id);
-                return GetOk(medicalLeaveRequests);
+                var request = await _appService.GetById(id);
+                return GetOk(request);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -133,8 +126,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -157,8 +149,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -177,8 +168,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using BLL.Workflow._IAppServices.AttendanceRequests;
 using DAL.Workflow;
+using DAL.Workflow.Entities;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using SharedKernel.Global.Filters;
@@ -79,7 +80,7 @@ namespace API.MobileWorkflow.Controllers
                 value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Created));
             try
             {
-                if (value.RequestTypeId == 11)
+                if (value.RequestTypeId == RequestTypes.VacationRequest)
                 {
                     _appServiceVacation.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
                     _appServiceVacation.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);

@@ -52,8 +52,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -69,8 +68,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -86,8 +84,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -115,8 +112,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -137,8 +133,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -156,8 +151,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -176,8 +170,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -192,8 +185,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -208,8 +200,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
         #endregion

@@ -50,8 +50,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -63,13 +62,12 @@ namespace API.MobileWorkflow.Controllers
             try
             {
                 // Returns all final signatures recorded for one overtime request id.
-                List<OverTimeRequestFinalSignatureDto> OverTimeRequests = await _appServiceFinalSignatures.GetOverTimeRequestsFinalSignatures(id);
-                return GetOk(OverTimeRequests);
+                List<OverTimeRequestFinalSignatureDto> finalSignatures = await _appServiceFinalSignatures.GetOverTimeRequestsFinalSignatures(id);
+                return GetOk(finalSignatures);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -80,13 +78,12 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                OverTimeRequestFinalSignatureDto OverTimeRequests = _appServiceFinalSignatures.GetFinalSignatureById(id);
-                return GetOk(OverTimeRequests);
+                OverTimeRequestFinalSignatureDto finalSignature = _appServiceFinalSignatures.GetFinalSignatureById(id);
+                return GetOk(finalSignature);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -99,13 +96,12 @@ namespace API.MobileWorkflow.Controllers
             {
                 // Takes a long id, like the overtime request ids, while the other signature routes
                 // take int.
-                OverTimeFinalSigDetailsDto OverTimeRequests = _appServiceFinalSignatures.GetFinalSigWithDetails(id);
-                return GetOk(OverTimeRequests);
+                OverTimeFinalSigDetailsDto finalSignatureDetails = _appServiceFinalSignatures.GetFinalSigWithDetails(id);
+                return GetOk(finalSignatureDetails);
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
 
@@ -127,8 +123,7 @@ namespace API.MobileWorkflow.Controllers
             }
             catch (Exception ex)
             {
-                var problem = await GetProblem(ex);
-                return problem;
+                return await GetProblem(ex);
             }
         }
         #endregion

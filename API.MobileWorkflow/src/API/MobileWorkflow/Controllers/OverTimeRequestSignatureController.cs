@@ -34,8 +34,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                OverTimeRequestSignatureDto list = _appServiceSignatures.GetSignatureById(id);
-                return GetOk(list);
+                OverTimeRequestSignatureDto signature = _appServiceSignatures.GetSignatureById(id);
+                return GetOk(signature);
             }
             catch (Exception exc)
             {
@@ -98,8 +98,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                ((ILogData)_appServiceSignatures).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 65, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appServiceSignatures).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appServiceSignatures.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 65, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appServiceSignatures.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.UserId = ActionBy;
                 value.SignatureDate = ActionDate;
                 await _appServiceSignatures.SaveSignature(value);

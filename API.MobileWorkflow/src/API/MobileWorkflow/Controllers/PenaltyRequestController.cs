@@ -88,8 +88,8 @@ namespace API.MobileWorkflow.Controllers
             value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
             try
             {
-                ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 124, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 124, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.PenaltyRequestCode = id;
                 value.IsFromMobile = true;
                 await _appService.SavePenaltyRequest(value, id);
@@ -108,8 +108,8 @@ namespace API.MobileWorkflow.Controllers
             value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create));
             try
             {
-                ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 124, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 124, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.IsFromMobile = true;
                 await _appService.SavePenaltyRequest(value);
                 return GetOk(HttpStatusCode.OK);
@@ -126,8 +126,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 124, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 124, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 await _appService.Remove(id, ActionBy);
                 return GetOk(HttpStatusCode.OK);
             }
@@ -144,8 +144,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 124, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 124, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 _appService.CancelRequest(id, ActionBy, ActionDate);
                 return GetOk(HttpStatusCode.OK);
             }
@@ -162,7 +162,7 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
                 var model = _appService.GetEmployeePenaltyHistory(employeeCode, period, year);
                 return GetOk(model);
             }

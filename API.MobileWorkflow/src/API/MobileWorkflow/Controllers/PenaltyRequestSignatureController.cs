@@ -33,8 +33,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var list = _appServiceSignatures.GetSignatureById(id);
-                return GetOk(list);
+                var signature = _appServiceSignatures.GetSignatureById(id);
+                return GetOk(signature);
             }
             catch (Exception exc)
             {
@@ -97,8 +97,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                ((ILogData)_appServiceSignatures).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 126, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appServiceSignatures).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appServiceSignatures.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 126, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appServiceSignatures.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.UserCode = ActionBy;
                 value.SignatureDate = ActionDate;
                 value.IsMobile = true;

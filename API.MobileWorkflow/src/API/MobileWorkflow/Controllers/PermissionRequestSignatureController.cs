@@ -41,7 +41,7 @@ namespace API.MobileWorkflow.Controllers
             {
                 // The route id is an int and is widened to long for the service, so ids above
                 // int.MaxValue cannot be reached through this route.
-                var outputDto = _appServiceSignatures.GetSignatureById((long)id);
+                var outputDto = _appServiceSignatures.GetSignatureById(id);
 
                 return GetOk(outputDto);
             }
@@ -58,7 +58,7 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var outputDto = await _appServiceSignatures.GetPermissionRequestsSignatures((long)id);
+                var outputDto = await _appServiceSignatures.GetPermissionRequestsSignatures(id);
 
                 return GetOk(outputDto);
             }

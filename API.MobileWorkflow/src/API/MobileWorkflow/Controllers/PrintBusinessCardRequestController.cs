@@ -54,8 +54,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var list = _appService.GetDetails(id);
-                return GetOk(list);
+                var requestDetails = _appService.GetDetails(id);
+                return GetOk(requestDetails);
             }
             catch (Exception exc)
             {
@@ -70,8 +70,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var list = _appService.GetWithOutSigById(id);
-                return GetOk(list);
+                var request = _appService.GetWithOutSigById(id);
+                return GetOk(request);
             }
             catch (Exception exc)
             {
@@ -85,8 +85,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var lst = _appService.GetById(id);
-                return GetOk(lst);
+                var request = _appService.GetById(id);
+                return GetOk(request);
             }
             catch (Exception exc)
             {
@@ -101,8 +101,8 @@ namespace API.MobileWorkflow.Controllers
             value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
             try
             {
-                ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 517, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 517, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.MasterRequestCode = id;
                 value.IsFromMobile = true;
                 await _appService.Edit(value);
@@ -121,8 +121,8 @@ namespace API.MobileWorkflow.Controllers
             value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create), false);
             try
             {
-                ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 517, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 517, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 value.IsFromMobile = true;
                 await _appService.Add(value);
                 return GetOk(HttpStatusCode.OK);
@@ -139,8 +139,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                ((ILogData)_appService).LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 517, HeaderData.MobileUserName, IsAuditingDataEnabled);
-                ((ISendMailData)_appService).SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
+                _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 517, HeaderData.MobileUserName, IsAuditingDataEnabled);
+                _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
                 await _appService.Remove(id, ActionBy);
                 return GetOk(HttpStatusCode.OK);
             }

@@ -165,8 +165,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var tartgetBalance = _wfCommonAppService.GetEmployeeVacationBalanceForResignation(employeeCode, requestDate);
-                return GetOk(tartgetBalance);
+                var vacationBalance = _wfCommonAppService.GetEmployeeVacationBalanceForResignation(employeeCode, requestDate);
+                return GetOk(vacationBalance);
             }
             catch (Exception e)
             {

@@ -84,8 +84,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var entity = await _appService.GetById(id).ConfigureAwait(false);
-                return GetOk(entity);
+                var socialCareRequest = await _appService.GetById(id).ConfigureAwait(false);
+                return GetOk(socialCareRequest);
             }
             catch (Exception e)
             {
@@ -182,8 +182,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var entity = _appService.GetEmpDataBySocialCareTypeCode(employeeCode, socialCareTypeCode, masterRequestCode, year);
-                return GetOk(entity);
+                var employeeData = _appService.GetEmpDataBySocialCareTypeCode(employeeCode, socialCareTypeCode, masterRequestCode, year);
+                return GetOk(employeeData);
             }
             catch (Exception e)
             {

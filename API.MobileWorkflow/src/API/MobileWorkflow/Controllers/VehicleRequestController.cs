@@ -29,7 +29,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpGet]
         public IActionResult GetVehicleRequest()
         {
-            return GetOk((int)1);
+            return GetOk(1);
         }
 
         [DALTATOAuthorizationAction]
@@ -40,8 +40,8 @@ namespace API.MobileWorkflow.Controllers
             try
             {
                 search.SrchUserId = ActionBy;
-                var Reasons = _appService.GetAll(search);
-                return GetOk(Reasons);
+                var pagingResult = _appService.GetAll(search);
+                return GetOk(pagingResult);
             }
             catch (Exception exc)
             {

@@ -175,8 +175,8 @@ namespace API.MobileWorkflow.Controllers
             try
             {
                 // The second argument is always 0 from this endpoint; callers cannot choose it.
-                EmployeeInfo EmployeeInfo = _appService.GetEmployeeInfo(employeeCode, 0);
-                return GetOk(EmployeeInfo);
+                EmployeeInfo employeeInfo = _appService.GetEmployeeInfo(employeeCode, 0);
+                return GetOk(employeeInfo);
             }
             catch (Exception ex)
             {
@@ -259,8 +259,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                List<MissionPlaceDto> missions = _appService.GetMissionPlace();
-                return GetOk(missions);
+                List<MissionPlaceDto> missionPlaces = _appService.GetMissionPlace();
+                return GetOk(missionPlaces);
             }
             catch (Exception ex)
             {
@@ -275,8 +275,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                List<GeneralTypeDto> generals = _appService.GetGeneralType();
-                return GetOk(generals);
+                List<GeneralTypeDto> generalTypes = _appService.GetGeneralType();
+                return GetOk(generalTypes);
             }
             catch (Exception ex)
             {
@@ -291,8 +291,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                List<VacationTypeDto> vacation = _appService.GetVacationType();
-                return GetOk(vacation);
+                List<VacationTypeDto> vacationTypes = _appService.GetVacationType();
+                return GetOk(vacationTypes);
             }
             catch (Exception ex)
             {
@@ -307,8 +307,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                List<VacationTypeDto> vacation = _appService.GetVacationTypesByTime();
-                return GetOk(vacation);
+                List<VacationTypeDto> vacationTypes = _appService.GetVacationTypesByTime();
+                return GetOk(vacationTypes);
             }
             catch (Exception ex)
             {
@@ -326,8 +326,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                VacationTypeDto vacation = _appService.GetVacationTypeInfo(id);
-                return GetOk(vacation);
+                VacationTypeDto vacationType = _appService.GetVacationTypeInfo(id);
+                return GetOk(vacationType);
             }
             catch (Exception ex)
             {
@@ -938,8 +938,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                List<MaintenanceTypeDto> maintenanceType = _appService.GetMaintenanceType();
-                return GetOk(maintenanceType);
+                List<MaintenanceTypeDto> maintenanceTypes = _appService.GetMaintenanceType();
+                return GetOk(maintenanceTypes);
             }
             catch (Exception ex)
             {
@@ -1227,8 +1227,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                List<HRStatusDto> generals = _appService.GetHRStatus();
-                return GetOk(generals);
+                List<HRStatusDto> hrStatuses = _appService.GetHRStatus();
+                return GetOk(hrStatuses);
             }
             catch (Exception ex)
             {
@@ -1488,8 +1488,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var missions = _appService.GetMissionPlaceByLevel(employeeCode);
-                return GetOk(missions);
+                var missionPlaces = _appService.GetMissionPlaceByLevel(employeeCode);
+                return GetOk(missionPlaces);
             }
             catch (Exception ex)
             {

@@ -22,8 +22,7 @@ namespace API.MobileWorkflow.Controllers
                 var mailHeader = HttpContext.Request.Headers.TryGetValue("IsSendMail", out StringValues headerValueSendMail);
                 // A missing header means true; a present value that Convert.ToBoolean cannot parse
                 // throws FormatException.
-                var _IsSendMail = mailHeader ? Convert.ToBoolean(headerValueSendMail.FirstOrDefault()) : true;
-                return _IsSendMail;
+                return mailHeader ? Convert.ToBoolean(headerValueSendMail.FirstOrDefault()) : true;
             }
         }
 
@@ -34,8 +33,7 @@ namespace API.MobileWorkflow.Controllers
 
                 var genPassHeader = HttpContext.Request.Headers.TryGetValue("IsGeneralPassword", out StringValues headerValueGenPass);
                 // Defaults to false when absent; a malformed value also throws here.
-                var _IsGeneralPassword = genPassHeader ? Convert.ToBoolean(headerValueGenPass.FirstOrDefault()) : false;
-                return _IsGeneralPassword;
+                return genPassHeader ? Convert.ToBoolean(headerValueGenPass.FirstOrDefault()) : false;
             }
 
         }

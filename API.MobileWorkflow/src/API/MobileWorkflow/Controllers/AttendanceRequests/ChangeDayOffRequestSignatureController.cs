@@ -59,8 +59,8 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
         {
             try
             {
-                var cts = appService.GetRequestSignaturesByUser(search);
-                return GetOk(cts);
+                var pagingResult = appService.GetRequestSignaturesByUser(search);
+                return GetOk(pagingResult);
             }
             catch (System.Exception exp)
             {

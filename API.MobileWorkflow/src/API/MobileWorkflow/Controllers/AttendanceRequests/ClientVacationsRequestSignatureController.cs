@@ -50,8 +50,8 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
         {
             try
             {
-                var cts = _appServiceSignatures.GetCombinedVacationsRequestSignature(ActionBy, unitNumber, branchId, false);
-                return GetOk(cts);
+                var signatures = _appServiceSignatures.GetCombinedVacationsRequestSignature(ActionBy, unitNumber, branchId, false);
+                return GetOk(signatures);
             }
             catch (System.Exception exp)
             {
@@ -65,8 +65,8 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
         {
             try
             {
-                var cts = _appServiceSignatures.GetSignatureById(signatureId, branchId);
-                return GetOk(cts);
+                var signature = _appServiceSignatures.GetSignatureById(signatureId, branchId);
+                return GetOk(signature);
             }
             catch (System.Exception exp)
             {

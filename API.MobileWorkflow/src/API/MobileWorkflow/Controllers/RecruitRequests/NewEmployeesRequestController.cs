@@ -48,8 +48,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
             {
                 // GetAll is synchronous; the action is async only so the catch block can await
                 // GetProblem.
-                var _result = _appService.GetAll(search);
-                return GetOk(_result);
+                var result = _appService.GetAll(search);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -66,8 +66,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
             try
             {
                 // Unlike the other actions here, this one takes the id as a long.
-                var _result = _appService.GetDetails(id);
-                return GetOk(_result);
+                var result = _appService.GetDetails(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -82,8 +82,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetById(id);
-                return GetOk(_result);
+                var result = _appService.GetById(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -188,8 +188,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetWithOutSigById(id);
-                return GetOk(_result);
+                var result = _appService.GetWithOutSigById(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {

@@ -36,8 +36,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appServiceSignatures.GetSignatureById(id);
-                return GetOk(_result);
+                var result = _appServiceSignatures.GetSignatureById(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -52,8 +52,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
             try
             {
                 // This is the only awaited service call in this controller.
-                var _result = await _appServiceSignatures.GetNewEmployeesRequestSignature(id);
-                return GetOk(_result);
+                var result = await _appServiceSignatures.GetNewEmployeesRequestSignature(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -70,8 +70,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
             {
                 // The search body drives a per-user listing; GetRequestSignaturesByUser receives
                 // the DTO unchanged.
-                var _result = _appServiceSignatures.GetRequestSignaturesByUser(search);
-                return GetOk(_result);
+                var result = _appServiceSignatures.GetRequestSignaturesByUser(search);
+                return GetOk(result);
             }
             catch (Exception ex)
             {

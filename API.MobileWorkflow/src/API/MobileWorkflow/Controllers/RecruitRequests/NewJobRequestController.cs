@@ -42,8 +42,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetAll(search);
-                return GetOk(_result);
+                var result = _appService.GetAll(search);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -58,8 +58,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetDetails(id);
-                return GetOk(_result);
+                var result = _appService.GetDetails(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -74,8 +74,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetWithOutSigById(id);
-                return GetOk(_result);
+                var result = _appService.GetWithOutSigById(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -89,8 +89,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetById(id);
-                return GetOk(_result);
+                var result = _appService.GetById(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {

@@ -42,8 +42,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetAll(search);
-                return GetOk(_result);
+                var result = _appService.GetAll(search);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -60,8 +60,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
             {
                 // GetDetails and GetById are awaited here, unlike in the other request
                 // controllers.
-                var _result = await _appService.GetDetails(id);
-                return GetOk(_result);
+                var result = await _appService.GetDetails(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -76,8 +76,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetWithOutSigById(id);
-                return GetOk(_result);
+                var result = _appService.GetWithOutSigById(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -91,8 +91,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = await _appService.GetById(id);
-                return GetOk(_result);
+                var result = await _appService.GetById(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -183,8 +183,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
                 _appService.LogData = HeaderData.CreateLogData(
                                        IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
 
-                var _result = _appService.DocumentContract(id);
-                return GetOk(_result);
+                var result = _appService.DocumentContract(id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {
@@ -201,8 +201,8 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                var _result = _appService.GetRecommendationType();
-                return GetOk(_result);
+                var result = _appService.GetRecommendationType();
+                return GetOk(result);
             }
             catch (Exception ex)
             {
