@@ -129,9 +129,9 @@ namespace API.MobileWorkflow
                 ConnectionManager.BeginRequest();
                 var dbServer = string.Empty;
 
-                if (context.Request.Headers.TryGetValue("dbServer", out Microsoft.Extensions.Primitives.StringValues key))
+                if (context.Request.Headers.TryGetValue("dbServer", out Microsoft.Extensions.Primitives.StringValues dbServerValue))
                 {
-                    dbServer = key.FirstOrDefault();
+                    dbServer = dbServerValue.FirstOrDefault();
                 }
                 ConnectionManager.dbServer = string.IsNullOrWhiteSpace(dbServer) ? Configuration.GetValue<string>("ConnectionData:ServerName") : dbServer;
                 var dbName = string.Empty;
@@ -141,9 +141,9 @@ namespace API.MobileWorkflow
                 }
                 ConnectionManager.dbName = string.IsNullOrWhiteSpace(dbName) ? Configuration.GetValue<string>("ConnectionData:Database") : dbName;
                 int clientCode = 0;
-                if (context.Request.Headers.TryGetValue("ClientCode", out var rvalue))
+                if (context.Request.Headers.TryGetValue("ClientCode", out var clientCodeValue))
                 {
-                    clientCode = Convert.ToInt32(rvalue.FirstOrDefault());
+                    clientCode = Convert.ToInt32(clientCodeValue.FirstOrDefault());
                 }
                 ConnectionManager.ClientCode = clientCode;
 
@@ -164,19 +164,19 @@ namespace API.MobileWorkflow
                 AppConfiguration.ErpPhysicalPath = Configuration.GetValue<string>("ConnectionData:ErpPhysicalPath");
                 AppConfiguration.ErpPublishURL =Configuration.GetValue<string>("ConnectionData:ErpPublishURL").Trim();
 
-                var dbClientServerVlaue = Configuration.GetValue<string>("ConnectionData:dbClientServer");
-                ConnectionManager.dbClientServer = string.IsNullOrWhiteSpace(dbClientServerVlaue) ? ConnectionManager.dbServer : dbClientServerVlaue;
+                var dbClientServerValue = Configuration.GetValue<string>("ConnectionData:dbClientServer");
+                ConnectionManager.dbClientServer = string.IsNullOrWhiteSpace(dbClientServerValue) ? ConnectionManager.dbServer : dbClientServerValue;
 
                 ConnectionManager.SetAppConnectionString();
                 ConnectionManager.SetPayrollConnectionString();
 
                 using (var scope = app.ApplicationServices.CreateScope())
                 {
-                    var con = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+                    var dbContext = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
 
                     try
                     {
-                        await con.Database.MigrateAsync();
+                        await dbContext.Database.MigrateAsync();
                     }
                     catch (Exception)
                     {

@@ -205,11 +205,11 @@ namespace BLL.Workflow.AppServices
         /// <summary>The vacation days the employee has on the date: the year's opening balance and the part of the yearly entitlement earned by then, less the days taken.</summary>
         public decimal GetEmployeeVacationBalanceForResignation(int employeeCode, DateTime requestDate)
         {
-            var year = UnitOfWork.Query<EmployeeVacationBalance>().FirstOrDefault(p => p.EmployeeCode == employeeCode && p.Year == requestDate.Year);
-            if (year == null)
+            var balance = UnitOfWork.Query<EmployeeVacationBalance>().FirstOrDefault(p => p.EmployeeCode == employeeCode && p.Year == requestDate.Year);
+            if (balance == null)
                 return 0;
-            var earned = year.YearlyEntitlement * requestDate.DayOfYear / (DateTime.IsLeapYear(requestDate.Year) ? 366 : 365);
-            return Math.Round(year.OpeningBalance + earned - year.TakenDays, 2);
+            var earned = balance.YearlyEntitlement * requestDate.DayOfYear / (DateTime.IsLeapYear(requestDate.Year) ? 366 : 365);
+            return Math.Round(balance.OpeningBalance + earned - balance.TakenDays, 2);
         }
 
         public ChangeEmployeeDataRequestAllCommonDto GetAllCommonChangeEmployeeDataRequest(int userCode)

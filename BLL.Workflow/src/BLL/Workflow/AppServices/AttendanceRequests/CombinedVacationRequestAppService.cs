@@ -135,13 +135,13 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         /// <summary>The employee's weekly rest days in the span, and the ERP's holidays in it that are not rest days.</summary>
         public VacationDayOffAndHolidayDto GetVacationDayOffAndHoliday(int employeeId, DateTime fromDate, DateTime toDate)
         {
-            var weekDays = RestDays.WeeklyRestDays(UnitOfWork, employeeId);
+            var restDays = RestDays.WeeklyRestDays(UnitOfWork, employeeId);
             var holidays = UnitOfWork.Query<Holiday>().Where(p => p.FromDate <= toDate && p.ToDate >= fromDate).ToList();
             var days = Enumerable.Range(0, Math.Max(0, (toDate.Date - fromDate.Date).Days + 1)).Select(p => fromDate.Date.AddDays(p)).ToList();
             return new VacationDayOffAndHolidayDto
             {
-                DaysOff = days.Where(p => weekDays.Contains(p.DayOfWeek)).ToList(),
-                Holidays = days.Where(p => !weekDays.Contains(p.DayOfWeek) && holidays.Any(h => h.FromDate.Date <= p && p <= h.ToDate.Date)).ToList()
+                DaysOff = days.Where(p => restDays.Contains(p.DayOfWeek)).ToList(),
+                Holidays = days.Where(p => !restDays.Contains(p.DayOfWeek) && holidays.Any(h => h.FromDate.Date <= p && p <= h.ToDate.Date)).ToList()
             };
         }
 

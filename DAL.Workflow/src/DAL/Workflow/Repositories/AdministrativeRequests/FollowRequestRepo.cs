@@ -52,25 +52,25 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
             _context.Entry(current).CurrentValues.SetValues(entity);
 
             // A child row is updated, or added when there is none yet, only when the type code
-            // matches: 11 for vacation and 7 for resignation. The child key is set to the parent's code so that SetValues keeps it
+            // matches: vacation or resignation. The child key is set to the parent's code so that SetValues keeps it
             // pointing at the same row.
-            if (entity.FollowVacationRequests != null && entity.RequestTypeCode == 11)
+            if (entity.FollowVacationRequests != null && entity.RequestTypeCode == RequestTypes.VacationRequest)
             {
-                var current1 = _context.FollowVacationRequest.SingleOrDefault(p => p.FollowRequestCode == entity.FollowRequestCode);
+                var currentDetail = _context.FollowVacationRequest.SingleOrDefault(p => p.FollowRequestCode == entity.FollowRequestCode);
                 entity.FollowVacationRequests.FollowRequestCode = entity.FollowRequestCode;
-                if (current1 == null)
+                if (currentDetail == null)
                     _context.FollowVacationRequest.Add(entity.FollowVacationRequests);
                 else
-                    _context.Entry(current1).CurrentValues.SetValues(entity.FollowVacationRequests);
+                    _context.Entry(currentDetail).CurrentValues.SetValues(entity.FollowVacationRequests);
             }
-            if (entity.FollowResignationRequests != null && entity.RequestTypeCode == 7)
+            if (entity.FollowResignationRequests != null && entity.RequestTypeCode == RequestTypes.ResignationRequest)
             {
-                var current1 = _context.FollowResignationRequest.SingleOrDefault(p => p.FollowRequestCode == entity.FollowRequestCode);
+                var currentDetail = _context.FollowResignationRequest.SingleOrDefault(p => p.FollowRequestCode == entity.FollowRequestCode);
                 entity.FollowResignationRequests.FollowRequestCode = entity.FollowRequestCode;
-                if (current1 == null)
+                if (currentDetail == null)
                     _context.FollowResignationRequest.Add(entity.FollowResignationRequests);
                 else
-                    _context.Entry(current1).CurrentValues.SetValues(entity.FollowResignationRequests);
+                    _context.Entry(currentDetail).CurrentValues.SetValues(entity.FollowResignationRequests);
             }
 
         }
@@ -92,7 +92,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 .WhereIf(requestTypeCode.HasValue, p => p.RequestTypeCode == requestTypeCode).
                             WhereIf(employeeCode.HasValue, p => p.EmployeeCode == employeeCode)
                 .Where(p => p.SalaryAdvanceRequired == salaryAdvanceRequired || p.VisaRequired == visaRequired || p.AirTicketRequired == airTicketRequired)
-                .Where(p => p.IsClosed == isClosed).AsNoTracking().AsQueryable();
+                .Where(p => p.IsClosed == isClosed).AsNoTracking();
 
             // The earlier OR filter is narrowed by one of these two branches, so this choice
             // decides the final set.
