@@ -183,7 +183,7 @@ INSERT INTO PositionConditions (Id, Name, PositionCode) VALUES
   (2, 'Two years in the current position', 1601),
   (3, 'No deduction penalty in the last year', 1601);
 INSERT INTO PositionBudgets (Id, PositionCode, SectionCode, Budget, BandSalaryId) VALUES (1, 1600, 10, 20000, 1), (2, 1601, 10, 25000, 2);
--- Finger areas (issue 9): finger-area employee requests (type 38) go to the Finance manager, then HR; two punch places,
+-- Finger areas: finger-area employee requests (type 38) go to the Finance manager, then HR; two punch places,
 -- a project with two units, and raw punches of Ahmed and Mona.
 INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
   (900, 38, NULL, 10, 1, 1002, 0),
@@ -197,7 +197,7 @@ INSERT INTO TimeCheckPures (TimeCheckPureId, EmployeeCode, CheckDate, CheckTime,
   (900, 1, '2029-03-01 00:00:00', '08:02:00', 1),
   (901, 1, '2029-03-01 00:00:00', '16:05:00', 2),
   (902, 2, '2029-03-01 00:00:00', '07:55:00', 1);
--- Financial payment requests (issue 15): type 28 of the Finance section goes to its manager, then HR; type 29, filed by HR,
+-- Financial payment requests: type 28 of the Finance section goes to its manager, then HR; type 29, filed by HR,
 -- goes to HR's signer, then the Finance manager. Ahmed and Mona belong to one foundation.
 INSERT INTO WfEmpTracks (TrackCode, RequestTypeCode, EmployeeCode, SectionCode, StepNumber, SignerUserCode, IsOverloadBudget) VALUES
   (1500, 28, NULL, 10, 1, 1002, 0),

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Workflow.Tests
 {
-    /// <summary>The first commit's repositories on the test database.</summary>
+    /// <summary>The follow and delegation request repositories on the test database.</summary>
     [Collection(nameof(WorkflowCollection))]
     public class RepositoryTests
     {
