@@ -70,7 +70,7 @@ namespace Workflow.Tests
             Assert.Equal(Approve, await Status(id));
             Assert.True(await Lists(1003, "MasterRequestsSignatures/GetRequestHistory", id));
             Assert.False(await Lists(1003, "MasterRequestsSignatures/GetRequestSignaturesByUser", id));
-            var mails = _host.Service<IWfCommonAppService>().GetGetEmailNotificationLog()
+            var mails = _host.Service<IWfCommonAppService>().GetEmailNotificationLog()
                 .Where(p => p.MasterRequestCode == id).Select(p => p.UserCode);
             Assert.Equal(new[] { 1002, 1003, 1001 }, mails);
         }

@@ -97,7 +97,7 @@ namespace Workflow.Tests
             foreach (var signer in new[] { 1002, 1003 })
                 await Send(signer, HttpMethod.Post, "MasterRequestsSignatures/SaveSignature", new { masterRequestCode = id, signatureStatus = 2 });
             Assert.Equal(HttpStatusCode.OK, (await Send(1001, HttpMethod.Get, send)).Status);
-            var mail = _host.Service<IWfCommonAppService>().GetGetEmailNotificationLog().Last(p => p.MasterRequestCode == id);
+            var mail = _host.Service<IWfCommonAppService>().GetEmailNotificationLog().Last(p => p.MasterRequestCode == id);
             Assert.Equal((1001, "ahmed@example.com", "Your introduction letter to The embassy is ready"), (mail.UserCode, mail.Email, mail.Subject));
         }
 

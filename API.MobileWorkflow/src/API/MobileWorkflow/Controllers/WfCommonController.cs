@@ -1083,7 +1083,7 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                List<EmailNotificationLogDto> mailLog = _appService.GetGetEmailNotificationLog();
+                List<EmailNotificationLogDto> mailLog = _appService.GetEmailNotificationLog();
                 return GetOk(mailLog);
             }
             catch (Exception ex)

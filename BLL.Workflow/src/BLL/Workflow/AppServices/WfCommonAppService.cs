@@ -32,7 +32,7 @@ namespace BLL.Workflow.AppServices
     {
         public WfCommonAppService(IUnitOfWork unitOfWork, IMapper mapper) : base(unitOfWork, mapper) { }
 
-        public List<EmailNotificationLogDto> GetGetEmailNotificationLog()
+        public List<EmailNotificationLogDto> GetEmailNotificationLog()
             => Mapper.Map<List<EmailNotificationLogDto>>(UnitOfWork.Query<EmailNotificationLog>().OrderBy(p => p.LogCode).ToList());
 
         /// <summary>A form's defaults for the user: the user's own employee, who files for himself unless he changes it.</summary>

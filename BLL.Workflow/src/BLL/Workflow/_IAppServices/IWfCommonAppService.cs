@@ -13,7 +13,7 @@ namespace BLL.Workflow._IAppServices
 {
     public interface IWfCommonAppService
     {
-        List<EmailNotificationLogDto> GetGetEmailNotificationLog();
+        List<EmailNotificationLogDto> GetEmailNotificationLog();
         EmployeeInfo GetEmployeeInfo(int employeeCode, int userCode);
         EmployeeInfo GetAllCommonProfile(int userCode);
         List<EmployeeLookupDto> GetEmployees(int employeeCode);
