@@ -9,9 +9,8 @@ namespace Models.Workflow
         public enum FillOptions
         {
             None = 0,
-            Create = 1, C = Create, Add = Create, Created = Create, Creator = Create, CreateOnly = Create,
-            Modify = 2, M = Modify, Edit = Modify, Modified = Modify, Modifier = Modify, ModifyOnly = Modify, EditModify = Modify,
-            AddGregorianDate = Modify,
+            Create = 1,
+            Modify = 2,
             NewCreateEnableModify = Create | Modify
         }
 

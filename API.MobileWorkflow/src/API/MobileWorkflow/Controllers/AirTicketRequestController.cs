@@ -94,7 +94,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, AirTicketRequestDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.M));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
 
             try
             {
@@ -119,7 +119,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] AirTicketRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.C));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create));
 
             try
             {

@@ -103,7 +103,7 @@ namespace API.MobileWorkflow.Controllers
         public async Task<IActionResult> Put(int id, WfMasterRequestDto value)
         {
 
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.M));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
 
             try
             {
@@ -129,7 +129,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] WfMasterRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.C), false);
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create), false);
 
             try
             {

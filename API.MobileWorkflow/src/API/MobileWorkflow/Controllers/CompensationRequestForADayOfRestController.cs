@@ -80,7 +80,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(long id, [FromBody] CompensationRequestForADayOfRestDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.EditModify));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress,

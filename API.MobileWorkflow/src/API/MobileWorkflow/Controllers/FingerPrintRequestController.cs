@@ -77,7 +77,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpPut("{id}")]
         public async System.Threading.Tasks.Task<IActionResult> Put(long id, FingerPrintRequestDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modified));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 69, HeaderData.MobileUserName, IsAuditingDataEnabled);
@@ -97,7 +97,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpPost]
         public async System.Threading.Tasks.Task<IActionResult> Post([FromBody] FingerPrintRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Created));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 69, HeaderData.MobileUserName, IsAuditingDataEnabled);

@@ -101,7 +101,7 @@ namespace API.MobileWorkflow.Controllers
             // The edit audit fields are stamped before the try block, so a failure here is not
             // converted by GetProblem.
             value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                CreateModifyDto.FillOptions.AddGregorianDate));
+                CreateModifyDto.FillOptions.Modify));
             try
             {
                 // 197 is the audit value shared by every write action in this controller. Keep it

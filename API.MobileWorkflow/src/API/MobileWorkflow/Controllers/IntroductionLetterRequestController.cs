@@ -102,7 +102,7 @@ namespace API.MobileWorkflow.Controllers
             // Edit audit fields are stamped outside the try block, so an exception thrown here
             // does not go through GetProblem.
             value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                CreateModifyDto.FillOptions.AddGregorianDate));
+                CreateModifyDto.FillOptions.Modify));
             try
             {
                 // 522 is the audit value used by every write action in this controller. Put passes

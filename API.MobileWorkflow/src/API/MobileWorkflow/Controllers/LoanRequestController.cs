@@ -104,7 +104,7 @@ namespace API.MobileWorkflow.Controllers
         [HttpPost] 
         public async Task<IActionResult> Post([FromBody] LoanRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Add));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create));
             try
             {
 

@@ -108,7 +108,7 @@ namespace API.MobileWorkflow.Controllers
             // Edit audit fields are stamped before the try block, so exceptions from this call are
             // not handled by GetProblem.
             value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                CreateModifyDto.FillOptions.AddGregorianDate));
+                CreateModifyDto.FillOptions.Modify));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy,

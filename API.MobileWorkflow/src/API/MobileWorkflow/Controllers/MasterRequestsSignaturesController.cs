@@ -93,7 +93,7 @@ namespace API.MobileWorkflow.Controllers
         {
             value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy,
                                                                    ActionDate,
-                                                                   CreateModifyDto.FillOptions.CreateOnly),
+                                                                   CreateModifyDto.FillOptions.Create),
                                      true);
             try
             {

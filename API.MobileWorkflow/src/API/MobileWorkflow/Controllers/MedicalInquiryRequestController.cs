@@ -109,7 +109,7 @@ namespace API.MobileWorkflow.Controllers
         {
             // Edit audit fields are stamped before the try block, so an exception here escapes
             // GetProblem handling.
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Edit));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
 
             try
             {

@@ -110,7 +110,7 @@ namespace API.MobileWorkflow.Controllers
         public async Task<IActionResult> Put(int id, WfMedicalInsuranceRequestSaveDto value)
         {
             // Stamped before the try, so an exception here bypasses GetProblem.
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Edit));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
 
             try
             {

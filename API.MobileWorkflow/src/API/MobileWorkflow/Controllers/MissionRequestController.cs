@@ -75,9 +75,9 @@ namespace API.MobileWorkflow.Controllers
         public async System.Threading.Tasks.Task<IActionResult> Post([FromBody] MissionRequestDto value)
         {
             if (value.MissionRequestId.HasValue)
-                value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modified));
+                value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
             else
-                value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Created));
+                value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create));
             try
             {
                 if (value.RequestTypeId == RequestTypes.VacationRequest)

@@ -95,7 +95,7 @@ namespace API.MobileWorkflow.Controllers
         {
             // Edit audit fields are set before the try, so a failure here is not converted by
             // GetProblem.
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Edit));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
 
             try
             {

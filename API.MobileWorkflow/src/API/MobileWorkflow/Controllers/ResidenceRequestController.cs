@@ -96,7 +96,7 @@ namespace API.MobileWorkflow.Controllers
         {
             // Audit fields are stamped before the try block, so a failure here is not turned into
             // a problem response by the catch below.
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Edit));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
             try
             {
                 // LogData and SendMailData are set on the shared service instance before Edit,
@@ -122,7 +122,7 @@ namespace API.MobileWorkflow.Controllers
         public async System.Threading.Tasks.Task<IActionResult> Post([FromBody] WfResidenceRequestSaveDto value)
         {
             // Create uses SetAuditProperties with the default fill options, while edit passes
-            // FillOptions.Edit.
+            // FillOptions.Modify.
             value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate));
             try
             {

@@ -82,7 +82,7 @@ namespace API.MobileWorkflow.Controllers
         {
             // Audit fields are stamped outside the try block, so an exception here bypasses
             // GetProblem.
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Edit));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)Enums.Menu.ResignationRequest, HeaderData.MobileUserName, IsAuditingDataEnabled);

@@ -100,7 +100,7 @@ namespace API.MobileWorkflow.Controllers
         {
             value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy,
                                                                        ActionDate,
-                                                                       CreateModifyDto.FillOptions.ModifyOnly));
+                                                                       CreateModifyDto.FillOptions.Modify));
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress,
@@ -129,7 +129,7 @@ namespace API.MobileWorkflow.Controllers
         {
             value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy,
                                                                    ActionDate,
-                                                                   CreateModifyDto.FillOptions.CreateOnly),
+                                                                   CreateModifyDto.FillOptions.Create),
                                      controlStamps: false);
 
             try

@@ -97,7 +97,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             // Audit fields are stamped before the try, so an exception thrown here escapes the
             // catch and does not go through GetProblem.
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modifier));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
 
             try
             {
@@ -132,7 +132,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] NewEmployeesRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Creator));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create));
            
             try
             {

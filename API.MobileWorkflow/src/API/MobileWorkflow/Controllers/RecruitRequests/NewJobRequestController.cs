@@ -104,7 +104,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
 
             // Runs outside the try, so a failure here bypasses GetProblem.
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modifier));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
 
 
             try
@@ -135,7 +135,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         public async Task<IActionResult> Post([FromBody] WfNewJobRequestSaveDto value)
         {
 
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Creator));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create));
 
             try
             {
