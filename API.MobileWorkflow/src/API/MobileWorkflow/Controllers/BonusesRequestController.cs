@@ -17,7 +17,7 @@ using DALTATO.Integration;
 namespace API.MobileWorkflow.Controllers
 {
     /// <summary>
-    /// Bonus request endpoints. [ApiController] here, unlike the sibling controllers, enables
+    /// Bonus request endpoints. [ApiController] enables
     /// automatic 400 responses on model validation failure and infers [FromBody] for complex
     /// parameters.
     /// </summary>

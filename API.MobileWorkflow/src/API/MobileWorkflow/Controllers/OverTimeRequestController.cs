@@ -13,7 +13,7 @@ namespace API.MobileWorkflow.Controllers
 {
     /// <summary>
     /// [ApiController] makes model binding infer [FromBody] for the complex DTO in Put and returns
-    /// 400 automatically on invalid model state, unlike the other controllers here.
+    /// 400 automatically on invalid model state.
     /// </summary>
     [ApiController]
     public class OverTimeRequestController : WorkflowBaseController

@@ -148,8 +148,7 @@ namespace API.MobileWorkflow.Controllers
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)Enums.Menu.ResignationRequest, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
-                // CancelRequest is not awaited, so the OK response is returned whatever the call
-                // leaves pending; only exceptions it throws synchronously reach the catch.
+                // CancelRequest is synchronous, so its exceptions reach the catch.
                 _appService.CancelRequest(id, ActionBy, ActionDate);
                 return GetOk(HttpStatusCode.OK);
             }

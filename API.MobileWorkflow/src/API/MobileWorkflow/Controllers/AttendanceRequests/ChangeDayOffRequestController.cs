@@ -17,8 +17,7 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
 {
 
     /// <summary>
-    /// Mobile endpoints for day-off change requests. Every call here into the service is
-    /// synchronous, and exceptions go through GetProblem.
+    /// Mobile endpoints for day-off change requests. Exceptions go through GetProblem.
     /// </summary>
     public class ChangeDayOffRequestController : WorkflowBaseController
     {
@@ -134,8 +133,7 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, 173, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
-                // Remove is synchronous here, so OK is returned only after it finishes without
-                // throwing.
+                // Remove is awaited, so OK is returned only after it finishes without throwing.
                 await _appService.Remove(id, ActionBy);
                 return GetOk(HttpStatusCode.OK);
             }

@@ -65,7 +65,6 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                // Unlike the other actions here, this one takes the id as a long.
                 var result = _appService.GetDetails(id);
                 return GetOk(result);
             }
@@ -170,8 +169,7 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
 
                 _appService.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
 
-                // Remove is awaited, unlike SaveNewEmployeesRequest and CancelRequest, which are
-                // called synchronously.
+                // Remove is awaited like SaveNewEmployeesRequest; CancelRequest is synchronous.
                 await _appService.Remove(id, ActionBy);
                 return GetOk(HttpStatusCode.OK);
             }

@@ -58,8 +58,6 @@ namespace API.MobileWorkflow.Controllers.RecruitRequests
         {
             try
             {
-                // GetDetails and GetById are awaited here, unlike in the other request
-                // controllers.
                 var result = await _appService.GetDetails(id);
                 return GetOk(result);
             }
