@@ -1,4 +1,3 @@
-using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using DAL.Workflow;
 using Microsoft.AspNetCore.Http;
