@@ -29,8 +29,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var item = _appServiceSignatures.GetSignatureById(id);
-                return GetOk(item);
+                var signature = _appServiceSignatures.GetSignatureById(id);
+                return GetOk(signature);
             }
             catch (Exception ex)
             {
@@ -45,8 +45,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var item = await _appServiceSignatures.GetCombinedVacationsRequestSignature(ActionBy, unitNumber, true);
-                return GetOk(item);
+                var signatures = await _appServiceSignatures.GetCombinedVacationsRequestSignature(ActionBy, unitNumber, true);
+                return GetOk(signatures);
             }
             catch (Exception ex)
             {

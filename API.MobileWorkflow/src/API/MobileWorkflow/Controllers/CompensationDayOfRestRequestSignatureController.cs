@@ -28,8 +28,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                CompensationRequestForADayOfRestSignatureDto item = _appServiceSignatures.GetSignatureById(id);
-                return GetOk(item);
+                CompensationRequestForADayOfRestSignatureDto signature = _appServiceSignatures.GetSignatureById(id);
+                return GetOk(signature);
             }
             catch (Exception ex)
             {
@@ -44,8 +44,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var item = await _appServiceSignatures.GetCompensationRequestsSignatures(id);
-                return GetOk(item);
+                var signatures = await _appServiceSignatures.GetCompensationRequestsSignatures(id);
+                return GetOk(signatures);
             }
             catch (Exception ex)
             {
@@ -60,8 +60,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var item = _appServiceSignatures.GetRequestSignaturesByUser(search);
-                return GetOk(item);
+                var pagingResult = _appServiceSignatures.GetRequestSignaturesByUser(search);
+                return GetOk(pagingResult);
             }
             catch (Exception ex)
             {
@@ -76,8 +76,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var item = _appServiceSignatures.GetRequestHistory(search);
-                return GetOk(item);
+                var pagingResult = _appServiceSignatures.GetRequestHistory(search);
+                return GetOk(pagingResult);
             }
             catch (Exception ex)
             {

@@ -28,8 +28,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var item = _appServiceFinalSignatures.GetFinalSignatureById(id);
-                return GetOk(item);
+                var finalSignature = _appServiceFinalSignatures.GetFinalSignatureById(id);
+                return GetOk(finalSignature);
             }
             catch (Exception ex)
             {
@@ -44,8 +44,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var item = await _appServiceFinalSignatures.GetCompensationRequestsFinalSignatures(id);
-                return GetOk(item);
+                var finalSignatures = await _appServiceFinalSignatures.GetCompensationRequestsFinalSignatures(id);
+                return GetOk(finalSignatures);
             }
             catch (Exception ex)
             {
@@ -60,8 +60,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                var item = _appServiceFinalSignatures.GetRequestFinalSignaturesByUser(search);
-                return GetOk(item);
+                var pagingResult = _appServiceFinalSignatures.GetRequestFinalSignaturesByUser(search);
+                return GetOk(pagingResult);
             }
             catch (Exception ex)
             {

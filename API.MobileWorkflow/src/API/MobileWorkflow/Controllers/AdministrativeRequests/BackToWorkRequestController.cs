@@ -44,8 +44,8 @@ namespace API.MobileWorkflow.Controllers.AdministrativeRequests
         {
             try
             {
-                var entity = _appService.GetDetails(id);
-                return GetOk(entity);
+                var requestDetails = _appService.GetDetails(id);
+                return GetOk(requestDetails);
             }
             catch (System.Exception exp)
             {
@@ -59,8 +59,8 @@ namespace API.MobileWorkflow.Controllers.AdministrativeRequests
         {
             try
             {
-                var entity = _appService.GetWithOutSigById(id);
-                return GetOk(entity);
+                var request = _appService.GetWithOutSigById(id);
+                return GetOk(request);
             }
             catch (System.Exception exp)
             {

@@ -29,8 +29,8 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
         {
             try
             {
-                var entity = appService.GetSignatureById(id);
-                return GetOk(entity);
+                var signature = appService.GetSignatureById(id);
+                return GetOk(signature);
             }
             catch (System.Exception exp)
             {
@@ -44,8 +44,8 @@ namespace API.MobileWorkflow.Controllers.AttendanceRequests
         {
             try
             {
-                var entity = await appService.GetChangeDayOffRequestSignatures(id);
-                return GetOk(entity);
+                var signatures = await appService.GetChangeDayOffRequestSignatures(id);
+                return GetOk(signatures);
             }
             catch (System.Exception exp)
             {
