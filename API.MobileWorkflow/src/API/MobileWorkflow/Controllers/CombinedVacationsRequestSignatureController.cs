@@ -61,8 +61,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                PagingResult<CombinedVacationRequestDto> item = _appServiceSignatures.GetVacationsRequestSignatureForWepByUser(search);
-                return GetOk(item);
+                PagingResult<CombinedVacationRequestDto> pagingResult = _appServiceSignatures.GetVacationsRequestSignatureForWepByUser(search);
+                return GetOk(pagingResult);
             }
             catch (Exception ex)
             {
@@ -77,8 +77,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                List<CombinedVacationRequestDto> item = _appServiceSignatures.GetRequestHistory(search);
-                return GetOk(item);
+                List<CombinedVacationRequestDto> requests = _appServiceSignatures.GetRequestHistory(search);
+                return GetOk(requests);
             }
             catch (Exception ex)
             {
@@ -112,8 +112,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                VacationSignatureConfigParameterDto item = _appServiceSignatures.GetVacationSignatureConfigParameter();
-                return GetOk(item);
+                VacationSignatureConfigParameterDto configParameter = _appServiceSignatures.GetVacationSignatureConfigParameter();
+                return GetOk(configParameter);
             }
             catch (Exception ex)
             {

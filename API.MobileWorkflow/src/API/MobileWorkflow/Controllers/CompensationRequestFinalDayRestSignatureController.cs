@@ -97,8 +97,8 @@ namespace API.MobileWorkflow.Controllers
         {
             try
             {
-                CompensationRequestFinalDayRestSignatureDto item = await _appServiceFinalSignatures.GetFinalSigWithDetails(id);
-                return GetOk(item);
+                CompensationRequestFinalDayRestSignatureDto finalSignatureDetails = await _appServiceFinalSignatures.GetFinalSigWithDetails(id);
+                return GetOk(finalSignatureDetails);
             }
             catch (Exception ex)
             {

@@ -74,8 +74,8 @@ namespace API.MobileWorkflow.Controllers.AdministrativeRequests
         {
             try
             {
-                WfBackToWorkRequestOutPutDto entity = _appService.GetById(id);
-                return GetOk(entity);
+                WfBackToWorkRequestOutPutDto request = _appService.GetById(id);
+                return GetOk(request);
             }
             catch (System.Exception exp)
             {
